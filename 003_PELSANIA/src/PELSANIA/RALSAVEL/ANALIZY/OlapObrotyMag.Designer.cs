@@ -1,0 +1,458 @@
+namespace PELSANIA.RALSAVEL.ANALIZY
+{
+    partial class OlapObrotyMag
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose( bool disposing )
+        {
+            if ( disposing && ( components != null ) )
+            {
+                components.Dispose();
+            }
+            base.Dispose( disposing );
+        }
+
+        private void InitializeComponent()
+        {
+            this.zakresCzasu1 = new PELSANIA.RALSAVEL.ANALIZY.ZakresCzasu();
+            this.radioGroupData = new DevExpress.XtraEditors.RadioGroup();
+            this.OlapObrotyMaglayoutControl1ConvertedLayout = new DevExpress.XtraLayout.LayoutControl();
+            this.bZamknij = new DevExpress.XtraEditors.SimpleButton();
+            this.bZapisz = new DevExpress.XtraEditors.SimpleButton();
+            this.gridMagazyny = new DevExpress.XtraGrid.GridControl();
+            this.gridViewMagazyny = new DevExpress.XtraGrid.Views.Grid.GridView();
+            this.gridFirma = new DevExpress.XtraGrid.GridControl();
+            this.gridViewFirma = new DevExpress.XtraGrid.Views.Grid.GridView();
+            this.radioGroupFirmaMag = new DevExpress.XtraEditors.RadioGroup();
+            this.layoutControlGroup1 = new DevExpress.XtraLayout.LayoutControlGroup();
+            this.groupZakresCzasuitem = new DevExpress.XtraLayout.LayoutControlGroup();
+            this.ZakresCzasuitem = new DevExpress.XtraLayout.LayoutControlItem();
+            this.groupControl1item = new DevExpress.XtraLayout.LayoutControlGroup();
+            this.radioGroupDataitem = new DevExpress.XtraLayout.LayoutControlItem();
+            this.emptySpaceItem3 = new DevExpress.XtraLayout.EmptySpaceItem();
+            this.groupFirmaMagazynitem = new DevExpress.XtraLayout.LayoutControlGroup();
+            this.groupMagazynitem = new DevExpress.XtraLayout.LayoutControlGroup();
+            this.gridMagazynyitem = new DevExpress.XtraLayout.LayoutControlItem();
+            this.groupFirmaitem = new DevExpress.XtraLayout.LayoutControlGroup();
+            this.gridFirmaitem = new DevExpress.XtraLayout.LayoutControlItem();
+            this.radioGroupFirmaMagitem = new DevExpress.XtraLayout.LayoutControlItem();
+            this.emptySpaceItem1 = new DevExpress.XtraLayout.EmptySpaceItem();
+            this.emptySpaceItem2 = new DevExpress.XtraLayout.EmptySpaceItem();
+            this.bZamknijitem = new DevExpress.XtraLayout.LayoutControlItem();
+            this.bZapiszitem = new DevExpress.XtraLayout.LayoutControlItem();
+            this.emptySpaceItem4 = new DevExpress.XtraLayout.EmptySpaceItem();
+            this.emptySpaceItem5 = new DevExpress.XtraLayout.EmptySpaceItem();
+            ((System.ComponentModel.ISupportInitialize)(this.radioGroupData.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.OlapObrotyMaglayoutControl1ConvertedLayout)).BeginInit();
+            this.OlapObrotyMaglayoutControl1ConvertedLayout.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.gridMagazyny)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gridViewMagazyny)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gridFirma)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gridViewFirma)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.radioGroupFirmaMag.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.layoutControlGroup1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.groupZakresCzasuitem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ZakresCzasuitem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.groupControl1item)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.radioGroupDataitem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.emptySpaceItem3)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.groupFirmaMagazynitem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.groupMagazynitem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gridMagazynyitem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.groupFirmaitem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gridFirmaitem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.radioGroupFirmaMagitem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.emptySpaceItem1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.emptySpaceItem2)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.bZamknijitem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.bZapiszitem)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.emptySpaceItem4)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.emptySpaceItem5)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // zakresCzasu1
+            // 
+            this.zakresCzasu1.Enabled = false;
+            this.zakresCzasu1.Location = new System.Drawing.Point(169, 483);
+            this.zakresCzasu1.Margin = new System.Windows.Forms.Padding(6, 5, 6, 5);
+            this.zakresCzasu1.Name = "zakresCzasu1";
+            this.zakresCzasu1.Size = new System.Drawing.Size(580, 127);
+            this.zakresCzasu1.TabIndex = 3;
+            // 
+            // radioGroupData
+            // 
+            this.radioGroupData.EditValue = ((short)(0));
+            this.radioGroupData.Location = new System.Drawing.Point(12, 511);
+            this.radioGroupData.Margin = new System.Windows.Forms.Padding(4);
+            this.radioGroupData.Name = "radioGroupData";
+            this.radioGroupData.Properties.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.radioGroupData.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] {
+            new DevExpress.XtraEditors.Controls.RadioGroupItem(((short)(0)), "Pełny zakres"),
+            new DevExpress.XtraEditors.Controls.RadioGroupItem(((short)(1)), "Data wystawienia")});
+            this.radioGroupData.Size = new System.Drawing.Size(147, 97);
+            this.radioGroupData.StyleController = this.OlapObrotyMaglayoutControl1ConvertedLayout;
+            this.radioGroupData.TabIndex = 1;
+            this.radioGroupData.EditValueChanged += new System.EventHandler(this.radioGroupData_EditValueChanged);
+            // 
+            // OlapObrotyMaglayoutControl1ConvertedLayout
+            // 
+            this.OlapObrotyMaglayoutControl1ConvertedLayout.Controls.Add(this.bZamknij);
+            this.OlapObrotyMaglayoutControl1ConvertedLayout.Controls.Add(this.zakresCzasu1);
+            this.OlapObrotyMaglayoutControl1ConvertedLayout.Controls.Add(this.bZapisz);
+            this.OlapObrotyMaglayoutControl1ConvertedLayout.Controls.Add(this.radioGroupData);
+            this.OlapObrotyMaglayoutControl1ConvertedLayout.Controls.Add(this.gridMagazyny);
+            this.OlapObrotyMaglayoutControl1ConvertedLayout.Controls.Add(this.gridFirma);
+            this.OlapObrotyMaglayoutControl1ConvertedLayout.Controls.Add(this.radioGroupFirmaMag);
+            this.OlapObrotyMaglayoutControl1ConvertedLayout.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.OlapObrotyMaglayoutControl1ConvertedLayout.Location = new System.Drawing.Point(0, 0);
+            this.OlapObrotyMaglayoutControl1ConvertedLayout.Name = "OlapObrotyMaglayoutControl1ConvertedLayout";
+            this.OlapObrotyMaglayoutControl1ConvertedLayout.OptionsCustomizationForm.DesignTimeCustomizationFormPositionAndSize = new System.Drawing.Rectangle(819, 311, 812, 500);
+            this.OlapObrotyMaglayoutControl1ConvertedLayout.Root = this.layoutControlGroup1;
+            this.OlapObrotyMaglayoutControl1ConvertedLayout.Size = new System.Drawing.Size(759, 676);
+            this.OlapObrotyMaglayoutControl1ConvertedLayout.TabIndex = 5;
+            // 
+            // bZamknij
+            // 
+            this.bZamknij.Location = new System.Drawing.Point(692, 649);
+            this.bZamknij.Margin = new System.Windows.Forms.Padding(0);
+            this.bZamknij.Name = "bZamknij";
+            this.bZamknij.Padding = new System.Windows.Forms.Padding(10, 0, 10, 0);
+            this.bZamknij.Size = new System.Drawing.Size(67, 27);
+            this.bZamknij.StyleController = this.OlapObrotyMaglayoutControl1ConvertedLayout;
+            this.bZamknij.TabIndex = 1;
+            this.bZamknij.Text = "Anuluj";
+            this.bZamknij.Click += new System.EventHandler(this.bZamknij_Click);
+            // 
+            // bZapisz
+            // 
+            this.bZapisz.Location = new System.Drawing.Point(619, 649);
+            this.bZapisz.Margin = new System.Windows.Forms.Padding(0);
+            this.bZapisz.Name = "bZapisz";
+            this.bZapisz.Padding = new System.Windows.Forms.Padding(10, 0, 10, 0);
+            this.bZapisz.Size = new System.Drawing.Size(63, 27);
+            this.bZapisz.StyleController = this.OlapObrotyMaglayoutControl1ConvertedLayout;
+            this.bZapisz.TabIndex = 0;
+            this.bZapisz.Text = "Zapisz";
+            this.bZapisz.Click += new System.EventHandler(this.bZapisz_Click);
+            // 
+            // gridMagazyny
+            // 
+            this.gridMagazyny.EmbeddedNavigator.Margin = new System.Windows.Forms.Padding(4);
+            this.gridMagazyny.Location = new System.Drawing.Point(390, 64);
+            this.gridMagazyny.MainView = this.gridViewMagazyny;
+            this.gridMagazyny.Margin = new System.Windows.Forms.Padding(4);
+            this.gridMagazyny.Name = "gridMagazyny";
+            this.gridMagazyny.Size = new System.Drawing.Size(357, 361);
+            this.gridMagazyny.TabIndex = 0;
+            this.gridMagazyny.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
+            this.gridViewMagazyny});
+            // 
+            // gridViewMagazyny
+            // 
+            this.gridViewMagazyny.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.gridViewMagazyny.DetailHeight = 431;
+            this.gridViewMagazyny.GridControl = this.gridMagazyny;
+            this.gridViewMagazyny.Name = "gridViewMagazyny";
+            this.gridViewMagazyny.CellValueChanging += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.gridViewMagazyny_CellValueChanging);
+            // 
+            // gridFirma
+            // 
+            this.gridFirma.EmbeddedNavigator.Margin = new System.Windows.Forms.Padding(4);
+            this.gridFirma.Location = new System.Drawing.Point(12, 136);
+            this.gridFirma.MainView = this.gridViewFirma;
+            this.gridFirma.Margin = new System.Windows.Forms.Padding(4);
+            this.gridFirma.Name = "gridFirma";
+            this.gridFirma.Size = new System.Drawing.Size(366, 289);
+            this.gridFirma.TabIndex = 0;
+            this.gridFirma.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
+            this.gridViewFirma});
+            // 
+            // gridViewFirma
+            // 
+            this.gridViewFirma.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.gridViewFirma.DetailHeight = 431;
+            this.gridViewFirma.GridControl = this.gridFirma;
+            this.gridViewFirma.Name = "gridViewFirma";
+            this.gridViewFirma.CellValueChanging += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.gridViewFirma_CellValueChanging);
+            // 
+            // radioGroupFirmaMag
+            // 
+            this.radioGroupFirmaMag.EditValue = ((short)(0));
+            this.radioGroupFirmaMag.Location = new System.Drawing.Point(11, 37);
+            this.radioGroupFirmaMag.Margin = new System.Windows.Forms.Padding(4);
+            this.radioGroupFirmaMag.Name = "radioGroupFirmaMag";
+            this.radioGroupFirmaMag.Properties.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.radioGroupFirmaMag.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] {
+            new DevExpress.XtraEditors.Controls.RadioGroupItem(((short)(0)), "Wszystkie firmy / magazyny"),
+            new DevExpress.XtraEditors.Controls.RadioGroupItem(((short)(1)), "Wybrane firmy / magazyny")});
+            this.radioGroupFirmaMag.Size = new System.Drawing.Size(378, 72);
+            this.radioGroupFirmaMag.StyleController = this.OlapObrotyMaglayoutControl1ConvertedLayout;
+            this.radioGroupFirmaMag.TabIndex = 0;
+            this.radioGroupFirmaMag.EditValueChanged += new System.EventHandler(this.radioGroupFirmaMag_EditValueChanged);
+            // 
+            // layoutControlGroup1
+            // 
+            this.layoutControlGroup1.EnableIndentsWithoutBorders = DevExpress.Utils.DefaultBoolean.True;
+            this.layoutControlGroup1.GroupBordersVisible = false;
+            this.layoutControlGroup1.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] {
+            this.groupZakresCzasuitem,
+            this.groupFirmaMagazynitem,
+            this.emptySpaceItem2,
+            this.bZamknijitem,
+            this.bZapiszitem,
+            this.emptySpaceItem4,
+            this.emptySpaceItem5});
+            this.layoutControlGroup1.Name = "Root";
+            this.layoutControlGroup1.Padding = new DevExpress.XtraLayout.Utils.Padding(0, 0, 0, 0);
+            this.layoutControlGroup1.Size = new System.Drawing.Size(759, 676);
+            this.layoutControlGroup1.TextVisible = false;
+            // 
+            // groupZakresCzasuitem
+            // 
+            this.groupZakresCzasuitem.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] {
+            this.ZakresCzasuitem,
+            this.groupControl1item,
+            this.emptySpaceItem3});
+            this.groupZakresCzasuitem.Location = new System.Drawing.Point(0, 447);
+            this.groupZakresCzasuitem.Name = "groupZakresCzasuitem";
+            this.groupZakresCzasuitem.Padding = new DevExpress.XtraLayout.Utils.Padding(10, 10, 10, 10);
+            this.groupZakresCzasuitem.Size = new System.Drawing.Size(759, 173);
+            this.groupZakresCzasuitem.Spacing = new DevExpress.XtraLayout.Utils.Padding(0, 0, 0, 0);
+            this.groupZakresCzasuitem.Text = "Filtr czasu";
+            // 
+            // ZakresCzasuitem
+            // 
+            this.ZakresCzasuitem.Control = this.zakresCzasu1;
+            this.ZakresCzasuitem.Location = new System.Drawing.Point(159, 0);
+            this.ZakresCzasuitem.Name = "ZakresCzasuitem";
+            this.ZakresCzasuitem.Padding = new DevExpress.XtraLayout.Utils.Padding(0, 0, 0, 0);
+            this.ZakresCzasuitem.Size = new System.Drawing.Size(578, 125);
+            this.ZakresCzasuitem.Spacing = new DevExpress.XtraLayout.Utils.Padding(-1, -1, -1, -1);
+            this.ZakresCzasuitem.TextSize = new System.Drawing.Size(0, 0);
+            this.ZakresCzasuitem.TextVisible = false;
+            // 
+            // groupControl1item
+            // 
+            this.groupControl1item.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] {
+            this.radioGroupDataitem});
+            this.groupControl1item.Location = new System.Drawing.Point(0, 0);
+            this.groupControl1item.Name = "groupControl1item";
+            this.groupControl1item.Padding = new DevExpress.XtraLayout.Utils.Padding(0, 0, 0, 0);
+            this.groupControl1item.Size = new System.Drawing.Size(149, 125);
+            this.groupControl1item.Spacing = new DevExpress.XtraLayout.Utils.Padding(0, 0, 0, 0);
+            this.groupControl1item.Text = "Rodzaj daty";
+            // 
+            // radioGroupDataitem
+            // 
+            this.radioGroupDataitem.Control = this.radioGroupData;
+            this.radioGroupDataitem.Location = new System.Drawing.Point(0, 0);
+            this.radioGroupDataitem.Name = "radioGroupDataitem";
+            this.radioGroupDataitem.Padding = new DevExpress.XtraLayout.Utils.Padding(0, 0, 0, 0);
+            this.radioGroupDataitem.Size = new System.Drawing.Size(147, 97);
+            this.radioGroupDataitem.TextSize = new System.Drawing.Size(0, 0);
+            this.radioGroupDataitem.TextVisible = false;
+            // 
+            // emptySpaceItem3
+            // 
+            this.emptySpaceItem3.AllowHotTrack = false;
+            this.emptySpaceItem3.Location = new System.Drawing.Point(149, 0);
+            this.emptySpaceItem3.Name = "emptySpaceItem3";
+            this.emptySpaceItem3.Padding = new DevExpress.XtraLayout.Utils.Padding(0, 0, 0, 0);
+            this.emptySpaceItem3.Size = new System.Drawing.Size(10, 125);
+            this.emptySpaceItem3.TextSize = new System.Drawing.Size(0, 0);
+            // 
+            // groupFirmaMagazynitem
+            // 
+            this.groupFirmaMagazynitem.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] {
+            this.groupMagazynitem,
+            this.groupFirmaitem,
+            this.radioGroupFirmaMagitem,
+            this.emptySpaceItem1});
+            this.groupFirmaMagazynitem.Location = new System.Drawing.Point(0, 0);
+            this.groupFirmaMagazynitem.Name = "groupFirmaMagazynitem";
+            this.groupFirmaMagazynitem.Padding = new DevExpress.XtraLayout.Utils.Padding(10, 10, 10, 10);
+            this.groupFirmaMagazynitem.Size = new System.Drawing.Size(759, 437);
+            this.groupFirmaMagazynitem.Spacing = new DevExpress.XtraLayout.Utils.Padding(0, 0, 0, 0);
+            this.groupFirmaMagazynitem.Text = "Filtr firmy / magazynu";
+            // 
+            // groupMagazynitem
+            // 
+            this.groupMagazynitem.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] {
+            this.gridMagazynyitem});
+            this.groupMagazynitem.Location = new System.Drawing.Point(378, 0);
+            this.groupMagazynitem.Name = "groupMagazynitem";
+            this.groupMagazynitem.Padding = new DevExpress.XtraLayout.Utils.Padding(0, 0, 0, 0);
+            this.groupMagazynitem.Size = new System.Drawing.Size(359, 389);
+            this.groupMagazynitem.Spacing = new DevExpress.XtraLayout.Utils.Padding(0, 0, 0, 0);
+            this.groupMagazynitem.Text = "Lista magazynów";
+            // 
+            // gridMagazynyitem
+            // 
+            this.gridMagazynyitem.Control = this.gridMagazyny;
+            this.gridMagazynyitem.Location = new System.Drawing.Point(0, 0);
+            this.gridMagazynyitem.Name = "gridMagazynyitem";
+            this.gridMagazynyitem.Padding = new DevExpress.XtraLayout.Utils.Padding(0, 0, 0, 0);
+            this.gridMagazynyitem.Size = new System.Drawing.Size(357, 361);
+            this.gridMagazynyitem.TextSize = new System.Drawing.Size(0, 0);
+            this.gridMagazynyitem.TextVisible = false;
+            // 
+            // groupFirmaitem
+            // 
+            this.groupFirmaitem.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] {
+            this.gridFirmaitem});
+            this.groupFirmaitem.Location = new System.Drawing.Point(0, 72);
+            this.groupFirmaitem.Name = "groupFirmaitem";
+            this.groupFirmaitem.Padding = new DevExpress.XtraLayout.Utils.Padding(0, 0, 0, 0);
+            this.groupFirmaitem.Size = new System.Drawing.Size(368, 317);
+            this.groupFirmaitem.Spacing = new DevExpress.XtraLayout.Utils.Padding(0, 0, 0, 0);
+            this.groupFirmaitem.Text = "Lista firm";
+            // 
+            // gridFirmaitem
+            // 
+            this.gridFirmaitem.Control = this.gridFirma;
+            this.gridFirmaitem.Location = new System.Drawing.Point(0, 0);
+            this.gridFirmaitem.Name = "gridFirmaitem";
+            this.gridFirmaitem.Padding = new DevExpress.XtraLayout.Utils.Padding(0, 0, 0, 0);
+            this.gridFirmaitem.Size = new System.Drawing.Size(366, 289);
+            this.gridFirmaitem.TextSize = new System.Drawing.Size(0, 0);
+            this.gridFirmaitem.TextVisible = false;
+            // 
+            // radioGroupFirmaMagitem
+            // 
+            this.radioGroupFirmaMagitem.Control = this.radioGroupFirmaMag;
+            this.radioGroupFirmaMagitem.Location = new System.Drawing.Point(0, 0);
+            this.radioGroupFirmaMagitem.Name = "radioGroupFirmaMagitem";
+            this.radioGroupFirmaMagitem.Padding = new DevExpress.XtraLayout.Utils.Padding(0, 0, 0, 0);
+            this.radioGroupFirmaMagitem.Size = new System.Drawing.Size(378, 72);
+            this.radioGroupFirmaMagitem.TextSize = new System.Drawing.Size(0, 0);
+            this.radioGroupFirmaMagitem.TextVisible = false;
+            // 
+            // emptySpaceItem1
+            // 
+            this.emptySpaceItem1.AllowHotTrack = false;
+            this.emptySpaceItem1.Location = new System.Drawing.Point(368, 72);
+            this.emptySpaceItem1.Name = "emptySpaceItem1";
+            this.emptySpaceItem1.Padding = new DevExpress.XtraLayout.Utils.Padding(0, 0, 0, 0);
+            this.emptySpaceItem1.Size = new System.Drawing.Size(10, 317);
+            this.emptySpaceItem1.TextSize = new System.Drawing.Size(0, 0);
+            // 
+            // emptySpaceItem2
+            // 
+            this.emptySpaceItem2.AllowHotTrack = false;
+            this.emptySpaceItem2.Location = new System.Drawing.Point(0, 437);
+            this.emptySpaceItem2.Name = "emptySpaceItem2";
+            this.emptySpaceItem2.Padding = new DevExpress.XtraLayout.Utils.Padding(0, 0, 0, 0);
+            this.emptySpaceItem2.Size = new System.Drawing.Size(759, 10);
+            this.emptySpaceItem2.TextSize = new System.Drawing.Size(0, 0);
+            // 
+            // bZamknijitem
+            // 
+            this.bZamknijitem.Control = this.bZamknij;
+            this.bZamknijitem.Location = new System.Drawing.Point(692, 620);
+            this.bZamknijitem.Name = "bZamknijitem";
+            this.bZamknijitem.Padding = new DevExpress.XtraLayout.Utils.Padding(0, 0, 10, 0);
+            this.bZamknijitem.Size = new System.Drawing.Size(67, 56);
+            this.bZamknijitem.Text = "Esc";
+            this.bZamknijitem.TextLocation = DevExpress.Utils.Locations.Top;
+            this.bZamknijitem.TextSize = new System.Drawing.Size(21, 16);
+            // 
+            // bZapiszitem
+            // 
+            this.bZapiszitem.Control = this.bZapisz;
+            this.bZapiszitem.Location = new System.Drawing.Point(619, 620);
+            this.bZapiszitem.Name = "bZapiszitem";
+            this.bZapiszitem.Padding = new DevExpress.XtraLayout.Utils.Padding(0, 0, 10, 0);
+            this.bZapiszitem.Size = new System.Drawing.Size(63, 56);
+            this.bZapiszitem.Text = "F10";
+            this.bZapiszitem.TextLocation = DevExpress.Utils.Locations.Top;
+            this.bZapiszitem.TextSize = new System.Drawing.Size(21, 16);
+            // 
+            // emptySpaceItem4
+            // 
+            this.emptySpaceItem4.AllowHotTrack = false;
+            this.emptySpaceItem4.Location = new System.Drawing.Point(0, 620);
+            this.emptySpaceItem4.Name = "emptySpaceItem4";
+            this.emptySpaceItem4.Padding = new DevExpress.XtraLayout.Utils.Padding(0, 0, 0, 0);
+            this.emptySpaceItem4.Size = new System.Drawing.Size(619, 56);
+            this.emptySpaceItem4.TextSize = new System.Drawing.Size(0, 0);
+            // 
+            // emptySpaceItem5
+            // 
+            this.emptySpaceItem5.AllowHotTrack = false;
+            this.emptySpaceItem5.Location = new System.Drawing.Point(682, 620);
+            this.emptySpaceItem5.Name = "emptySpaceItem5";
+            this.emptySpaceItem5.Padding = new DevExpress.XtraLayout.Utils.Padding(0, 0, 0, 0);
+            this.emptySpaceItem5.Size = new System.Drawing.Size(10, 56);
+            this.emptySpaceItem5.TextSize = new System.Drawing.Size(0, 0);
+            // 
+            // OlapObrotyMag
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 16F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.OlapObrotyMaglayoutControl1ConvertedLayout);
+            this.Margin = new System.Windows.Forms.Padding(4);
+            this.Name = "OlapObrotyMag";
+            this.Size = new System.Drawing.Size(759, 676);
+            this.Load += new System.EventHandler(this.OlapSprzedaz_Load);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OlapObrotyMag_KeyDown);
+            ((System.ComponentModel.ISupportInitialize)(this.radioGroupData.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.OlapObrotyMaglayoutControl1ConvertedLayout)).EndInit();
+            this.OlapObrotyMaglayoutControl1ConvertedLayout.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.gridMagazyny)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gridViewMagazyny)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gridFirma)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gridViewFirma)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.radioGroupFirmaMag.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.layoutControlGroup1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.groupZakresCzasuitem)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ZakresCzasuitem)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.groupControl1item)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.radioGroupDataitem)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.emptySpaceItem3)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.groupFirmaMagazynitem)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.groupMagazynitem)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gridMagazynyitem)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.groupFirmaitem)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gridFirmaitem)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.radioGroupFirmaMagitem)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.emptySpaceItem1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.emptySpaceItem2)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.bZamknijitem)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.bZapiszitem)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.emptySpaceItem4)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.emptySpaceItem5)).EndInit();
+            this.ResumeLayout(false);
+
+        }
+
+        private DevExpress.XtraEditors.RadioGroup radioGroupFirmaMag;
+        private DevExpress.XtraGrid.GridControl gridFirma;
+        private DevExpress.XtraGrid.Views.Grid.GridView gridViewFirma;
+        private DevExpress.XtraGrid.GridControl gridMagazyny;
+        private DevExpress.XtraGrid.Views.Grid.GridView gridViewMagazyny;
+        private DevExpress.XtraEditors.RadioGroup radioGroupData;
+        private DevExpress.XtraEditors.SimpleButton bZamknij;
+        private DevExpress.XtraEditors.SimpleButton bZapisz;
+        private ZakresCzasu zakresCzasu1;
+        private DevExpress.XtraLayout.LayoutControl OlapObrotyMaglayoutControl1ConvertedLayout;
+        private DevExpress.XtraLayout.LayoutControlGroup layoutControlGroup1;
+        private DevExpress.XtraLayout.LayoutControlGroup groupZakresCzasuitem;
+        private DevExpress.XtraLayout.LayoutControlItem ZakresCzasuitem;
+        private DevExpress.XtraLayout.LayoutControlGroup groupControl1item;
+        private DevExpress.XtraLayout.LayoutControlItem radioGroupDataitem;
+        private DevExpress.XtraLayout.EmptySpaceItem emptySpaceItem3;
+        private DevExpress.XtraLayout.LayoutControlGroup groupFirmaMagazynitem;
+        private DevExpress.XtraLayout.LayoutControlGroup groupMagazynitem;
+        private DevExpress.XtraLayout.LayoutControlItem gridMagazynyitem;
+        private DevExpress.XtraLayout.LayoutControlGroup groupFirmaitem;
+        private DevExpress.XtraLayout.LayoutControlItem gridFirmaitem;
+        private DevExpress.XtraLayout.LayoutControlItem radioGroupFirmaMagitem;
+        private DevExpress.XtraLayout.EmptySpaceItem emptySpaceItem1;
+        private DevExpress.XtraLayout.EmptySpaceItem emptySpaceItem2;
+        private DevExpress.XtraLayout.LayoutControlItem bZamknijitem;
+        private DevExpress.XtraLayout.LayoutControlItem bZapiszitem;
+        private DevExpress.XtraLayout.EmptySpaceItem emptySpaceItem4;
+        private DevExpress.XtraLayout.EmptySpaceItem emptySpaceItem5;
+    }
+}

@@ -12,12 +12,12 @@ namespace PELSANIA.RALSAVEL.Administrator
         /// <summary>
         /// Rejestracja modułu potomnego w module bazowym w celu wykorzystania wszystkich elementów bazy danych
         /// </summary>
-        void ConnectToDatabase(WaproXPDatabase db);
+        void ConnectToDatabase(RalsavelXPDatabase db);
 
         /// <summary>
         /// Wyrejestrowanie modułu potomnego w module nadrzęcnym
         /// Nie wywoływane dla bazy głównej!
         /// </summary>
-        void DisconnectFromDatabase(WaproXPDatabase db);
+        void DisconnectFromDatabase(RalsavelXPDatabase db);
     }
 }

@@ -79,7 +79,7 @@ namespace TelveMex
         /// </summary>
         protected override void OnSourceInitialized(EventArgs e)
         {
-            IconHelper.RemoveIcon(this);
+            OknoWiadomosc.IconHelper.RemoveIcon(this);
         }
 
         /// <summary>

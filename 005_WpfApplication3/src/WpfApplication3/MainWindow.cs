@@ -74,7 +74,7 @@ namespace WpfApplication3 {
         }
 
         protected override void OnSourceInitialized (global::System.EventArgs e) {
-            TelveMex.IconHelper.RemoveIcon (this);
+            TelveMex.OknoWiadomosc.IconHelper.RemoveIcon (this);
         }
 
         private global::System.Collections.Generic.List<string> Zabronione () {

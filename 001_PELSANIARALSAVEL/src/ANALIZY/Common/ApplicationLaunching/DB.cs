@@ -39,7 +39,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Common.ApplicationLaunching
             WaproAdmin.AfterLogout += WaproAdmin_AfterLogout;
             // The XPO database is built over the assembly holding FIRMA, so its persistent classes
             // come from there.
-            MainDB = new WaproXPDatabase(WaproAdmin, new Assembly[] { typeof(FIRMA).Assembly }); 
+            MainDB = new RalsavelXPDatabase(WaproAdmin, new Assembly[] { typeof(FIRMA).Assembly }); 
             MainDB.BeforeOpen += MainDB_BeforeOpen;
             MainDB.AfterOpen += MainDB_AfterOpen;
             MainDB.BeforeClose += MainDB_BeforeClose;
@@ -115,7 +115,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Common.ApplicationLaunching
             HandleException.SaveToEventLog("Wylogowano", EventLogEntryType.Information);
         }
 
-        public static WaproXPDatabase MainDB { get; private set; }
+        public static RalsavelXPDatabase MainDB { get; private set; }
         #endregion
 
         public static BI_UZYTKOWNIK User { get; private set; }

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 using PELSANIA.RALSAVEL.ANALIZY.Common;
+using ApplicationLaunching = PELSANIA.RALSAVEL.ANALIZY.Common.ApplicationLaunching;
 
 namespace PELSANIA.RALSAVEL.ANALIZY
 {

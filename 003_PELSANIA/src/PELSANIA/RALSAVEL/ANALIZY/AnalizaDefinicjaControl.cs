@@ -9,7 +9,7 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using PELSANIA.RALSAVEL.ANALIZY.Common.Data;
+using ApplicationLaunching = PELSANIA.RALSAVEL.ANALIZY.Common.ApplicationLaunching;
 using System.Windows.Forms;
 using DevExpress.Utils;
 
@@ -380,7 +380,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             comm.Parameters["IdUzytkAnalizy"].Value = analiza.ID_UZYTK_ANALIZY;
             comm.Parameters.Add("wariant", SqlDbType.Int);
             // The licence variant is cast to int to match the SqlDbType.Int parameter.
-            comm.Parameters["wariant"].Value = (int)ApplicationLaunching.Data.RalsavelAdmin.Licencja.Variant;
+            comm.Parameters["wariant"].Value = (int)ApplicationLaunching.Data.WaproAdmin.Licencja.Variant;
             conm.Open();
             SqlDataReader dtm = comm.ExecuteReader();
             while (dtm.Read())
@@ -480,19 +480,19 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                     comm.Parameters["IdDefGrupaAnaliz"].Value = IdGrupy;
                     comm.Parameters["IdUzytkAnalizy"].Value = 0;
                     comm.Parameters["rodzaj"].Value = 0;
-                    comm.Parameters["wariant"].Value = (int)ApplicationLaunching.Data.RalsavelAdmin.Licencja.Variant;
+                    comm.Parameters["wariant"].Value = (int)ApplicationLaunching.Data.WaproAdmin.Licencja.Variant;
                     break;
                 case OperationType.Update:
                     comm.Parameters["IdDefGrupaAnaliz"].Value = analiza.ID_DEF_GRUPA_ANALIZ;
                     comm.Parameters["IdUzytkAnalizy"].Value = analiza.ID_UZYTK_ANALIZY;
                     comm.Parameters["rodzaj"].Value = 1;
-                    comm.Parameters["wariant"].Value = (int)ApplicationLaunching.Data.RalsavelAdmin.Licencja.Variant;
+                    comm.Parameters["wariant"].Value = (int)ApplicationLaunching.Data.WaproAdmin.Licencja.Variant;
                     break;
                 case OperationType.Duplicate:
                     comm.Parameters["IdDefGrupaAnaliz"].Value = analiza.ID_DEF_GRUPA_ANALIZ;
                     comm.Parameters["IdUzytkAnalizy"].Value = analiza.ID_UZYTK_ANALIZY;
                     comm.Parameters["rodzaj"].Value = 1;
-                    comm.Parameters["wariant"].Value = (int)ApplicationLaunching.Data.RalsavelAdmin.Licencja.Variant;                   
+                    comm.Parameters["wariant"].Value = (int)ApplicationLaunching.Data.WaproAdmin.Licencja.Variant;                   
                     break;
             }
             conm.Open();
@@ -1105,7 +1105,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             // The mouse position is converted to tree coordinates. Only a double-click that lands
             // on a node acts, so an empty area does nothing. On Insert, a hit node already means
             // the tree is not empty.
-            TreeListHitInfo hti = (sender as TreeList).CalcHitInfo((sender as TreeList).PointToClient(Control.MousePosition));
+            TreeListHitInfo hti = (sender as TreeList).CalcHitInfo((sender as TreeList).PointToClient(MousePosition));
             if (hti.Node != null)
                 switch (rodzaj)
                 {
@@ -1137,7 +1137,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 
         private void treeWybraneMiary_DoubleClick(object sender, EventArgs e)
         {
-            TreeListHitInfo hti = (sender as TreeList).CalcHitInfo((sender as TreeList).PointToClient(Control.MousePosition));
+            TreeListHitInfo hti = (sender as TreeList).CalcHitInfo((sender as TreeList).PointToClient(MousePosition));
             if (hti.Node != null)
                 switch (rodzaj)
                 {
@@ -1170,7 +1170,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
         // Dimensions
         private void treeWszystkieWymiary_DoubleClick(object sender, EventArgs e)
         {
-            TreeListHitInfo hti = (sender as TreeList).CalcHitInfo((sender as TreeList).PointToClient(Control.MousePosition));
+            TreeListHitInfo hti = (sender as TreeList).CalcHitInfo((sender as TreeList).PointToClient(MousePosition));
             if (hti.Node != null)
                 switch (rodzaj)
                 {
@@ -1203,7 +1203,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 
         private void treeWybraneWymiary_DoubleClick(object sender, EventArgs e)
         {
-            TreeListHitInfo hti = (sender as TreeList).CalcHitInfo((sender as TreeList).PointToClient(Control.MousePosition));
+            TreeListHitInfo hti = (sender as TreeList).CalcHitInfo((sender as TreeList).PointToClient(MousePosition));
             if (hti.Node != null)
                 switch (rodzaj)
                 {

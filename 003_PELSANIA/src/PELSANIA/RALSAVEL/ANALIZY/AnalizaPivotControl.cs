@@ -39,7 +39,6 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraPrintingLinks;
 using DevExpress.XtraReports.UserDesigner.Native;
 using DevExpress.XtraReports.UserDesigner.Native.Dragging;
-using WapPlugin_Analizy;
 
 namespace PELSANIA.RALSAVEL.ANALIZY
 {
@@ -297,7 +296,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                 SqlCommand cmd = new SqlCommand("[dbo].[pr_bi_PobierzNazweWidoku]", con);
 
                 cmd.Parameters.Add(new SqlParameter("@id_uzytk_analiza", this.Analiza.ID_UZYTK_ANALIZY)).Direction = System.Data.ParameterDirection.Input;
-                cmd.Parameters.Add(new SqlParameter("@nazwa_bazy", Data.RalsavelAdmin.Parametry.Database)).Direction = System.Data.ParameterDirection.Input;
+                cmd.Parameters.Add(new SqlParameter("@nazwa_bazy", WaproAdmin.Parametry.Database)).Direction = System.Data.ParameterDirection.Input;
                 cmd.Parameters.Add(new SqlParameter("@kontekst", Singleton<ApplicationParameters>.Instance.StartUpMode)).Direction = System.Data.ParameterDirection.Input;
                 // Size -1 declares varchar(max), so the returned SQL text is not truncated.
                 cmd.Parameters.Add(new SqlParameter("@string_widok", SqlDbType.VarChar, -1)).Direction = System.Data.ParameterDirection.Output;

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using PELSANIA.RALSAVEL.Administrator;
-using PELSANIA.RALSAVEL.Parammessage;
 using Microsoft.AnalysisServices.AdomdClient;
 using System.IO;
 using System.Xml;
@@ -36,7 +35,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY {
         /// replaces the previous local copy.
         /// </summary>
         private void ExeXmla(string _xmla) {
-            using (AdomdConnection cnn = new AdomdConnection(String.Format("Provider=MSOLAP;Data Source={0}", RalsavelAdmin.Parametry.Server))) {
+            using (AdomdConnection cnn = new AdomdConnection(String.Format("Provider=MSOLAP;Data Source={0}", Administrator.WaproAdmin.Parametry.Server))) {
                 try {
                     AdomdCommand cmd = new AdomdCommand();
                     cmd.Connection = cnn;
@@ -154,7 +153,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY {
             _xmla = _xmla.Replace("diffgr_diffgram", "diffgr:diffgram");
             _xmla = _xmla.Replace("xmlns_diffgr", "xmlns:diffgr");
             //ciągi połączeń
-            _xmla = _xmla.Replace("_connectionString_", "Provider=SQLNCLI10;Data Source= " + RalsavelAdmin.Parametry.Server + " ;Persist Security Info=True;User ID=waproking;Password = YOUR_DB_PASSWORD;Initial Catalog=" + RalsavelAdmin.Parametry.Database);
+            _xmla = _xmla.Replace("_connectionString_", "Provider=SQLNCLI10;Data Source= " + Administrator.WaproAdmin.Parametry.Server + " ;Persist Security Info=True;User ID=waproking;Password = YOUR_DB_PASSWORD;Initial Catalog=" + Administrator.WaproAdmin.Parametry.Database);
             return _xmla;
         }
     }

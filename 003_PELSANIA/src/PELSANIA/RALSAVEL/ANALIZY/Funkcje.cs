@@ -390,7 +390,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                     result.CzyWidok = Convert.ToInt32(dataReader1["CZY_WIDOK"]);
                     result.NazwaAnalizy = dataReader1["NAZWA"].ToString();
                     // A missing view row makes ISNULL give 1 as the group type.
-                    result.TypGrupy = (TelveMex.DbModel.Enumerators.AnalizaTypGrupy)Convert.ToInt16(dataReader1["TYP_GRUPY"]);
+                    result.TypGrupy = (DBModel.DbModel.Enumerators.AnalizaTypGrupy)Convert.ToInt16(dataReader1["TYP_GRUPY"]);
 
                 }
                 sqlConnection1.Close();
@@ -633,7 +633,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                 // The first argument passes server, database, user and password joined by commas.
                 // Values that contain commas or spaces would shift the argument fields.
                 string[] parametry = {
-                        Common.ApplicationLaunching.Data.RalsavelAdmin.Parametry.Server + "," + Common.ApplicationLaunching.Data.RalsavelAdmin.Parametry.Database + "," + sqlCon.UserID + "," + sqlCon.Password,                                        
+                        Administrator.WaproAdmin.Parametry.Server + "," + Administrator.WaproAdmin.Parametry.Database + "," + sqlCon.UserID + "," + sqlCon.Password,                                        
                         analiza.ID_UZYTK_ANALIZY + ",\"" + Path.GetFullPath(analiza.CubSciezka) + "\"," + Common.ApplicationLaunching.Data.User.ID_UZYTKOWNIKA + "," + (int)RD.Base.Singleton<PELSANIA.RALSAVEL.ANALIZY.Common.ApplicationLaunching.ApplicationParameters>.Instance.StartUpMode
                     };
 

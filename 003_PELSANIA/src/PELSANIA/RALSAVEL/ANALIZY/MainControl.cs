@@ -232,7 +232,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 		private void gridView_DoubleClick(object sender, EventArgs e)
 		{
 			GridView view = (GridView)sender;
-			Point pt = view.GridControl.PointToClient(Control.MousePosition);
+			Point pt = view.GridControl.PointToClient(MousePosition);
 			DoRowDoubleClick(view, pt);
 		}
 		private void DoRowDoubleClick(GridView view, Point pt)
@@ -318,8 +318,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 			navBarControl.Groups.Add(groupUlubione);
 			navBarControl.EndUpdate();
 			// Views are shown only for the IncludeWeb and IncludeTeleservice license variants.
-			groupWidok.Visible = Data.RalsavelAdmin.Licencja.Variant == PELSANIA.RALSAVEL.Administrator.RalsavelAdmin.LicenseVariant.IncludeWeb
-								 || Data.RalsavelAdmin.Licencja.Variant == PELSANIA.RALSAVEL.Administrator.RalsavelAdmin.LicenseVariant.IncludeTeleservice;
+			groupWidok.Visible = Data.WaproAdmin.Licencja.Variant == PELSANIA.RALSAVEL.Administrator.WaproAdmin.LicenseVariant.IncludeWeb
+								 || Data.WaproAdmin.Licencja.Variant == PELSANIA.RALSAVEL.Administrator.WaproAdmin.LicenseVariant.IncludeTeleservice;
 			
 			// The OLAP group needs Mag or Fakir program access.
 			if (Data.ProgramAccess.Mag || Data.ProgramAccess.Fakir)

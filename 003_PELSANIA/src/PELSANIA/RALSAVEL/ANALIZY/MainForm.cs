@@ -11,10 +11,9 @@ using PELSANIA.RALSAVEL.ANALIZY.Class;
 using PELSANIA.RALSAVEL.ANALIZY.Common;
 using PELSANIA.RALSAVEL.ANALIZY.Common.ApplicationLaunching;
 using PELSANIA.RALSAVEL.ANALIZY.Common.DbHelpers.Repository;
-using PELSANIA.RALSAVEL.ANALIZY.DBModel.Entities;
 using PELSANIA.RALSAVEL.ANALIZY.Properties;
-using PELSANIA.RALSAVEL.Encodings;
 using PELSANIA.RALSAVEL.RD.Base;
+using WAPRO;
 using DevExpress.Utils;
 using DevExpress.Utils.Menu;
 using DevExpress.Xpo;
@@ -362,8 +361,8 @@ public class MainForm : RibbonForm
 	private void MainForm_Load(object sender, EventArgs e)
 	{
 		barStaticTxtUser.Caption = Data.User.IDENTYFIKATOR;
-		barStaticTxtSerwer.Caption = Data.RalsavelAdmin.Parametry.Server;
-		barStaticTxtBaza.Caption = Data.RalsavelAdmin.Parametry.Database;
+		barStaticTxtSerwer.Caption = WaproAdmin.Parametry.Server;
+		barStaticTxtBaza.Caption = WaproAdmin.Parametry.Database;
 		// The editors accept digits only. Together with MaxLength 3, this limits the validity
 		// value to 0–999 days.
 		repositoryItemTextEdit2.Mask.EditMask = "\\d+";
@@ -1317,7 +1316,7 @@ public class MainForm : RibbonForm
 		// ChangeUserPassword updates HASLOS by ref. The new value is copied to the user and then
 		// persisted.
 		string HASLOS = Data.User.HASLOS;
-		Data.RalsavelAdmin.ChangeUserPassword(Data.User.IDENTYFIKATOR, Data.User.ID_UZYTKOWNIKA, ref HASLOS);
+		Data.WaproAdmin.ChangeUserPassword(Data.User.IDENTYFIKATOR, Data.User.ID_UZYTKOWNIKA, ref HASLOS);
 		Data.User.HASLOS = HASLOS;
 		repositoryUser.Update(Data.User);
 	}
@@ -1524,7 +1523,7 @@ public class MainForm : RibbonForm
 				MSG.Informacja("Brak pliku do uruchomienia modułu 'Moje konto RALSAVEL ERP'");
 				return;
 			}
-			string nipRejStr = Data.RalsavelAdmin.GetNipRejStr("");
+			string nipRejStr = Data.WaproAdmin.GetNipRejStr("");
 			if (!string.IsNullOrWhiteSpace(nipRejStr))
 			{
 				Process.Start(text, nipRejStr);

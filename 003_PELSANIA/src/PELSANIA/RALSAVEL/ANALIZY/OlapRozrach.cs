@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlClient;
 using PELSANIA.RALSAVEL.ANALIZY.Common;
+using ApplicationLaunching = PELSANIA.RALSAVEL.ANALIZY.Common.ApplicationLaunching;
 
 namespace PELSANIA.RALSAVEL.ANALIZY
 {

@@ -2,9 +2,7 @@ using System;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 
-using RalriRex;
 using ApplicationLaunching = PELSANIA.RALSAVEL.ANALIZY.Common.ApplicationLaunching;
-using PELSANIA.RALSAVEL.ANALIZY.DBModel.Context;
 
 namespace PELSANIA.RALSAVEL.ANALIZY
 {

@@ -5,7 +5,8 @@ using DevExpress.XtraEditors;
 using System.Diagnostics;
 using PELSANIA.RALSAVEL.RD.Base;
 using PELSANIA.RALSAVEL.ANALIZY.Common.ApplicationLaunching;
-using SPECYFIKACJA = PELSANIA.RALSAVEL.ANALIZY.Common.ApplicationLaunching.Data.RalsavelAdmin;
+using SPECYFIKACJA = PELSANIA.RALSAVEL.Administrator.WaproAdmin;
+using WAPRO;
 using System.Globalization;
 using System.Threading;
 

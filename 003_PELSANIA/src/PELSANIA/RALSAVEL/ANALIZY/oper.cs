@@ -4,7 +4,7 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using PELSANIA.RALSAVEL.ANALIZY.DBModel.DbModel;
 using PELSANIA.RALSAVEL.ANALIZY.Common.ApplicationLaunching;
-using PELSANIA.RALSAVEL.ANALIZY.Common.DictionaryManager.Model;
+using TelveMex = PELSANIA.RALSAVEL.ANALIZY.DBModel;
 
 namespace PELSANIA.RALSAVEL.ANALIZY
 {
@@ -101,11 +101,11 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                         {
                             grupa.Enable = false;
                         }
-                        if (grupa.IdGrupy == 3 && Data.ProgramAccess.Fakir == false && Data.RalsavelAdmin.Licencja.Variant != PELSANIA.RALSAVEL.Administrator.RalsavelAdmin.LicenseVariant.PODGLĄD && Data.RalsavelAdmin.Licencja.Variant != PELSANIA.RALSAVEL.Administrator.RalsavelAdmin.LicenseVariant.PODGLĄD_MODERN) 
+                        if (grupa.IdGrupy == 3 && Data.ProgramAccess.Fakir == false && Data.WaproAdmin.Licencja.Variant != PELSANIA.RALSAVEL.Administrator.WaproAdmin.LicenseVariant.PODGLĄD && Data.WaproAdmin.Licencja.Variant != PELSANIA.RALSAVEL.Administrator.WaproAdmin.LicenseVariant.PODGLĄD_MODERN) 
                         {//jeżeli analizy fakira a nie ma opcji fakir lub nie zainstalowano modułu ANALIZY WYMAGANE W PODGLĄDZIE 
                             grupa.Enable = false;
                         }
-                        if (grupa.CzyWidok == 1 && Data.RalsavelAdmin.Licencja.Variant != PELSANIA.RALSAVEL.Administrator.RalsavelAdmin.LicenseVariant.PODGLĄD && Data.RalsavelAdmin.Licencja.Variant != PELSANIA.RALSAVEL.Administrator.RalsavelAdmin.LicenseVariant.PODGLĄD_MODERN)
+                        if (grupa.CzyWidok == 1 && Data.WaproAdmin.Licencja.Variant != PELSANIA.RALSAVEL.Administrator.WaproAdmin.LicenseVariant.PODGLĄD && Data.WaproAdmin.Licencja.Variant != PELSANIA.RALSAVEL.Administrator.WaproAdmin.LicenseVariant.PODGLĄD_MODERN)
                         {//jeżeli analizy z widokami a nie ma podglądu wyłącz
                             grupa.Enable = false;
                         }

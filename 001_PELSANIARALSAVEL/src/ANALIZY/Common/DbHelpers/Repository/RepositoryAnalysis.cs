@@ -100,5 +100,68 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Common.DbHelpers.Repository
             // transaction that locks the table.
             return Convert.ToInt32(sqlCommand.ExecuteScalar());
         }
+
+        /// <summary>
+        /// Stores a new analysis with the next free id (set into analiza and returned), not yet
+        /// generated: DATA_GENERACJI is Clarion day 0, so the first run generates the cube.
+        /// </summary>
+        public int Insert(BI_UZYTK_ANALIZA analiza)
+        {
+            using (SqlConnection sqlConnection = new SqlConnection(ApplicationLaunching.Data.MainDB.ConnectionString))
+            using (SqlCommand sqlCommand = new SqlCommand("", sqlConnection))
+            {
+                sqlConnection.Open();
+                analiza.ID_UZYTK_ANALIZY = GetMaxPlusOne(sqlCommand);
+                sqlCommand.CommandText = InsertQuery;
+                AddParameters(sqlCommand, analiza, DateTime.Now, 0, ApplicationLaunching.Data.User.ID_UZYTKOWNIKA);
+                sqlCommand.ExecuteNonQuery();
+            }
+            return analiza.ID_UZYTK_ANALIZY;
+        }
+
+        /// <summary>
+        /// Writes the name, description, group, path and kind; the creation date and owner are
+        /// read back from the stored row. The cube file is marked stale (generation day 0), so the
+        /// next run regenerates it from the changed definition.
+        /// </summary>
+        public void Update(BI_UZYTK_ANALIZA analiza)
+        {
+            using (SqlConnection sqlConnection = new SqlConnection(ApplicationLaunching.Data.MainDB.ConnectionString))
+            using (SqlCommand sqlCommand = new SqlCommand(SelectQuery + " WHERE ID_UZYTK_ANALIZA = @IdUzytkAnaliza", sqlConnection))
+            {
+                sqlCommand.Parameters.AddWithValue("IdUzytkAnaliza", analiza.ID_UZYTK_ANALIZY);
+                sqlConnection.Open();
+                object dataStworzenia;
+                int idUzytkownika;
+                using (SqlDataReader reader = sqlCommand.ExecuteReader())
+                {
+                    if (!reader.Read())
+                        throw new InvalidOperationException("Analiza nie istnieje w bazie danych.");
+                    dataStworzenia = reader["DATA_STWORZENIA"];
+                    idUzytkownika = reader["ID_UZYTKOWNIKA"] == DBNull.Value ? 0 : Convert.ToInt32(reader["ID_UZYTKOWNIKA"]);
+                }
+                sqlCommand.Parameters.Clear();
+                sqlCommand.CommandText = UpdateQuery;
+                AddParameters(sqlCommand, analiza, dataStworzenia, 0, idUzytkownika);
+                sqlCommand.ExecuteNonQuery();
+            }
+        }
+
+        private static void AddParameters(SqlCommand sqlCommand, BI_UZYTK_ANALIZA analiza, object dataStworzenia, int dataGeneracji, int idUzytkownika)
+        {
+            sqlCommand.Parameters.AddWithValue("IdUzytkAnaliza", analiza.ID_UZYTK_ANALIZY);
+            sqlCommand.Parameters.AddWithValue("IdDefGrupaAnaliz", analiza.ID_DEF_GRUPA_ANALIZ);
+            sqlCommand.Parameters.AddWithValue("Nazwa", analiza.NazwaAnalizy ?? "");
+            sqlCommand.Parameters.AddWithValue("Opis", analiza.OpisAnalizy ?? "");
+            sqlCommand.Parameters.AddWithValue("DataStworzenia", dataStworzenia);
+            sqlCommand.Parameters.AddWithValue("CzyWygenerowano", 0);
+            sqlCommand.Parameters.AddWithValue("DataGeneracji", dataGeneracji);
+            sqlCommand.Parameters.AddWithValue("PlikAnalizy", analiza.CubSciezka ?? "");
+            sqlCommand.Parameters.AddWithValue("CzyPlikAktualny", 0);
+            sqlCommand.Parameters.AddWithValue("IdUzytkownika", idUzytkownika);
+            sqlCommand.Parameters.AddWithValue("CzyPredef", analiza.CzyPredef);
+            sqlCommand.Parameters.AddWithValue("KodPredef", analiza.KodPredef);
+            sqlCommand.Parameters.AddWithValue("CzyWidok", analiza.CzyWidok);
+        }
     }
 }

@@ -1,7 +1,7 @@
 using PELSANIA.RALSAVEL.ANALIZY.Common;
-using PELSANIA.RALSAVEL.ANALIZY.Common.ApplicationLaunching.Data;
+using ApplicationLaunching = PELSANIA.RALSAVEL.ANALIZY.Common.ApplicationLaunching;
 using PELSANIA.RALSAVEL.ANALIZY.Common.DbHelpers;
-using PELSANIA.RALSAVEL.ANALIZY.DBModel;
+using TelveMex = PELSANIA.RALSAVEL.ANALIZY.DBModel.DbModel;
 using DevExpress.Data.Filtering;
 using DevExpress.XtraGrid.Extensions;
 using DevExpress.XtraPrinting;

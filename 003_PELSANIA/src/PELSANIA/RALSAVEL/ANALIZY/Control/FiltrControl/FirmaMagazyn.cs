@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using PELSANIA.RALSAVEL.ANALIZY.Common;
 using PELSANIA.RALSAVEL.Administrator;
+using ApplicationLaunching = PELSANIA.RALSAVEL.ANALIZY.Common.ApplicationLaunching;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 

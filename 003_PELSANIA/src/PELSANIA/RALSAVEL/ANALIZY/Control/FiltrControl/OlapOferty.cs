@@ -12,7 +12,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Control.FiltrControl
     using System.Data.SqlClient;
     using System.Drawing;
     using System.Windows.Forms;
-    using PELSANIA.RALSAVEL.RD.Base.Forms;
+    using ApplicationLaunching = PELSANIA.RALSAVEL.ANALIZY.Common.ApplicationLaunching;
 
     /// <summary>
     /// This is the filter panel for offer analyses. On save it replaces the user's rows in

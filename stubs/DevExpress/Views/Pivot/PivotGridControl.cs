@@ -1,0 +1,385 @@
+// Stand-in for DevExpress XtraPivotGrid (PivotGridControl): fields and areas kept and read back; the rows of its data source (a table, or a local cube file through OLAPConnectionString) shown in a hosted DataGridView, one column a shown field
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml;
+using DevExpress.Data;
+using DevExpress.Data.PivotGrid;
+using DevExpress.Utils;
+using DevExpress.Utils.Menu;
+using DevExpress.XtraGrid;
+using DevExpress.XtraPivotGrid.Customization;
+using DevExpress.XtraPivotGrid.ViewInfo;
+using DevExpress.XtraPrinting;
+using Microsoft.AnalysisServices.AdomdClient;
+
+namespace DevExpress.XtraPivotGrid
+{
+    public class PivotGridCells
+    {
+        readonly DataGridView grid;
+        internal PivotGridCells(DataGridView grid) { this.grid = grid; MultiSelection = new PivotGridSelection(grid); }
+        public PivotGridSelection MultiSelection { get; private set; }
+        public Point FocusedCell { get { return grid.CurrentCell == null ? Point.Empty : new Point(grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex); } }
+        public void CopySelectionToClipboard() { DataObject o = grid.GetClipboardContent(); if (o != null) Clipboard.SetDataObject(o); }
+    }
+
+    public class PivotGridSelection
+    {
+        readonly DataGridView grid;
+        internal PivotGridSelection(DataGridView grid) { this.grid = grid; }
+        public List<Point> SelectedCells
+        {
+            get { List<Point> l = new List<Point>(); foreach (DataGridViewCell c in grid.SelectedCells) l.Add(new Point(c.ColumnIndex, c.RowIndex)); return l; }
+        }
+    }
+
+    public class PivotGridControl : UserControl, ISupportInitialize, IPrintable
+    {
+        readonly DataGridView grid = new DataGridView();
+        object dataSource;
+        string olapConnectionString = "";
+        DataTable table;
+        int updating;
+        CustomizationForm customization;
+
+        public PivotGridControl()
+        {
+            grid.Dock = DockStyle.Fill;
+            grid.ReadOnly = true;
+            grid.AutoGenerateColumns = false;
+            grid.AllowUserToAddRows = false;
+            grid.AllowUserToDeleteRows = false;
+            grid.RowHeadersVisible = false;
+            grid.BackgroundColor = SystemColors.Window;
+            grid.DataError += (s, e) => e.ThrowException = false;
+            grid.CellFormatting += OnCellFormatting;
+            grid.SelectionChanged += (s, e) => { if (CellSelectionChanged != null) CellSelectionChanged(this, EventArgs.Empty); };
+            grid.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && CellDoubleClick != null) CellDoubleClick(this, new PivotCellEventArgs(FieldAt(e.ColumnIndex), e.ColumnIndex, e.RowIndex, RowAt(e.RowIndex))); };
+            grid.MouseUp += OnGridMouseUp;
+            Controls.Add(grid);
+            Fields = new PivotGridFieldCollection(this);
+            FormatConditions = new PivotGridFormatConditionCollection(this);
+            Cells = new PivotGridCells(grid);
+        }
+
+        public PivotGridFieldCollection Fields { get; private set; }
+        public PivotGridFormatConditionCollection FormatConditions { get; private set; }
+        public PivotGridCells Cells { get; private set; }
+        public PivotGridAppearances Appearance { get; } = new PivotGridAppearances();
+        public PivotGridOptionsData OptionsData { get; } = new PivotGridOptionsData();
+        public PivotGridOptionsCustomization OptionsCustomization { get; } = new PivotGridOptionsCustomization();
+        public PivotGridOptionsBehavior OptionsBehavior { get; } = new PivotGridOptionsBehavior();
+        public PivotGridOptionsChartDataSource OptionsChartDataSource { get; } = new PivotGridOptionsChartDataSource();
+        public PivotGridOptionsFilterPopup OptionsFilterPopup { get; } = new PivotGridOptionsFilterPopup();
+        public PivotGridOptionsView OptionsView { get; } = new PivotGridOptionsView();
+        public PivotGridOptionsDataField OptionsDataField { get; } = new PivotGridOptionsDataField();
+        public PivotGridOptionsLayout OptionsLayout { get; } = new PivotGridOptionsLayout();
+        public PivotGridOptionsPrint OptionsPrint { get; } = new PivotGridOptionsPrint();
+        public OLAPDataProvider OLAPDataProvider { get; set; }
+
+        public event CustomizationFormShowingEventHandler ShowingCustomizationForm;
+        public event EventHandler<CustomExportCellEventArgs> CustomExportCell;
+        public event PivotQueryExceptionEventHandler QueryException;
+        public event EventHandler<PivotOlapQueryDataEventArgs> OLAPQueryData;
+        public event EventHandler OLAPQueryTimeout;
+        public event PivotCellEventHandler CellDoubleClick;
+        public event PivotCustomDrawCellEventHandler CustomDrawCell;
+        public event PivotCustomDrawFieldValueEventHandler CustomDrawFieldValue;
+        public event PivotFieldEventHandler FieldVisibleChanged;
+        public event PivotFieldEventHandler FieldAreaChanged;
+        public event EventHandler CellSelectionChanged;
+        public event PopupMenuShowingEventHandler PopupMenuShowing;
+        public event PivotCellDisplayTextEventHandler CustomCellDisplayText;
+
+        public object DataSource
+        {
+            get { return dataSource; }
+            set { dataSource = value; table = ToTable(value); LayoutChanged(); }
+        }
+
+        static DataTable ToTable(object source)
+        {
+            if (source == null || source is DataTable) return (DataTable)source;
+            if (source is DataView) return ((DataView)source).Table;
+            IList list = ListData.GetList(source, null);
+            DataTable t = new DataTable();
+            PropertyDescriptorCollection props = ListData.GetProperties(list);
+            foreach (PropertyDescriptor p in props) t.Columns.Add(p.Name, Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType);
+            if (list != null) foreach (object row in list) t.Rows.Add(t.Columns.All().ConvertAll(c => ListData.GetValue(row, c.ColumnName) ?? DBNull.Value).ToArray());
+            return t;
+        }
+
+        // The cube's rows from the local cube file named by Data Source: "[dimension].[attribute]" and "[Measures].[measure]" columns.
+        public string OLAPConnectionString
+        {
+            get { return olapConnectionString; }
+            set
+            {
+                olapConnectionString = value ?? "";
+                table = null;
+                if (olapConnectionString.Length > 0)
+                {
+                    try
+                    {
+                        CubeFile file = AdomdMetaGetter.Open(olapConnectionString);
+                        if (file == null) throw new AdomdException("Nie można otworzyć pliku kostki: " + AdomdMetaGetter.Part(olapConnectionString, "Data Source"));
+                        string name = AdomdMetaGetter.Part(olapConnectionString, "Cube Name");
+                        CubeFile.Cube cube = file.Cubes.Find(c => c.Name == name) ?? (file.Cubes.Count > 0 ? file.Cubes[0] : null);
+                        if (cube == null) throw new AdomdException("Plik kostki nie ma kostki " + name);
+                        DataTable t = new DataTable(cube.Name);
+                        foreach (CubeFile.Field f in cube.Fields)
+                        {
+                            DataColumn c = t.Columns.Add("[" + (f.Dimension ?? "Measures") + "].[" + f.Name + "]", f.Type ?? typeof(string));
+                            c.Caption = f.Name;
+                            c.ExtendedProperties["Folder"] = f.Dimension ?? "Miary";
+                        }
+                        foreach (object[] r in cube.Rows) t.Rows.Add(Array.ConvertAll(r, v => v ?? DBNull.Value));
+                        table = t;
+                        if (OLAPQueryData != null) OLAPQueryData(this, new PivotOlapQueryDataEventArgs(cube.Name));
+                    }
+                    catch (Exception ex)
+                    {
+                        if (QueryException != null) QueryException(this, new PivotQueryExceptionEventArgs(ex));
+                    }
+                }
+                LayoutChanged();
+            }
+        }
+
+        public void BeginInit() { updating++; }
+        public void EndInit() { EndUpdate(); }
+        public void BeginUpdate() { updating++; }
+        public void EndUpdate() { if (updating > 0) updating--; LayoutChanged(); }
+
+        public void RetrieveFields() { RetrieveFields(PivotArea.FilterArea, true); }
+
+        public void RetrieveFields(PivotArea area, bool visible)
+        {
+            BeginUpdate();
+            Fields.Clear();
+            int i = 0;
+            if (table != null)
+                foreach (DataColumn c in table.Columns)
+                {
+                    bool olap = c.ExtendedProperties.ContainsKey("Folder");
+                    PivotGridField f = new PivotGridField(c.ColumnName, area) { Caption = c.Caption, Name = ListData.NameFrom("field", olap ? c.Caption : c.ColumnName), AreaIndex = i++, DataType = c.DataType, DisplayFolder = olap ? (string)c.ExtendedProperties["Folder"] : "" };
+                    f.Visible = visible;
+                    Fields.Add(f);
+                }
+            EndUpdate();
+        }
+
+        public List<PivotGridField> GetFieldsByArea(PivotArea area)
+        {
+            List<PivotGridField> l = new List<PivotGridField>();
+            foreach (PivotGridField f in Fields) if (f.Visible && f.Area == area) l.Add(f);
+            l.Sort((a, b) => a.AreaIndex.CompareTo(b.AreaIndex));
+            return l;
+        }
+
+        public PivotGridField GetFieldByArea(PivotArea area, int areaIndex)
+        {
+            List<PivotGridField> l = GetFieldsByArea(area);
+            return areaIndex >= 0 && areaIndex < l.Count ? l[areaIndex] : null;
+        }
+
+        // Row, column and data fields, in that order; every field when none is placed.
+        List<PivotGridField> ShownFields()
+        {
+            List<PivotGridField> l = GetFieldsByArea(PivotArea.RowArea);
+            l.AddRange(GetFieldsByArea(PivotArea.ColumnArea));
+            l.AddRange(GetFieldsByArea(PivotArea.DataArea));
+            if (l.Count == 0) foreach (PivotGridField f in Fields) l.Add(f);
+            return l.FindAll(f => table != null && table.Columns.Contains(f.FieldName));
+        }
+
+        PivotGridField FieldAt(int column) { return column >= 0 && column < grid.Columns.Count ? grid.Columns[column].Tag as PivotGridField : null; }
+        DataRowView RowAt(int row) { return table != null && row >= 0 && row < table.DefaultView.Count ? table.DefaultView[row] : null; }
+
+        public object GetCellValue(int columnIndex, int rowIndex)
+        {
+            PivotGridField f = FieldAt(columnIndex);
+            DataRowView r = RowAt(rowIndex);
+            return f == null || r == null ? null : r[f.FieldName];
+        }
+
+        internal object[] GetUniqueValues(PivotGridField field)
+        {
+            List<object> l = new List<object>();
+            if (table != null && table.Columns.Contains(field.FieldName))
+                foreach (DataRow r in table.Rows) if (!l.Contains(r[field.FieldName])) l.Add(r[field.FieldName]);
+            return l.ToArray();
+        }
+
+        internal void OnFieldChanged(PivotGridField field, bool area)
+        {
+            if (area && FieldAreaChanged != null) FieldAreaChanged(this, new PivotFieldEventArgs(field));
+            if (!area && FieldVisibleChanged != null) FieldVisibleChanged(this, new PivotFieldEventArgs(field));
+            LayoutChanged();
+        }
+
+        internal void LayoutChanged()
+        {
+            if (updating > 0) return;
+            grid.DataSource = null;
+            grid.Columns.Clear();
+            foreach (PivotGridField f in ShownFields())
+                grid.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = f.FieldName, HeaderText = f.GetCaption(), Name = f.Name, Tag = f, SortMode = DataGridViewColumnSortMode.Automatic });
+            grid.DataSource = table == null ? null : table.DefaultView;
+            if (customization != null) customization.RefreshFields();
+        }
+
+        void OnCellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            PivotGridField f = FieldAt(e.ColumnIndex);
+            if (f == null || e.RowIndex < 0) return;
+            PivotCellDisplayTextEventArgs text = new PivotCellDisplayTextEventArgs(f, e.Value, f.GetDisplayText(e.Value));
+            if (CustomCellDisplayText != null) CustomCellDisplayText(this, text);
+            e.Value = text.DisplayText;
+            e.FormattingApplied = true;
+            foreach (PivotGridStyleFormatCondition c in FormatConditions)
+                if (c.ApplyToCell && (c.Field == null || c.Field == f) && c.Matches(text.Value))
+                {
+                    if (c.Appearance.Options.UseBackColor) e.CellStyle.BackColor = c.Appearance.BackColor;
+                    if (c.Appearance.Options.UseForeColor) e.CellStyle.ForeColor = c.Appearance.ForeColor;
+                    if (c.Appearance.Options.UseFont) e.CellStyle.Font = c.Appearance.Font;
+                }
+            if (CustomDrawCell == null) return;
+            PivotCustomDrawCellThreadSafeEventArgs draw = new PivotCustomDrawCellThreadSafeEventArgs { ColumnIndex = e.ColumnIndex, RowIndex = e.RowIndex, DataField = f };
+            draw.Appearance.Font = e.CellStyle.Font ?? grid.Font;
+            CustomDrawCell(this, new PivotCustomDrawCellEventArgs(draw));
+            e.CellStyle.Font = draw.Appearance.Font;
+        }
+
+        void OnGridMouseUp(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Right) return;
+            DataGridView.HitTestInfo h = grid.HitTest(e.X, e.Y);
+            if (h.RowIndex >= 0 && h.ColumnIndex >= 0) grid.CurrentCell = grid[h.ColumnIndex, h.RowIndex];
+            PivotGridMenuType type = h.Type == DataGridViewHitTestType.ColumnHeader ? PivotGridMenuType.FieldValue : h.Type == DataGridViewHitTestType.Cell ? PivotGridMenuType.Cell : PivotGridMenuType.HeaderArea;
+            PopupMenuShowingEventArgs args = new PopupMenuShowingEventArgs(type, FieldAt(h.ColumnIndex), new DXPopupMenu(), e.Location);
+            if (PopupMenuShowing != null) PopupMenuShowing(this, args);
+            if (args.Allow && args.Menu.Items.Count > 0) args.Menu.ShowPopup(grid, e.Location);
+        }
+
+        // The field list shown in the control the ShowingCustomizationForm handler names, or in a window of its own.
+        public void FieldsCustomization(Control parentControl)
+        {
+            if (customization != null && !customization.IsDisposed) customization.Dispose();
+            customization = new CustomizationForm(this);
+            CustomizationFormShowingEventArgs e = new CustomizationFormShowingEventArgs(customization, parentControl);
+            if (ShowingCustomizationForm != null) ShowingCustomizationForm(this, e);
+            if (e.Cancel) return;
+            if (e.ParentControl != null) { e.ParentControl.Controls.Add(customization); return; }
+            Form f = new Form { Text = "Lista pól", Width = 260, Height = 400, ShowInTaskbar = false };
+            customization.Dock = DockStyle.Fill;
+            f.Controls.Add(customization);
+            f.Show(FindForm());
+        }
+
+        // Captions, then the shown rows; raw values for spreadsheets, display texts through CustomExportCell otherwise.
+        List<object[]> Rows(bool raw, bool headers, PivotXlsxExportOptions xlsx)
+        {
+            List<PivotGridField> fields = ShownFields();
+            List<object[]> rows = new List<object[]>();
+            if (headers) rows.Add(fields.ConvertAll(f => Customize(xlsx, PivotExportArea.Headers, f.GetCaption(), f.GetCaption(), f)).ToArray());
+            if (table == null) return rows;
+            foreach (DataRowView r in table.DefaultView)
+                rows.Add(fields.ConvertAll(f =>
+                {
+                    object v = r[f.FieldName];
+                    if (xlsx != null) return Customize(xlsx, f.Area == PivotArea.DataArea ? PivotExportArea.Data : f.Area == PivotArea.ColumnArea ? PivotExportArea.Column : PivotExportArea.Row, v, f.GetDisplayText(v), f);
+                    if (raw) return v;
+                    CustomExportCellEventArgs e = new CustomExportCellEventArgs(f, v);
+                    if (CustomExportCell != null && f.Area == PivotArea.DataArea) CustomExportCell(this, e);
+                    return e.Brick.TextValueFormatString.Length > 0 && v is IFormattable ? ((IFormattable)v).ToString(e.Brick.TextValueFormatString, null) : (object)f.GetDisplayText(v);
+                }).ToArray());
+            return rows;
+        }
+
+        static object Customize(PivotXlsxExportOptions xlsx, PivotExportArea area, object value, string text, PivotGridField field)
+        {
+            if (xlsx == null) return value;
+            CustomizePivotCellEventArgs e = new CustomizePivotCellEventArgs(area, value is DBNull ? null : value, text, field);
+            xlsx.RaiseCustomizeCell(e);
+            return e.Handled ? e.Value : value;
+        }
+
+        public List<object[]> GetPrintRows() { return Rows(false, OptionsPrint.PrintColumnHeaders != DefaultBoolean.False, null); }
+        public void ExportToXls(string path, XlsExportOptions options) { new PrintableComponentLink { Component = new RowsSource(Rows(true, OptionsView.ShowColumnHeaders, null)) }.ExportToXls(path, options); }
+        public void ExportToXlsx(string path, XlsxExportOptions options) { new PrintableComponentLink { Component = new RowsSource(Rows(true, OptionsView.ShowColumnHeaders, options as PivotXlsxExportOptions)) }.ExportToXlsx(path, options); }
+
+        class RowsSource : IPrintable
+        {
+            readonly List<object[]> rows;
+            public RowsSource(List<object[]> rows) { this.rows = rows; }
+            public List<object[]> GetPrintRows() { return rows; }
+        }
+
+        public void SaveLayoutToStream(Stream stream, OptionsLayoutBase options)
+        {
+            XmlWriter w = XmlWriter.Create(stream, new XmlWriterSettings { Encoding = new System.Text.UTF8Encoding(false) });
+            w.WriteStartElement("PivotGrid");
+            w.WriteAttributeString("RowTotalsLocation", OptionsView.RowTotalsLocation.ToString());
+            foreach (PivotGridField f in Fields)
+            {
+                w.WriteStartElement("Field");
+                w.WriteAttributeString("Name", f.Name);
+                w.WriteAttributeString("FieldName", f.FieldName);
+                w.WriteAttributeString("Caption", f.Caption);
+                w.WriteAttributeString("Area", f.Area.ToString());
+                w.WriteAttributeString("AreaIndex", f.AreaIndex.ToString());
+                w.WriteAttributeString("Visible", f.Visible ? "1" : "0");
+                w.WriteAttributeString("TopValueCount", f.TopValueCount.ToString());
+                w.WriteAttributeString("TopValueShowOthers", f.TopValueShowOthers ? "1" : "0");
+                w.WriteAttributeString("UnboundType", f.UnboundType.ToString());
+                w.WriteAttributeString("UnboundExpression", f.UnboundExpression);
+                w.WriteAttributeString("CellFormat", f.CellFormat.FormatString);
+                foreach (object v in f.FilterValues.Values) w.WriteElementString("Filter", Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture));
+                w.WriteEndElement();
+            }
+            w.WriteEndElement();
+            w.Flush();
+        }
+
+        // Saved fields matched by name (unbound ones added back) take their saved area, order, visibility and settings.
+        public void RestoreLayoutFromStream(Stream stream, OptionsLayoutBase options)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.Load(stream);
+            BeginUpdate();
+            OptionsView.RowTotalsLocation = (PivotRowTotalsLocation)Enum.Parse(typeof(PivotRowTotalsLocation), doc.DocumentElement.GetAttribute("RowTotalsLocation"));
+            foreach (XmlElement e in doc.DocumentElement.SelectNodes("Field"))
+            {
+                PivotGridField f = null;
+                foreach (PivotGridField x in Fields) if (x.Name == e.GetAttribute("Name")) f = x;
+                UnboundColumnType unbound = (UnboundColumnType)Enum.Parse(typeof(UnboundColumnType), e.GetAttribute("UnboundType"));
+                if (f == null && unbound == UnboundColumnType.Bound) continue;
+                if (f == null) { f = new PivotGridField { Name = e.GetAttribute("Name"), FieldName = e.GetAttribute("FieldName") }; Fields.Add(f); }
+                f.Caption = e.GetAttribute("Caption");
+                f.Area = (PivotArea)Enum.Parse(typeof(PivotArea), e.GetAttribute("Area"));
+                f.AreaIndex = int.Parse(e.GetAttribute("AreaIndex"));
+                f.Visible = e.GetAttribute("Visible") == "1";
+                f.TopValueCount = int.Parse(e.GetAttribute("TopValueCount"));
+                f.TopValueShowOthers = e.GetAttribute("TopValueShowOthers") == "1";
+                f.UnboundType = unbound;
+                f.UnboundExpression = e.GetAttribute("UnboundExpression");
+                f.CellFormat.FormatString = e.GetAttribute("CellFormat");
+                f.FilterValues.Clear();
+                foreach (XmlElement v in e.SelectNodes("Filter")) f.FilterValues.Values.Add(v.InnerText);
+            }
+            EndUpdate();
+        }
+    }
+
+    internal static class ColumnsExtensions
+    {
+        public static List<DataColumn> All(this DataColumnCollection columns) { List<DataColumn> l = new List<DataColumn>(); foreach (DataColumn c in columns) l.Add(c); return l; }
+    }
+}

@@ -1,0 +1,149 @@
+using System;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using PELSANIA.RALSAVEL.Administrator;
+using PELSANIA.RALSAVEL.ANALIZY.Common.ApplicationLaunching;
+using PELSANIA.RALSAVEL.RD.Base;
+
+namespace PELSANIA.RALSAVEL.ANALIZY.Tests
+{
+    /// <summary>
+    /// Wspólne dla testów programu: logowanie za sprawdzeniem licencji (parametry przez BeforeLoginSilent,
+    /// potem Data.MainDB.Open, bez LoginSimple), jeden wątek okien i zamykanie okien komunikatów.
+    /// Stand-in SQL Servera słucha na 127.0.0.1:1433 (uruchamia go scripts/test.sh).
+    /// </summary>
+    static class Wspolne
+    {
+        public const string Baza = "TESTY_ANALIZY";
+        static Thread watek;
+        static Form okno;
+
+        public static string Polaczenie(string baza = Baza) =>
+            $"Data Source=127.0.0.1;Initial Catalog={baza};User ID=ADMIN;Password=haslo";
+
+        /// <summary>
+        /// Otwiera bazę programu jako ADMIN (użytkownik 1), raz na cały przebieg testów.
+        /// </summary>
+        public static void Zaloguj()
+        {
+            Wykonaj(() =>
+            {
+                if (Data.MainDB.IsOpened)
+                    return;
+                Singleton<ApplicationParameters>.Instance.Haslo = "haslo";
+                WaproAdmin.BeforeLoginSilent("127.0.0.1", Baza, "ANALIZY", true, WAPRO.ProductCodeId.Analizy,
+                                             "ADMIN", WaproAdmin.CommonVersion.ToString());
+                Data.MainDB.Open();
+            });
+        }
+
+        public static object Sql(string tekst, params object[] wartosci)
+        {
+            using (SqlConnection polaczenie = new SqlConnection(Polaczenie()))
+            using (SqlCommand polecenie = new SqlCommand(tekst, polaczenie))
+            {
+                for (int i = 0; i < wartosci.Length; i++)
+                    polecenie.Parameters.AddWithValue("@p" + i, wartosci[i] ?? DBNull.Value);
+                polaczenie.Open();
+                return polecenie.ExecuteScalar();
+            }
+        }
+
+        /// <summary>
+        /// Wykonuje akcję na wątku okien (STA, z pętlą komunikatów) i czeka na jej koniec.
+        /// </summary>
+        public static void Wykonaj(Action akcja)
+        {
+            lock (typeof(Wspolne))
+            {
+                if (watek == null)
+                {
+                    ManualResetEvent gotowe = new ManualResetEvent(false);
+                    watek = new Thread(() =>
+                    {
+                        okno = new Form { ShowInTaskbar = false };
+                        IntPtr h = okno.Handle;
+                        gotowe.Set();
+                        Application.Run();
+                    }) { IsBackground = true };
+                    watek.SetApartmentState(ApartmentState.STA);
+                    watek.Start();
+                    gotowe.WaitOne();
+                }
+            }
+            Exception blad = null;
+            okno.Invoke((MethodInvoker)(() =>
+            {
+                try { akcja(); }
+                catch (Exception ex) { blad = ex; }
+            }));
+            if (blad != null)
+                throw new Exception(blad.Message, blad);
+        }
+
+        public static T Wykonaj<T>(Func<T> funkcja)
+        {
+            T wynik = default(T);
+            Wykonaj(() => { wynik = funkcja(); });
+            return wynik;
+        }
+
+        public static void Przetworz()
+        {
+            for (int i = 0; i < 20; i++)
+                Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Zamyka (przyciskiem wybranym przez użytkownika) pierwsze okno modalne, którego tekst lub tytuł zawiera
+        /// podany tekst; zwraca tytuł i treść zamkniętego okna. Woła się ją przed akcją, która otworzy okno.
+        /// </summary>
+        public static Func<string> ZamknijOkno(string zawiera, DialogResult odpowiedz = DialogResult.OK)
+        {
+            string znalezione = null;
+            Thread obserwator = new Thread(() =>
+            {
+                for (int i = 0; i < 600 && znalezione == null; i++)
+                {
+                    Thread.Sleep(100);
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                    {
+                        string tekst = TekstOkna(f);
+                        if (f.Modal && f.Visible && tekst.Contains(zawiera))
+                        {
+                            znalezione = tekst;
+                            f.BeginInvoke((MethodInvoker)(() => { f.DialogResult = odpowiedz; f.Close(); }));
+                            break;
+                        }
+                    }
+                }
+            }) { IsBackground = true };
+            obserwator.Start();
+            return () => { obserwator.Join(); return znalezione; };
+        }
+
+        static string TekstOkna(System.Windows.Forms.Control c)
+        {
+            string tekst = c.Text;
+            foreach (System.Windows.Forms.Control d in c.Controls)
+                tekst += "\n" + TekstOkna(d);
+            return tekst;
+        }
+
+        public static T Pole<T>(object obiekt, string nazwa)
+        {
+            Type typ = obiekt.GetType();
+            while (typ != null)
+            {
+                FieldInfo pole = typ.GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (pole != null)
+                    return (T)pole.GetValue(obiekt);
+                typ = typ.BaseType;
+            }
+            throw new MissingFieldException(obiekt.GetType().Name, nazwa);
+        }
+    }
+}

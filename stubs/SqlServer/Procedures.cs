@@ -130,7 +130,7 @@ namespace SqlServer
                 if (s.Rows("SELECT 1 FROM ANAL_UZYTK_ANALIZA WHERE ID_UZYTK_ANALIZA = @IdAnalizy", p).Count == 0)
                     throw new SqlError(50000, "Analiza " + p["IdAnalizy"] + " nie istnieje.");
                 p["n"] = s.Scalar("SELECT IFNULL(MAX(ID_UZYTK_ANALIZA), 0) + 1 FROM ANAL_UZYTK_ANALIZA", null);
-                s.Run(@"INSERT INTO ANAL_UZYTK_ANALIZA SELECT @n, ID_DEF_GRUPA_ANALIZ, NAZWA || ' - kopia', OPIS, tsql_getdate(), 0, NULL, NULL, 0,
+                s.Run(@"INSERT INTO ANAL_UZYTK_ANALIZA SELECT @n, ID_DEF_GRUPA_ANALIZ, NAZWA || ' - kopia', OPIS, tsql_getdate(), 0, 0, '', 0,
                     @IdUzytkownika, 0, 0, CZY_WIDOK FROM ANAL_UZYTK_ANALIZA WHERE ID_UZYTK_ANALIZA = @IdAnalizy", p);
                 s.Run(@"INSERT INTO ANAL_UZYTK_WYMIAR SELECT (SELECT IFNULL(MAX(ID_UZYTK_WYMIAR), 0) FROM ANAL_UZYTK_WYMIAR) + row_number() OVER (ORDER BY ID_UZYTK_WYMIAR),
                     @n, ID_DEF_WYMIAR, NAZWA_WLASNA FROM ANAL_UZYTK_WYMIAR WHERE ID_UZYTK_ANALIZA = @IdAnalizy", p);
@@ -142,6 +142,9 @@ namespace SqlServer
                     @n, NAZWA, OPIS, WARTOSC, CEL, STATUS, TREND FROM ANAL_UZYTK_KPI WHERE ID_UZYTK_ANALIZA = @IdAnalizy", p);
                 s.Run(@"INSERT INTO ANAL_WIDOK_ANALITYCZNY SELECT (SELECT IFNULL(MAX(ID_WIDOKU), 0) + 1 FROM ANAL_WIDOK_ANALITYCZNY), @n, NAZWA_WIDOKU, WARUNEK,
                     TYP_GRUPY, CZY_FILTR, KOLUMNA_KLUCZ FROM ANAL_WIDOK_ANALITYCZNY WHERE ID_UZYTK_ANALIZA = @IdAnalizy", p);
+                s.Run(@"INSERT INTO ANAL_KOLUMNY_WIDOKU_ANALITYCZNEGO SELECT (SELECT IFNULL(MAX(ID), 0) FROM ANAL_KOLUMNY_WIDOKU_ANALITYCZNEGO) + row_number() OVER (ORDER BY k.ID),
+                    (SELECT ID_WIDOKU FROM ANAL_WIDOK_ANALITYCZNY WHERE ID_UZYTK_ANALIZA = @n), k.NAZWA_KOLUMNY, k.DOSTEP, k.KLUCZ, k.TYP_PODSUMOWANIA
+                    FROM ANAL_KOLUMNY_WIDOKU_ANALITYCZNEGO k JOIN ANAL_WIDOK_ANALITYCZNY w ON w.ID_WIDOKU = k.ID_WIDOKU WHERE w.ID_UZYTK_ANALIZA = @IdAnalizy", p);
                 s.Run(@"INSERT INTO ANAL_UPRAWNIENIA_ANALIZA SELECT ID_DEF_GRUPA_ANALIZ, @n, @IdUzytkownika FROM ANAL_UZYTK_ANALIZA WHERE ID_UZYTK_ANALIZA = @n", p);
                 s.SendQuery("SELECT @n AS ID_UZYTK_ANALIZA", p, new[] { "int" });
                 return 0;

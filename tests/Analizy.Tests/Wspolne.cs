@@ -127,7 +127,9 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
 
         static string TekstOkna(System.Windows.Forms.Control c)
         {
-            string tekst = c.Text;
+            // Okno MessageBox w Mono rysuje treść sam; trzyma ją w polu msgbox_text.
+            FieldInfo tresc = c.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            string tekst = c.Text + (tresc != null ? "\n" + tresc.GetValue(c) : "");
             foreach (System.Windows.Forms.Control d in c.Controls)
                 tekst += "\n" + TekstOkna(d);
             return tekst;

@@ -7,21 +7,21 @@ namespace WAPRO
     /// </summary>
     public enum ProductCodeId
     {
-        [Description("WAPRO Mag")]
+        [Description("Mag")]
         Mag = 1,
-        [Description("WAPRO Fakir")]
+        [Description("Fakir")]
         Fakir = 2,
-        [Description("WAPRO Kaper")]
+        [Description("Kaper")]
         Kaper = 3,
-        [Description("WAPRO Best")]
+        [Description("Best")]
         Best = 4,
-        [Description("WAPRO Gang")]
+        [Description("Gang")]
         Gang = 5,
-        [Description("WAPRO Mobile")]
+        [Description("Mobile")]
         MobileMag = 6,
-        [Description("WAPRO Analizy")]
+        [Description("Analizy")]
         Analizy = 7,
-        [Description("WAPRO Analizy - analiza opublikowana")]
+        [Description("Analizy - analiza opublikowana")]
         BI_UZYTK_ANALIZA_SERVER = 8
     }
 }

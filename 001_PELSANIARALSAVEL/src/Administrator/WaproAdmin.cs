@@ -19,8 +19,10 @@ namespace PELSANIA.RALSAVEL.Administrator
     {
         public enum LicenseState { Ograniczona, Wstepna, Wekendowa }
 
+        // Wariant z podglądem obejmuje widoki analityczne: grupy widoków włącza PODGLĄD (oper), a panel
+        // widoków pokazuje IncludeWeb (MainControl), więc obie nazwy znaczą ten sam wariant.
         [Flags]
-        public enum LicenseVariant { PODGLĄD = 1, PODGLĄD_MODERN = 2, IncludeWeb = 4, IncludeTeleservice = 8 }
+        public enum LicenseVariant { PODGLĄD = 1, PODGLĄD_MODERN = 2, IncludeWeb = PODGLĄD, IncludeTeleservice = PODGLĄD_MODERN }
 
         public class ParametryPolaczenia
         {
@@ -44,7 +46,7 @@ namespace PELSANIA.RALSAVEL.Administrator
         public class FolderyProgramu
         {
             public string WspolnyProdcenta =>
-                Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WAPRO";
+                Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\RALSAVEL";
 
             public string DokumentowUzytkownika =>
                 Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);

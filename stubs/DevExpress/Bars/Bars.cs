@@ -118,6 +118,7 @@ namespace DevExpress.XtraBars
         {
             c.Text = caption;
             c.Enabled = enabled;
+            if (c is Button) c.ForeColor = enabled ? SystemColors.ControlText : SystemColors.GrayText;
             if (c is ButtonBase b) b.Image = link.Large ? ImageOptions.LargeImage ?? ImageOptions.Image : link.UserGlyph ?? ImageOptions.Image;
             if (link.Large) c.Width = Math.Max(56, caption.Split(' ').Max(w => TextRenderer.MeasureText(w, c.Font).Width) + 16);
             if (SuperTip != null) RibbonGroupPanel.Tips.SetToolTip(c, SuperTip.ToolTipText);
@@ -176,8 +177,7 @@ namespace DevExpress.XtraBars
 
         internal override Control CreateControl(BarItemLink link, bool large)
         {
-            var c = new CheckBox { AutoSize = SmallWithTextWidth <= 0, Height = 24 };
-            if (SmallWithTextWidth > 0) c.Width = SmallWithTextWidth;
+            var c = new CheckBox { AutoSize = true, MinimumSize = new Size(SmallWithTextWidth, 0) };
             c.CheckedChanged += (s, e) => Checked = c.Checked;
             c.Click += (s, e) => base.OnClick(link);
             return c;

@@ -106,7 +106,6 @@ namespace DevExpress.XtraBars.Docking
                     w.WriteStartElement("Panel");
                     w.WriteAttributeString("ID", p.ID.ToString());
                     w.WriteAttributeString("Dock", p.Dock.ToString());
-                    w.WriteAttributeString("Visible", p.Shown ? "1" : "0");
                     w.WriteAttributeString("Width", p.Width.ToString());
                     w.WriteAttributeString("Height", p.Height.ToString());
                     if (p.ActiveChild != null) w.WriteAttributeString("Active", p.ActiveChild.ID.ToString());
@@ -128,7 +127,6 @@ namespace DevExpress.XtraBars.Docking
                 if (Enum.TryParse(el.GetAttribute("Dock"), out DockingStyle dock)) p.Dock = dock;
                 if (int.TryParse(el.GetAttribute("Width"), out int w) && (dock == DockingStyle.Left || dock == DockingStyle.Right)) p.Width = w;
                 if (int.TryParse(el.GetAttribute("Height"), out int h) && (dock == DockingStyle.Top || dock == DockingStyle.Bottom)) p.Height = h;
-                p.Visible = el.GetAttribute("Visible") != "0";
                 DockPanel active = panels.FirstOrDefault(x => x.ID.ToString() == el.GetAttribute("Active"));
                 if (active != null) p.ActiveChild = active;
             }
@@ -160,7 +158,6 @@ namespace DevExpress.XtraBars.Docking
         public DockPanelOptions Options { get; } = new DockPanelOptions();
         public Size OriginalSize { get; set; }
         public bool FloatVertical { get; set; }
-        internal bool Shown => Visible;
 
         public override string Text
         {
@@ -176,7 +173,6 @@ namespace DevExpress.XtraBars.Docking
                 dock = value;
                 base.Dock = value == DockingStyle.Float ? DockStyle.None : (DockStyle)Enum.Parse(typeof(DockStyle), value.ToString());
                 if (value == DockingStyle.Fill) BringToFront();
-                else if (Parent != null) Parent.Controls.SetChildIndex(this, Parent.Controls.Count - 1);
             }
         }
 

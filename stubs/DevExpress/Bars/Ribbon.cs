@@ -44,6 +44,7 @@ namespace DevExpress.XtraBars.Ribbon
                 Control c = l.Control;
                 if (c == null || !l.IsShown) continue;
                 Size s = c.AutoSize ? c.GetPreferredSize(Size.Empty) : c.Size;
+                s = new Size(Math.Max(s.Width, c.MinimumSize.Width), Math.Max(s.Height, c.MinimumSize.Height));
                 if ((y + s.Height > ItemsHeight + 2 && y > 2) || (l.BeginGroup && y > 2))
                 {
                     x += col + 6; y = 2; col = 0;
@@ -152,7 +153,7 @@ namespace DevExpress.XtraBars.Ribbon
 
     public class RibbonControl : Control, ISupportInitialize
     {
-        internal const int RibbonHeight = 28 + RibbonGroupPanel.ItemsHeight + 30;
+        internal static readonly int RibbonHeight = 28 + RibbonGroupPanel.ItemsHeight + 30 + SystemInformation.HorizontalScrollBarHeight;
         private readonly FlowLayoutPanel tabs = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false };
         private readonly FlowLayoutPanel header = new FlowLayoutPanel { Dock = DockStyle.Right, AutoSize = true, WrapContents = false };
         private readonly Button appButton = new Button { Dock = DockStyle.Left, AutoSize = true, Text = "Menu" };

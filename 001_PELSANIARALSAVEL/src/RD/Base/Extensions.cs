@@ -54,17 +54,12 @@ namespace PELSANIA.RALSAVEL.RD.Base
         }
 
         /// <summary>
-        /// Czas konsolidacji zestawu, w którym zdefiniowano typ obiektu (nagłówek PE).
+        /// Czas zapisu pliku zestawu, w którym zdefiniowano typ obiektu (znacznik czasu w nagłówku PE
+        /// kompilacji deterministycznej nie jest datą).
         /// </summary>
         public static DateTime LinkerTimestamp(this object obj)
         {
-            string location = obj.GetType().Assembly.Location;
-            byte[] buffer = new byte[2048];
-            using (FileStream stream = new FileStream(location, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-                stream.Read(buffer, 0, buffer.Length);
-            int peHeader = BitConverter.ToInt32(buffer, 60);
-            int seconds = BitConverter.ToInt32(buffer, peHeader + 8);
-            return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(seconds).ToLocalTime();
+            return File.GetLastWriteTime(obj.GetType().Assembly.Location);
         }
     }
 }

@@ -1,13 +1,16 @@
-// Stand-in for DevExpress XtraCharts (ChartControl, titles, series template, legend, diagrams, designer, print options): chart settings kept, saved and loaded as XML; the control shows its titles
+// Stand-in for DevExpress XtraCharts (ChartControl, titles, series template, legend, diagrams, designer, print options): chart settings kept, saved and loaded as XML; the control shows its titles and its pivot's rows as bars
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
 using DevExpress.Utils;
+using DevExpress.XtraPivotGrid;
 using DevExpress.XtraCharts.Printing;
 using DevExpress.XtraPrinting;
 
@@ -34,22 +37,25 @@ namespace DevExpress.XtraCharts
         protected override void OnClearComplete() { owner.Invalidate(); }
     }
 
+    // A change of the labels repaints the chart that holds them.
     public class SeriesLabelBase
     {
-        public string TextPattern { get; set; } = "";
+        string pattern = "";
+        internal Action Changed;
+        public string TextPattern { get { return pattern; } set { pattern = value ?? ""; if (Changed != null) Changed(); } }
     }
 
     public class SeriesBase
     {
-        public DefaultBoolean LabelsVisibility { get; set; }
+        DefaultBoolean labels;
+        public SeriesBase() { Label.Changed = () => { if (Changed != null) Changed(); }; }
+        internal Action Changed;
+        public DefaultBoolean LabelsVisibility { get { return labels; } set { labels = value; if (Changed != null) Changed(); } }
         public bool ActualLabelsVisibility { get { return LabelsVisibility == DefaultBoolean.True; } }
         public SeriesLabelBase Label { get; } = new SeriesLabelBase();
     }
 
-    public class Series : SeriesBase
-    {
-        public string Name { get; set; } = "";
-    }
+    public class Series : SeriesBase { }
 
     public class Legend
     {
@@ -91,15 +97,34 @@ namespace DevExpress.XtraCharts
 
     public class ChartControl : Control, ISupportInitialize, IPrintable
     {
+        object dataSource;
+
         public ChartControl()
         {
             Titles = new ChartTitleCollection(this);
+            SeriesTemplate.Changed = Invalidate;
             Diagram = new XYDiagram();
             BackColor = Color.White;
             SetStyle(ControlStyles.ResizeRedraw, true);
         }
 
-        public object DataSource { get; set; }
+        // A pivot source repaints the chart when its fields move.
+        public object DataSource
+        {
+            get { return dataSource; }
+            set
+            {
+                PivotGridControl pivot = dataSource as PivotGridControl;
+                if (pivot != null) { pivot.FieldAreaChanged -= OnPivotChanged; pivot.FieldVisibleChanged -= OnPivotChanged; }
+                dataSource = value;
+                pivot = value as PivotGridControl;
+                if (pivot != null) { pivot.FieldAreaChanged += OnPivotChanged; pivot.FieldVisibleChanged += OnPivotChanged; }
+                Invalidate();
+            }
+        }
+
+        void OnPivotChanged(object sender, PivotFieldEventArgs e) { Invalidate(); }
+
         public ChartTitleCollection Titles { get; private set; }
         public SeriesBase SeriesTemplate { get; } = new SeriesBase();
         public Series[] SeriesSerializable { get; set; } = new Series[0];
@@ -116,17 +141,61 @@ namespace DevExpress.XtraCharts
             Render(e.Graphics, ClientRectangle);
         }
 
-        // The titles, centred at the top, in a frame.
+        // The titles, centred at the top, then the points, in a frame.
         internal void Render(Graphics g, Rectangle r)
         {
             int y = r.Top + 4;
             using (StringFormat sf = new StringFormat { Alignment = StringAlignment.Center })
+            {
                 foreach (ChartTitle t in Titles)
                 {
                     g.DrawString(t.Text, Font, Brushes.Black, new RectangleF(r.Left, y, r.Width, Font.Height), sf);
                     y += Font.Height + 2;
                 }
+                DrawPoints(g, Rectangle.FromLTRB(r.Left + 8, y + 4, r.Right - 8, r.Bottom - 6), sf);
+            }
             g.DrawRectangle(Pens.Gray, r.Left, r.Top, r.Width - 1, r.Height - 1);
+        }
+
+        static readonly Brush[] colors = { Brushes.SteelBlue, Brushes.IndianRed, Brushes.SeaGreen, Brushes.Goldenrod, Brushes.MediumPurple };
+
+        static bool IsNumber(object v) { return v is decimal || v is double || v is float || v is int || v is long || v is short || v is byte; }
+
+        // The pivot's shown rows as bars: a group a row (its texts the argument), a bar a number (its column the series),
+        // labelled as TextPattern says when labels are shown.
+        void DrawPoints(Graphics g, Rectangle r, StringFormat sf)
+        {
+            PivotGridControl pivot = DataSource as PivotGridControl;
+            List<object[]> rows = pivot == null ? null : pivot.Rows(true, true, null);
+            if (rows == null || rows.Count < 2 || r.Height < 3 * Font.Height) return;
+            List<int> series = Enumerable.Range(0, rows[0].Length).Where(i => rows.Skip(1).Any(x => IsNumber(x[i]))).ToList();
+            if (series.Count == 0) return;
+            double max = Math.Max(1e-9, rows.Skip(1).SelectMany(x => series.Where(i => IsNumber(x[i])).Select(i => Math.Abs(Convert.ToDouble(x[i])))).DefaultIfEmpty(0).Max());
+            int bottom = r.Bottom - Font.Height - 2, height = bottom - r.Top - Font.Height - 2;
+            float group = (float)r.Width / (rows.Count - 1), bar = group * 0.8f / series.Count;
+            for (int p = 1; p < rows.Count; p++)
+            {
+                object[] row = rows[p];
+                string argument = string.Join(" ", Enumerable.Range(0, row.Length).Where(i => !series.Contains(i) && !(row[i] is DBNull)).Select(i => Convert.ToString(row[i])).ToArray());
+                float left = r.Left + (p - 1) * group;
+                g.DrawString(argument, Font, Brushes.Black, new RectangleF(left, bottom + 2, group, Font.Height), sf);
+                for (int s = 0; s < series.Count; s++)
+                {
+                    if (!IsNumber(row[series[s]])) continue;
+                    double v = Convert.ToDouble(row[series[s]]);
+                    float x = left + group * 0.1f + s * bar, h = (float)(Math.Abs(v) / max * height);
+                    g.FillRectangle(colors[s % colors.Length], x, bottom - h, Math.Max(1, bar - 2), h);
+                    if (SeriesTemplate.ActualLabelsVisibility)
+                        g.DrawString(Label(argument, Convert.ToString(rows[0][series[s]]), v), Font, Brushes.Black, new RectangleF(x - bar, bottom - h - Font.Height, bar * 3, Font.Height), sf);
+                }
+            }
+        }
+
+        // {A} the argument, {S} the series, {V} or {V:format} the value.
+        string Label(string argument, string series, double value)
+        {
+            string pattern = SeriesTemplate.Label.TextPattern.Length > 0 ? SeriesTemplate.Label.TextPattern : "{V}";
+            return Regex.Replace(pattern.Replace("{A}", argument).Replace("{S}", series), @"\{V(?::([^}]*))?\}", m => value.ToString(m.Groups[1].Success ? m.Groups[1].Value : "G"));
         }
 
         public List<object[]> GetPrintRows()
@@ -156,10 +225,11 @@ namespace DevExpress.XtraCharts
             XmlDocument doc = new XmlDocument();
             doc.Load(stream);
             XmlElement root = doc.DocumentElement;
-            SeriesTemplate.LabelsVisibility = (DefaultBoolean)Enum.Parse(typeof(DefaultBoolean), root.GetAttribute("LabelsVisibility"));
+            DefaultBoolean labels;
+            if (Enum.TryParse(root.GetAttribute("LabelsVisibility"), out labels)) SeriesTemplate.LabelsVisibility = labels;
             SeriesTemplate.Label.TextPattern = root.GetAttribute("TextPattern");
             Type diagram = typeof(Diagram).Assembly.GetType("DevExpress.XtraCharts." + root.GetAttribute("Diagram"));
-            Diagram = diagram == null ? null : (Diagram)Activator.CreateInstance(diagram);
+            Diagram = diagram != null && typeof(Diagram).IsAssignableFrom(diagram) ? (Diagram)Activator.CreateInstance(diagram) : new XYDiagram();
             Legend.Name = root.GetAttribute("Legend");
             Titles.Clear();
             foreach (XmlElement t in root.SelectNodes("Title")) Titles.Add(new ChartTitle { Text = t.InnerText });

@@ -11,10 +11,14 @@ namespace DevExpress.XtraGrid
 {
     public class GridColumnSummaryItem
     {
-        public SummaryItemType SummaryType { get; set; } = SummaryItemType.None;
-        public string DisplayFormat { get; set; } = "";
+        SummaryItemType summaryType = SummaryItemType.None;
+        string displayFormat = "";
+        internal Action Changed;
+
+        public SummaryItemType SummaryType { get { return summaryType; } set { summaryType = value; if (Changed != null) Changed(); } }
+        public string DisplayFormat { get { return displayFormat; } set { displayFormat = value ?? ""; if (Changed != null) Changed(); } }
         public string FieldName { get; set; } = "";
-        public object SummaryValue { get; internal set; }
+        internal object SummaryValue { get; set; }
     }
 }
 
@@ -43,12 +47,15 @@ namespace DevExpress.XtraGrid.Columns
 
         public string Name { get; set; } = "";
         public ColumnView View { get; internal set; }
-        public int AbsoluteIndex { get { return View == null ? -1 : View.Columns.IndexOf(this); } }
+        internal int AbsoluteIndex { get { return View == null ? -1 : View.Columns.IndexOf(this); } }
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
         public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
         public GridColumnSummaryItem SummaryItem { get; } = new GridColumnSummaryItem();
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public int MinWidth { get; set; } = 20;
+
+        // A summary set on the column is shown in the footer at once.
+        public GridColumn() { SummaryItem.Changed = () => { if (View != null && View.GridControl != null) View.GridControl.UpdateFooter(); }; }
 
         public string Caption { get { return caption; } set { caption = value ?? ""; Changed(); } }
         public string FieldName { get { return fieldName; } set { fieldName = value ?? ""; Changed(); } }
@@ -83,7 +90,7 @@ namespace DevExpress.XtraGrid.Columns
 
         void Changed() { if (View != null) View.LayoutChanged(); }
 
-        public string GetCaption() { return caption.Length > 0 ? caption : fieldName; }
+        internal string GetCaption() { return caption.Length > 0 ? caption : fieldName; }
 
         public string GetDisplayText(object value)
         {
@@ -116,8 +123,6 @@ namespace DevExpress.XtraGrid.Columns
             return null;
         }
 
-        public GridColumn ColumnByFieldName(string fieldName) { return this[fieldName]; }
-
         public int Add(GridColumn column)
         {
             if (List.Contains(column)) return List.IndexOf(column);
@@ -137,7 +142,6 @@ namespace DevExpress.XtraGrid.Columns
             return c;
         }
 
-        public void Remove(GridColumn column) { List.Remove(column); view.LayoutChanged(); }
         public int IndexOf(GridColumn column) { return List.IndexOf(column); }
     }
 }

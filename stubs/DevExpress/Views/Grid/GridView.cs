@@ -22,8 +22,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle) { PrevFocusedRowHandle = prevFocusedRowHandle; FocusedRowHandle = focusedRowHandle; }
-        public int PrevFocusedRowHandle { get; private set; }
+        public FocusedRowChangedEventArgs(int focusedRowHandle) { FocusedRowHandle = focusedRowHandle; }
         public int FocusedRowHandle { get; private set; }
     }
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
@@ -107,7 +106,7 @@ namespace DevExpress.XtraGrid.Views.Base
             int old = focusedRow;
             focusedRow = handle;
             if (moveGrid) MoveGridTo(handle);
-            if (old != handle && FocusedRowChanged != null) FocusedRowChanged(this, new FocusedRowChangedEventArgs(old, handle));
+            if (old != handle && FocusedRowChanged != null) FocusedRowChanged(this, new FocusedRowChangedEventArgs(handle));
         }
 
         void MoveGridTo(int handle)
@@ -117,10 +116,9 @@ namespace DevExpress.XtraGrid.Views.Base
             try { g.CurrentCell = g.Rows[handle].Cells[0]; } catch (Exception) { }
         }
 
-        public object GetRow(int rowHandle) { return List != null && rowHandle >= 0 && rowHandle < List.Count ? List[rowHandle] : null; }
+        internal object GetRow(int rowHandle) { return List != null && rowHandle >= 0 && rowHandle < List.Count ? List[rowHandle] : null; }
         public object GetFocusedRow() { return GetRow(focusedRow); }
         public object GetRowCellValue(int rowHandle, string fieldName) { return ListData.GetValue(GetRow(rowHandle), fieldName); }
-        public object GetRowCellValue(int rowHandle, GridColumn column) { return column == null ? null : GetRowCellValue(rowHandle, column.FieldName); }
         public int GetDataSourceRowIndex(int rowHandle) { return rowHandle >= 0 && rowHandle < RowCount ? rowHandle : -1; }
         public int GetFocusedDataSourceRowIndex() { return GetDataSourceRowIndex(focusedRow); }
         public int GetRowHandle(int dataSourceIndex) { return dataSourceIndex >= 0 && dataSourceIndex < RowCount ? dataSourceIndex : InvalidRowHandle; }
@@ -173,8 +171,10 @@ namespace DevExpress.XtraGrid.Views.Base
             if (Columns.Count == 0 && List != null) PopulateColumns();
         }
 
+        // While the grid initializes its columns may still come; EndInit calls this again.
         internal void OnDataSourceChanged()
         {
+            if (GridControl != null && GridControl.Initializing) return;
             EnsureColumns();
             LayoutChanged();
             SetFocusedRow(RowCount > 0 ? 0 : InvalidRowHandle, true);
@@ -353,9 +353,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridViewAppearances
     {
         public AppearanceObject FooterPanel { get; } = new AppearanceObject();
-        public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
-        public AppearanceObject Row { get; } = new AppearanceObject();
-        public AppearanceObject FocusedRow { get; } = new AppearanceObject();
     }
 
     public class GridViewMenu : DXPopupMenu
@@ -378,7 +375,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridView : ColumnView
     {
         public GridView() { }
-        public GridView(GridControl ownerGrid) { GridControl = ownerGrid; }
 
         public GridOptionsView OptionsView { get; } = new GridOptionsView();
         public GridViewAppearances Appearance { get; } = new GridViewAppearances();
@@ -407,8 +403,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (PopupMenuShowing != null) PopupMenuShowing(this, e);
             if (e.Allow && e.Menu.Items.Count > 0) e.Menu.ShowPopup(GridControl, pt);
         }
-
-        public void BestFitColumns() { BestFitColumns(false); }
 
         public void BestFitColumns(bool useRowsLimit)
         {

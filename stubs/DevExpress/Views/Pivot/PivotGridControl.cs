@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using DevExpress.Data;
@@ -20,23 +21,30 @@ using Microsoft.AnalysisServices.AdomdClient;
 
 namespace DevExpress.XtraPivotGrid
 {
+    // Cells are those of the data columns: X counts data columns only, Y counts rows.
     public class PivotGridCells
     {
         readonly DataGridView grid;
-        internal PivotGridCells(DataGridView grid) { this.grid = grid; MultiSelection = new PivotGridSelection(grid); }
+        readonly PivotGridControl pivot;
+        internal PivotGridCells(PivotGridControl pivot, DataGridView grid) { this.pivot = pivot; this.grid = grid; MultiSelection = new PivotGridSelection(this); }
         public PivotGridSelection MultiSelection { get; private set; }
-        public Point FocusedCell { get { return grid.CurrentCell == null ? Point.Empty : new Point(grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex); } }
+        public Point FocusedCell { get { DataGridViewCell c = grid.CurrentCell; return c == null ? Point.Empty : new Point(pivot.DataColumns().IndexOf(c.ColumnIndex), c.RowIndex); } }
         public void CopySelectionToClipboard() { DataObject o = grid.GetClipboardContent(); if (o != null) Clipboard.SetDataObject(o); }
+
+        internal List<Point> Selected()
+        {
+            List<int> data = pivot.DataColumns();
+            List<Point> l = new List<Point>();
+            foreach (DataGridViewCell c in grid.SelectedCells) if (data.Contains(c.ColumnIndex)) l.Add(new Point(data.IndexOf(c.ColumnIndex), c.RowIndex));
+            return l;
+        }
     }
 
     public class PivotGridSelection
     {
-        readonly DataGridView grid;
-        internal PivotGridSelection(DataGridView grid) { this.grid = grid; }
-        public List<Point> SelectedCells
-        {
-            get { List<Point> l = new List<Point>(); foreach (DataGridViewCell c in grid.SelectedCells) l.Add(new Point(c.ColumnIndex, c.RowIndex)); return l; }
-        }
+        readonly PivotGridCells cells;
+        internal PivotGridSelection(PivotGridCells cells) { this.cells = cells; }
+        public List<Point> SelectedCells { get { return cells.Selected(); } }
     }
 
     public class PivotGridControl : UserControl, ISupportInitialize, IPrintable
@@ -60,12 +68,16 @@ namespace DevExpress.XtraPivotGrid
             grid.DataError += (s, e) => e.ThrowException = false;
             grid.CellFormatting += OnCellFormatting;
             grid.SelectionChanged += (s, e) => { if (CellSelectionChanged != null) CellSelectionChanged(this, EventArgs.Empty); };
-            grid.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && CellDoubleClick != null) CellDoubleClick(this, new PivotCellEventArgs(FieldAt(e.ColumnIndex), e.ColumnIndex, e.RowIndex, RowAt(e.RowIndex))); };
+            grid.CellDoubleClick += (s, e) =>
+            {
+                int x = DataColumns().IndexOf(e.ColumnIndex);
+                if (e.RowIndex >= 0 && x >= 0 && CellDoubleClick != null) CellDoubleClick(this, new PivotCellEventArgs(FieldAt(e.ColumnIndex), x, e.RowIndex, RowAt(e.RowIndex)));
+            };
             grid.MouseUp += OnGridMouseUp;
             Controls.Add(grid);
             Fields = new PivotGridFieldCollection(this);
             FormatConditions = new PivotGridFormatConditionCollection(this);
-            Cells = new PivotGridCells(grid);
+            Cells = new PivotGridCells(this, grid);
         }
 
         public PivotGridFieldCollection Fields { get; private set; }
@@ -202,11 +214,28 @@ namespace DevExpress.XtraPivotGrid
         PivotGridField FieldAt(int column) { return column >= 0 && column < grid.Columns.Count ? grid.Columns[column].Tag as PivotGridField : null; }
         DataRowView RowAt(int row) { return table != null && row >= 0 && row < table.DefaultView.Count ? table.DefaultView[row] : null; }
 
+        static readonly Type[] numeric = { typeof(decimal), typeof(double), typeof(float), typeof(int), typeof(long), typeof(short), typeof(byte) };
+
+        // The grid columns holding data: the data area's fields, or the numeric ones when no field is in the data area.
+        internal List<int> DataColumns()
+        {
+            bool placed = GetFieldsByArea(PivotArea.DataArea).Count > 0;
+            List<int> l = new List<int>();
+            for (int i = 0; i < grid.Columns.Count; i++)
+            {
+                PivotGridField f = FieldAt(i);
+                if (f != null && (placed ? f.Visible && f.Area == PivotArea.DataArea : Array.IndexOf(numeric, f.ActualDataType) >= 0)) l.Add(i);
+            }
+            return l;
+        }
+
         public object GetCellValue(int columnIndex, int rowIndex)
         {
-            PivotGridField f = FieldAt(columnIndex);
+            List<int> data = DataColumns();
+            PivotGridField f = columnIndex >= 0 && columnIndex < data.Count ? FieldAt(data[columnIndex]) : null;
             DataRowView r = RowAt(rowIndex);
-            return f == null || r == null ? null : r[f.FieldName];
+            object v = f == null || r == null ? null : r[f.FieldName];
+            return v is DBNull ? null : v;
         }
 
         internal object[] GetUniqueValues(PivotGridField field)
@@ -228,6 +257,7 @@ namespace DevExpress.XtraPivotGrid
         {
             if (updating > 0) return;
             grid.DataSource = null;
+            SyncUnboundColumns();
             grid.Columns.Clear();
             foreach (PivotGridField f in ShownFields())
                 grid.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = f.FieldName, HeaderText = f.GetCaption(), Name = f.Name, Tag = f, SortMode = DataGridViewColumnSortMode.Automatic });
@@ -235,23 +265,44 @@ namespace DevExpress.XtraPivotGrid
             if (customization != null) customization.RefreshFields();
         }
 
+        // A calculated field of a table source is a column computed from its expression; a field removed takes its column along.
+        void SyncUnboundColumns()
+        {
+            if (table == null) return;
+            for (int i = table.Columns.Count - 1; i >= 0; i--)
+            {
+                DataColumn c = table.Columns[i];
+                if (c.ExtendedProperties.ContainsKey("Unbound") && !Fields.Any(f => f.IsUnbound() && f.FieldName == c.ColumnName && f.UnboundExpression == c.Expression))
+                    try { table.Columns.RemoveAt(i); } catch (ArgumentException) { }
+            }
+            foreach (PivotGridField f in Fields)
+            {
+                if (!f.IsUnbound() || string.IsNullOrEmpty(f.UnboundExpression) || table.Columns.Contains(f.FieldName)) continue;
+                Type type = f.UnboundType == UnboundColumnType.Integer ? typeof(int) : f.UnboundType == UnboundColumnType.Decimal ? typeof(decimal) : f.UnboundType == UnboundColumnType.DateTime ? typeof(DateTime) : f.UnboundType == UnboundColumnType.Boolean ? typeof(bool) : typeof(string);
+                try { table.Columns.Add(f.FieldName, type, f.UnboundExpression).ExtendedProperties["Unbound"] = true; f.DataType = type; }
+                catch (Exception) { }
+            }
+        }
+
         void OnCellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
             PivotGridField f = FieldAt(e.ColumnIndex);
-            if (f == null || e.RowIndex < 0) return;
+            // A field's values (not data cells) show as they are; cell format, display text and conditions are the data cells'.
+            if (f == null || e.RowIndex < 0 || !DataColumns().Contains(e.ColumnIndex)) return;
             PivotCellDisplayTextEventArgs text = new PivotCellDisplayTextEventArgs(f, e.Value, f.GetDisplayText(e.Value));
             if (CustomCellDisplayText != null) CustomCellDisplayText(this, text);
             e.Value = text.DisplayText;
             e.FormattingApplied = true;
             foreach (PivotGridStyleFormatCondition c in FormatConditions)
-                if (c.ApplyToCell && (c.Field == null || c.Field == f) && c.Matches(text.Value))
+                if ((c.Field == null || c.Field == f) && c.Matches(text.Value))
                 {
                     if (c.Appearance.Options.UseBackColor) e.CellStyle.BackColor = c.Appearance.BackColor;
                     if (c.Appearance.Options.UseForeColor) e.CellStyle.ForeColor = c.Appearance.ForeColor;
                     if (c.Appearance.Options.UseFont) e.CellStyle.Font = c.Appearance.Font;
                 }
-            if (CustomDrawCell == null) return;
-            PivotCustomDrawCellThreadSafeEventArgs draw = new PivotCustomDrawCellThreadSafeEventArgs { ColumnIndex = e.ColumnIndex, RowIndex = e.RowIndex, DataField = f };
+            int x = CustomDrawCell == null ? -1 : DataColumns().IndexOf(e.ColumnIndex);
+            if (x < 0) return;
+            PivotCustomDrawCellThreadSafeEventArgs draw = new PivotCustomDrawCellThreadSafeEventArgs { ColumnIndex = x, RowIndex = e.RowIndex, DataField = f };
             draw.Appearance.Font = e.CellStyle.Font ?? grid.Font;
             CustomDrawCell(this, new PivotCustomDrawCellEventArgs(draw));
             e.CellStyle.Font = draw.Appearance.Font;
@@ -276,7 +327,7 @@ namespace DevExpress.XtraPivotGrid
             CustomizationFormShowingEventArgs e = new CustomizationFormShowingEventArgs(customization, parentControl);
             if (ShowingCustomizationForm != null) ShowingCustomizationForm(this, e);
             if (e.Cancel) return;
-            if (e.ParentControl != null) { e.ParentControl.Controls.Add(customization); return; }
+            if (e.ParentControl != null) { e.ParentControl.Controls.Add(customization); customization.BringToFront(); return; }
             Form f = new Form { Text = "Lista pól", Width = 260, Height = 400, ShowInTaskbar = false };
             customization.Dock = DockStyle.Fill;
             f.Controls.Add(customization);
@@ -284,7 +335,7 @@ namespace DevExpress.XtraPivotGrid
         }
 
         // Captions, then the shown rows; raw values for spreadsheets, display texts through CustomExportCell otherwise.
-        List<object[]> Rows(bool raw, bool headers, PivotXlsxExportOptions xlsx)
+        internal List<object[]> Rows(bool raw, bool headers, PivotXlsxExportOptions xlsx)
         {
             List<PivotGridField> fields = ShownFields();
             List<object[]> rows = new List<object[]>();
@@ -354,7 +405,8 @@ namespace DevExpress.XtraPivotGrid
             XmlDocument doc = new XmlDocument();
             doc.Load(stream);
             BeginUpdate();
-            OptionsView.RowTotalsLocation = (PivotRowTotalsLocation)Enum.Parse(typeof(PivotRowTotalsLocation), doc.DocumentElement.GetAttribute("RowTotalsLocation"));
+            string totals = doc.DocumentElement.GetAttribute("RowTotalsLocation");
+            if (totals.Length > 0) OptionsView.RowTotalsLocation = (PivotRowTotalsLocation)Enum.Parse(typeof(PivotRowTotalsLocation), totals);
             foreach (XmlElement e in doc.DocumentElement.SelectNodes("Field"))
             {
                 PivotGridField f = null;

@@ -100,7 +100,6 @@ namespace DevExpress.XtraPivotGrid
     public enum OLAPDataProvider { Default, Adomd, OleDb, Xmla }
     public enum AdomdVersion { Version9, Version10, Version11, Version12, Version13 }
     public enum PivotExportArea { Headers, Row, Column, Data }
-    public enum PivotFilterType { Excluded, Included }
 
     public class PivotGridOptionsData { public DefaultBoolean AutoExpandGroups { get; set; } }
     public class PivotGridOptionsBehavior { public bool UseAsyncMode { get; set; } public PivotGridScrolling HorizontalScrolling { get; set; } }
@@ -161,7 +160,6 @@ namespace DevExpress.XtraPivotGrid
     public class PivotGridFieldFilterValues
     {
         public List<object> Values { get; } = new List<object>();
-        public PivotFilterType FilterType { get; set; }
         public bool HasFilter { get { return Values.Count > 0; } }
         public void Clear() { Values.Clear(); }
     }
@@ -189,7 +187,6 @@ namespace DevExpress.XtraPivotGrid
         public PivotKPIType KPIType { get; set; }
         public UnboundColumnType UnboundType { get; set; }
         public string UnboundExpression { get; set; } = "";
-        public string UnboundFieldName { get; set; } = "";
         internal Type DataType { get; set; }
 
         public Type ActualDataType { get { return DataType ?? typeof(object); } }
@@ -225,10 +222,7 @@ namespace DevExpress.XtraPivotGrid
         public int Count { get { return list.Count; } }
         public PivotGridField this[int index] { get { return list[index]; } }
         public PivotGridField this[string fieldName] { get { return list.Find(f => f.FieldName == fieldName) ?? list.Find(f => f.Name == fieldName); } }
-        public int IndexOf(PivotGridField field) { return list.IndexOf(field); }
-        public PivotGridField Add(string fieldName, PivotArea area) { PivotGridField f = new PivotGridField(fieldName, area); Add(f); return f; }
         public void Add(PivotGridField field) { field.PivotGrid = owner; list.Add(field); owner.LayoutChanged(); }
-        public void AddRange(PivotGridField[] fields) { foreach (PivotGridField f in fields) Add(f); }
         public void Remove(PivotGridField field) { if (field != null && list.Remove(field)) owner.LayoutChanged(); }
         public void Clear() { list.Clear(); owner.LayoutChanged(); }
         public IEnumerator<PivotGridField> GetEnumerator() { return list.GetEnumerator(); }
@@ -243,10 +237,6 @@ namespace DevExpress.XtraPivotGrid
         public object Value2 { get; set; }
         public PivotGridField Field { get; set; }
         public AppearanceObjectEx Appearance { get; } = new AppearanceObjectEx();
-        public bool ApplyToCell { get; set; } = true;
-        public bool ApplyToGrandTotalCell { get; set; } = true;
-        public bool ApplyToTotalCell { get; set; } = true;
-        public bool ApplyToCustomTotalCell { get; set; } = true;
 
         internal bool Matches(object value)
         {
@@ -364,7 +354,6 @@ namespace DevExpress.XtraPivotGrid
         public PivotGridField DataField { get; private set; }
         public object Value { get; private set; }
         public PivotGridValueType ColumnValueType { get { return PivotGridValueType.Value; } }
-        public PivotGridValueType RowValueType { get { return PivotGridValueType.Value; } }
         public string DisplayText { get; set; }
     }
     public delegate void PivotCellDisplayTextEventHandler(object sender, PivotCellDisplayTextEventArgs e);
@@ -386,12 +375,11 @@ namespace DevExpress.XtraPivotGrid
     public class ExportBrick
     {
         public string TextValueFormatString { get; set; } = "";
-        public object TextValue { get; set; }
     }
 
     public class CustomExportCellEventArgs : EventArgs
     {
-        internal CustomExportCellEventArgs(PivotGridField dataField, object value) { DataField = dataField; Value = value; Brick.TextValue = value; }
+        internal CustomExportCellEventArgs(PivotGridField dataField, object value) { DataField = dataField; Value = value; }
         public PivotGridField DataField { get; private set; }
         public object Value { get; private set; }
         public ExportBrick Brick { get; } = new ExportBrick();
@@ -498,7 +486,7 @@ namespace DevExpress.XtraPivotGrid.Customization
     public class CustomizationForm : UserControl
     {
         readonly PivotGridControl pivot;
-        readonly ListBox fields = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
+        readonly ListBox fields = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false, FormattingEnabled = true };
         readonly ComboBox area = new ComboBox { Dock = DockStyle.Bottom, DropDownStyle = ComboBoxStyle.DropDownList };
         static readonly string[] areas = { "Wiersze", "Kolumny", "Filtry", "Dane", "Ukryte" };
         bool filling;

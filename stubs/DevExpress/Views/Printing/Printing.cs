@@ -41,7 +41,6 @@ namespace DevExpress.XtraPrinting
         public TextExportMode TextExportMode { get; set; }
         public XlsExportMode ExportMode { get; set; }
         public bool RawDataMode { get; set; }
-        public string SheetName { get; set; } = "Arkusz1";
     }
 
     public class XlsExportOptionsEx : XlsExportOptions
@@ -55,7 +54,6 @@ namespace DevExpress.XtraPrinting
         public TextExportMode TextExportMode { get; set; }
         public XlsxExportMode ExportMode { get; set; }
         public bool RawDataMode { get; set; }
-        public string SheetName { get; set; } = "Arkusz1";
     }
 
     public class XlsxExportOptionsEx : XlsxExportOptions
@@ -120,7 +118,7 @@ namespace DevExpress.XtraPrinting
         public void ExportToRtf(string path) { ExportWriter.WriteRtf(path, Rows); }
         public void ExportToPdf(string path) { ExportWriter.WritePdf(path, Rows, Landscape); }
         public void ExportToXls(string path, XlsExportOptions options) { ExportWriter.WriteXls(path, Rows); }
-        public void ExportToXlsx(string path, XlsxExportOptions options) { ExportWriter.WriteXlsx(path, Rows, options == null ? "Arkusz1" : options.SheetName); }
+        public void ExportToXlsx(string path, XlsxExportOptions options) { ExportWriter.WriteXlsx(path, Rows, "Arkusz1"); }
         public void ExportToImage(string path, ImageExportOptions options) { ExportWriter.WriteImage(path, Components(), options ?? new ImageExportOptions()); }
 
         public void PrintDlg()
@@ -197,7 +195,7 @@ namespace DevExpress.XtraPrinting
             for (int i = 0; i < area.Content.Count && i < 3; i++)
             {
                 if (string.IsNullOrEmpty(area.Content[i])) continue;
-                string text = area.Content[i].Replace("[Strona # z #]", "Strona " + page + " z " + pages).Replace("[Data wydruku]", DateTime.Now.ToShortDateString() + " ").Replace("[Czas wydruku]", DateTime.Now.ToShortTimeString());
+                string text = area.Content[i].Replace("[Strona # z #]", page + " z " + pages).Replace("[Data wydruku]", DateTime.Now.ToShortDateString() + " ").Replace("[Czas wydruku]", DateTime.Now.ToShortTimeString());
                 using (StringFormat sf = new StringFormat { Alignment = align[i] })
                     g.DrawString(text, area.Font ?? font, Brushes.Black, r, sf);
             }

@@ -56,7 +56,7 @@ namespace DevExpress.XtraTreeList.Nodes
         internal readonly List<TreeListNode> List = new List<TreeListNode>();
         public int Count { get { return List.Count; } }
         public TreeListNode this[int index] { get { return List[index]; } }
-        public TreeListNode FirstNode { get { return List.Count > 0 ? List[0] : null; } }
+        internal TreeListNode FirstNode { get { return List.Count > 0 ? List[0] : null; } }
         public IEnumerator GetEnumerator() { return List.GetEnumerator(); }
     }
 
@@ -72,9 +72,6 @@ namespace DevExpress.XtraTreeList.Nodes
         public bool HasChildren { get { return Nodes.Count > 0; } }
         public int Level { get { return ParentNode == null ? 0 : ParentNode.Level + 1; } }
         public int StateImageIndex { get; set; } = -1;
-        public bool Expanded { get { return View.IsExpanded; } set { if (value) View.Expand(); else View.Collapse(); } }
-        public object GetValue(object column) { return TreeList.GetNodeValue(this, column); }
-        public void SetValue(object column, object value) { TreeList.SetNodeValue(this, column as TreeListColumn ?? TreeList.Columns[Convert.ToString(column)], value); }
     }
 }
 
@@ -163,7 +160,19 @@ namespace DevExpress.XtraTreeList
         public int MinWidth { get; set; }
         public int TreeLevelWidth { get; set; }
         public TreeListColumn FocusedColumn { get; set; }
-        public new bool Focused { get { return ContainsFocus; } }
+        // While its form has no focus (a message box was in front of it), the tree counts as focused when it
+        // holds the form's active control, to which Windows gives the focus back.
+        public new bool Focused
+        {
+            get
+            {
+                Form form = FindForm();
+                if (ContainsFocus || form == null || form.ContainsFocus) return ContainsFocus;
+                Control c = form;
+                while (c is ContainerControl && ((ContainerControl)c).ActiveControl != null) c = ((ContainerControl)c).ActiveControl;
+                return c != form && Contains(c);
+            }
+        }
 
         public event GetStateImageEventHandler GetStateImage;
         public event FocusedNodeChangedEventHandler FocusedNodeChanged;

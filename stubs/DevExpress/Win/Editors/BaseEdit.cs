@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.XtraEditors editors (BaseEdit, TextEdit, ButtonEdit, MemoEdit, SpinEdit, DateEdit, CheckEdit, RadioGroup, PictureEdit)
+// Stand-in for DevExpress.XtraEditors editors (BaseEdit, TextEdit, ButtonEdit, MemoEdit, MemoExEdit, HyperLinkEdit, SpinEdit, DateEdit, CheckEdit, RadioGroup)
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -25,7 +25,6 @@ namespace DevExpress.XtraEditors
         public BaseEdit()
         {
             properties = CreateRepositoryItem();
-            properties.OwnerEdit = this;
             properties.PropertiesChanged += delegate { OnPropertiesChanged(); };
             Inner = CreateInner();
             if (Inner != null) { Inner.Dock = DockStyle.Fill; Controls.Add(Inner); }
@@ -44,11 +43,7 @@ namespace DevExpress.XtraEditors
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public RepositoryItem Properties { get { return properties; } }
-        public virtual string EditorTypeName { get { return properties.EditorTypeName; } }
         public IStyleController StyleController { get; set; }
-        public object OldEditValue { get; private set; }
-        public bool IsModified { get; set; }
-        public string ErrorText { get; set; }
         public new BorderStyles BorderStyle { get; set; }
         public bool ReadOnly { get { return properties.ReadOnly; } set { properties.ReadOnly = value; OnPropertiesChanged(); } }
         public virtual string DisplayText { get { return properties == null ? "" : properties.GetDisplayText(editValue); } }
@@ -68,9 +63,7 @@ namespace DevExpress.XtraEditors
                 properties.RaiseEditValueChanging(this, e);
                 if (EditValueChanging != null) EditValueChanging(this, e);
                 if (e.Cancel) { if (fromInner) UpdateInnerSafe(); return; }
-                OldEditValue = editValue;
                 editValue = e.NewValue;
-                IsModified = true;
                 if (!fromInner) UpdateInnerSafe();
                 OnEditValueChanged();
             }
@@ -111,9 +104,7 @@ namespace DevExpress.XtraEditors
             set { EditValue = value; }
         }
 
-        public virtual bool DoValidate() { CancelEventArgs e = new CancelEventArgs(); OnValidating(e); if (!e.Cancel) OnValidated(EventArgs.Empty); return !e.Cancel; }
         public virtual void Reset() { EditValue = null; }
-        public void SendKey(Keys key) { }
 
         protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); OnPropertiesChanged(); }
 
@@ -127,7 +118,7 @@ namespace DevExpress.XtraEditors
         public TextEdit()
         {
             Inner.TextChanged += delegate { OnInnerTextChanged(); };
-            Inner.KeyPress += (s, e) => { Properties.RaiseKeyPress(this, e); OnKeyPress(e); };
+            Inner.KeyPress += (s, e) => OnKeyPress(e);
             Inner.KeyDown += (s, e) => OnKeyDown(e);
             Inner.KeyUp += (s, e) => OnKeyUp(e);
             Inner.Click += (s, e) => OnClick(e);
@@ -140,7 +131,6 @@ namespace DevExpress.XtraEditors
         protected override Control CreateInner() { return new TextBox(); }
         public new RepositoryItemTextEdit Properties { get { return (RepositoryItemTextEdit)base.Properties; } }
         protected TextBox TextBox { get { return Inner as TextBox; } }
-        public TextBox MaskBox { get { return TextBox; } }
 
         protected virtual void OnInnerTextChanged()
         {
@@ -159,9 +149,6 @@ namespace DevExpress.XtraEditors
             if (tb == null) return;
             tb.ReadOnly = Properties.ReadOnly;
             tb.MaxLength = Properties.MaxLength > 0 ? Properties.MaxLength : 32767;
-            if (Properties.PasswordChar != '\0') tb.PasswordChar = Properties.PasswordChar;
-            tb.UseSystemPasswordChar = Properties.UseSystemPasswordChar;
-            tb.CharacterCasing = Properties.CharacterCasing;
         }
 
         protected override void UpdateInner()
@@ -169,12 +156,6 @@ namespace DevExpress.XtraEditors
             string t = EditValue == null || EditValue is DBNull ? "" : Convert.ToString(EditValue);
             if (Inner.Text != t) { lastGoodText = t; Inner.Text = t; }
         }
-
-        public int SelectionStart { get { return TextBox == null ? 0 : TextBox.SelectionStart; } set { if (TextBox != null) TextBox.SelectionStart = value; } }
-        public int SelectionLength { get { return TextBox == null ? 0 : TextBox.SelectionLength; } set { if (TextBox != null) TextBox.SelectionLength = value; } }
-        public string SelectedText { get { return TextBox == null ? "" : TextBox.SelectedText; } set { if (TextBox != null) TextBox.SelectedText = value; } }
-        public void SelectAll() { if (TextBox != null) TextBox.SelectAll(); }
-        public void DeselectAll() { if (TextBox != null) TextBox.DeselectAll(); }
     }
 
     public class ButtonEdit : TextEdit
@@ -211,9 +192,7 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        protected virtual void OnButtonClick(EditorButton b) { Properties.RaiseButtonClick(this, b); }
-
-        public void PerformClick(EditorButton button) { OnButtonClick(button); }
+        protected virtual void OnButtonClick(EditorButton b) { }
 
         protected override void OnPropertiesChanged()
         {
@@ -227,12 +206,9 @@ namespace DevExpress.XtraEditors
     {
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemPopupBase(); }
         public new RepositoryItemPopupBase Properties { get { return (RepositoryItemPopupBase)base.Properties; } }
-        public bool IsPopupOpen { get; protected set; }
-        public virtual void ShowPopup() { IsPopupOpen = true; Properties.RaisePopup(this); }
-        public virtual void ClosePopup() { IsPopupOpen = false; Properties.RaiseCloseUp(this); }
+        public virtual void ShowPopup() { }
         protected override void OnButtonClick(EditorButton b)
         {
-            base.OnButtonClick(b);
             if (b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown) ShowPopup();
         }
     }
@@ -249,11 +225,9 @@ namespace DevExpress.XtraEditors
             base.OnPropertiesChanged();
             TextBox.ScrollBars = Properties.ScrollBars;
             TextBox.WordWrap = Properties.WordWrap;
-            TextBox.AcceptsTab = Properties.AcceptsTab;
             TextBox.AcceptsReturn = Properties.AcceptsReturn;
         }
 
-        public string[] Lines { get { return TextBox.Lines; } set { TextBox.Lines = value; } }
     }
 
     public class MemoExEdit : PopupBaseEdit
@@ -264,7 +238,6 @@ namespace DevExpress.XtraEditors
 
         public override void ShowPopup()
         {
-            base.ShowPopup();
             using (Form f = new Form())
             {
                 TextBox t = new TextBox();
@@ -275,7 +248,6 @@ namespace DevExpress.XtraEditors
                 f.AcceptButton = null; f.Size = new Size(Math.Max(Width, 300), 200); f.StartPosition = FormStartPosition.CenterParent; f.ShowInTaskbar = false;
                 if (f.ShowDialog(FindForm()) == DialogResult.OK && !Properties.ReadOnly) EditValue = t.Text;
             }
-            ClosePopup();
         }
     }
 
@@ -293,9 +265,8 @@ namespace DevExpress.XtraEditors
 
         public void ShowBrowser()
         {
-            OpenLinkEventArgs e = new OpenLinkEventArgs(EditValue);
-            if (Properties.RaiseOpenLink(this, e) || e.EditValue == null) return;
-            try { System.Diagnostics.Process.Start(Convert.ToString(e.EditValue)); } catch (Exception) { }
+            if (EditValue == null || EditValue is DBNull) return;
+            try { System.Diagnostics.Process.Start(Convert.ToString(EditValue)); } catch (Exception) { }
         }
     }
 
@@ -321,6 +292,7 @@ namespace DevExpress.XtraEditors
             n.Minimum = limited ? Properties.MinValue : decimal.MinValue;
             n.Maximum = limited ? Properties.MaxValue : decimal.MaxValue;
             n.Increment = Properties.Increment;
+            n.DecimalPlaces = (decimal.GetBits(Properties.Increment)[3] >> 16) & 0xFF;
             n.ReadOnly = Properties.ReadOnly;
         }
 
@@ -345,6 +317,7 @@ namespace DevExpress.XtraEditors
             return p;
         }
         public new RepositoryItemDateEdit Properties { get { return (RepositoryItemDateEdit)base.Properties; } }
+        protected override void BuildButtons() { }
         public DateTime DateTime { get { return EditValue is DateTime ? (DateTime)EditValue : DateTime.MinValue; } set { EditValue = value; } }
 
         protected override void OnInnerTextChanged() { }
@@ -372,7 +345,6 @@ namespace DevExpress.XtraEditors
         protected override Size DefaultSize { get { return new Size(75, 19); } }
 
         public event EventHandler CheckedChanged;
-        public event EventHandler CheckStateChanged;
 
         public bool Checked { get { return CheckState == CheckState.Checked; } set { CheckState = value ? CheckState.Checked : CheckState.Unchecked; } }
         public CheckState CheckState { get { return Properties.GetCheckState(EditValue); } set { EditValue = Properties.GetValue(value); } }
@@ -384,7 +356,6 @@ namespace DevExpress.XtraEditors
             base.OnEditValueChanged();
             Properties.RaiseCheckedChanged(this);
             if (CheckedChanged != null) CheckedChanged(this, EventArgs.Empty);
-            if (CheckStateChanged != null) CheckStateChanged(this, EventArgs.Empty);
         }
 
         protected override void OnPropertiesChanged()
@@ -392,7 +363,6 @@ namespace DevExpress.XtraEditors
             base.OnPropertiesChanged();
             CheckBox c = (CheckBox)Inner;
             c.Text = Properties.Caption;
-            c.ThreeState = Properties.AllowGrayed;
             c.AutoCheck = !Properties.ReadOnly;
         }
 
@@ -436,7 +406,6 @@ namespace DevExpress.XtraEditors
                 RadioGroupItem item = Properties.Items[i];
                 RadioButton rb = new RadioButton();
                 rb.Text = item.Description;
-                rb.Enabled = item.Enabled;
                 rb.AutoCheck = false;
                 rb.Tag = i;
                 rb.Click += delegate { if (!Properties.ReadOnly) SetValueFromInner(item.Value); UpdateInner(); };
@@ -457,44 +426,26 @@ namespace DevExpress.XtraEditors
             for (int i = 0; i < n; i++)
             {
                 Control c = Inner.Controls[i];
-                c.SetBounds((i % cols) * w + 2, (i / cols) * h, w - 4, Math.Min(h, 24));
+                c.SetBounds((i % cols) * w + 2, (i / cols) * h, w - 4, h);
             }
         }
 
         protected override void UpdateInner()
         {
             int sel = SelectedIndex;
-            foreach (RadioButton rb in Inner.Controls) rb.Checked = (int)rb.Tag == sel;
+            foreach (RadioButton rb in Inner.Controls)
+            {
+                int i = (int)rb.Tag;
+                rb.Checked = i == sel;
+                if (i < Properties.Items.Count) rb.Enabled = Properties.Items[i].Enabled;
+            }
         }
 
-        protected override void OnPropertiesChanged() { if (Inner != null) Inner.Enabled = Properties.Enabled; }
-    }
-
-    public class PictureEdit : BaseEdit
-    {
-        protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemPictureEdit(); }
-        protected override Control CreateInner() { return new PictureBox(); }
-        public new RepositoryItemPictureEdit Properties { get { return (RepositoryItemPictureEdit)base.Properties; } }
-        public Image Image { get { return EditValue as Image; } set { EditValue = value; } }
-
-        protected override void OnPropertiesChanged() { base.OnPropertiesChanged(); ((PictureBox)Inner).SizeMode = Properties.SizeMode; }
-
-        protected override void UpdateInner()
+        protected override void OnPropertiesChanged()
         {
-            object v = EditValue;
-            if (v is byte[]) { try { v = Image.FromStream(new System.IO.MemoryStream((byte[])v)); } catch (ArgumentException) { v = null; } }
-            ((PictureBox)Inner).Image = v as Image;
+            if (Inner == null) return;
+            Inner.Enabled = Properties.Enabled;
+            if (Inner.Controls.Count != Properties.Items.Count) BuildItems(); else UpdateInner();
         }
     }
-}
-
-namespace DevExpress.XtraEditors.Controls
-{
-    public class OpenLinkEventArgs : EventArgs
-    {
-        public OpenLinkEventArgs(object editValue) { EditValue = editValue; }
-        public object EditValue { get; set; }
-        public bool Handled { get; set; }
-    }
-    public delegate void OpenLinkEventHandler(object sender, OpenLinkEventArgs e);
 }

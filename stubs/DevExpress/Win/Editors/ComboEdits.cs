@@ -15,17 +15,14 @@ namespace DevExpress.XtraEditors
         {
             ComboBox c = Combo;
             c.SelectedIndexChanged += delegate { if (!filling) OnComboSelected(c.SelectedIndex); };
-            c.DropDown += delegate { base.ShowPopup(); };
-            c.DropDownClosed += delegate { base.ClosePopup(); };
             ItemsCollection().CollectionChanged += delegate { FillItems(); };
         }
 
         protected override Control CreateInner() { return new ComboBox(); }
         protected ComboBox Combo { get { return (ComboBox)Inner; } }
-        public int SelectedIndex { get { return Combo.SelectedIndex; } set { OnComboSelected(value); } }
+        public int SelectedIndex { get { return Combo.SelectedIndex; } set { Combo.SelectedIndex = value; } }
         public object SelectedItem { get { int i = SelectedIndex; return i < 0 ? null : ItemValue(i); } set { EditValue = value; } }
         public event EventHandler SelectedIndexChanged;
-        public event EventHandler SelectedValueChanged;
 
         protected abstract ItemCollectionBase ItemsCollection();
         protected abstract IList ItemList();
@@ -60,7 +57,6 @@ namespace DevExpress.XtraEditors
             if (items == null || index < 0 || index >= items.Count) return;
             SetValueFromInner(ItemValue(index));
             if (SelectedIndexChanged != null) SelectedIndexChanged(this, EventArgs.Empty);
-            if (SelectedValueChanged != null) SelectedValueChanged(this, EventArgs.Empty);
         }
 
         protected override void OnInnerTextChanged()
@@ -93,7 +89,6 @@ namespace DevExpress.XtraEditors
         }
 
         public override void ShowPopup() { Combo.DroppedDown = true; }
-        public override void ClosePopup() { Combo.DroppedDown = false; }
     }
 
     public class ComboBoxEdit : ComboEditBase
@@ -131,8 +126,6 @@ namespace DevExpress.XtraEditors
             return list == null || row == null ? -1 : list.IndexOf(row);
         }
 
-        public object GetSelectedDataRow() { return Properties.GetRowByKeyValue(EditValue); }
-        public object GetColumnValue(string fieldName) { return RepositoryItemLookUpEditBase.GetField(GetSelectedDataRow(), fieldName); }
     }
 
     public class LookUpEdit : LookUpEditBase
@@ -153,9 +146,11 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class ListBoxControl : ListBox
+    public class ListBoxControl : ListBox, System.ComponentModel.ISupportInitialize
     {
         public ListBoxControl() { IntegralHeight = false; }
+        public void BeginInit() { }
+        public void EndInit() { }
         public Controls.BorderStyles BorderStyle { get; set; }
         public IStyleController StyleController { get; set; }
         public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();

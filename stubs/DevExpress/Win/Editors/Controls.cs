@@ -10,7 +10,6 @@ namespace DevExpress.XtraEditors.Controls
     public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
     public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
     public enum FilterButtonShowMode { Default, SmartTag, Button }
-    public enum CheckStyles { Standard, Radio, UserDefined }
 
     public class EditorButton
     {
@@ -24,7 +23,6 @@ namespace DevExpress.XtraEditors.Controls
         public bool Enabled { get; set; }
         public object Tag { get; set; }
         public Image Image { get; set; }
-        public bool IsDefaultButton { get; set; }
     }
 
     public class EditorButtonCollection : CollectionBase
@@ -35,13 +33,6 @@ namespace DevExpress.XtraEditors.Controls
         public int IndexOf(EditorButton button) { return List.IndexOf(button); }
     }
 
-    public class ButtonPressedEventArgs : EventArgs
-    {
-        public ButtonPressedEventArgs(EditorButton button) { Button = button; }
-        public EditorButton Button { get; private set; }
-    }
-    public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
-
     public class ChangingEventArgs : CancelEventArgs
     {
         public ChangingEventArgs(object oldValue, object newValue) { OldValue = oldValue; NewValue = newValue; }
@@ -49,14 +40,6 @@ namespace DevExpress.XtraEditors.Controls
         public object NewValue { get; set; }
     }
     public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);
-
-    public class CustomDisplayTextEventArgs : EventArgs
-    {
-        public CustomDisplayTextEventArgs(object value, string displayText) { Value = value; DisplayText = displayText; }
-        public object Value { get; private set; }
-        public string DisplayText { get; set; }
-    }
-    public delegate void CustomDisplayTextEventHandler(object sender, CustomDisplayTextEventArgs e);
 
     public class ItemCollectionBase : CollectionBase
     {
@@ -155,37 +138,16 @@ namespace DevExpress.XtraEditors.Controls
         public int Add(LookUpColumnInfo column) { return List.Add(column); }
         public void AddRange(LookUpColumnInfo[] columns) { foreach (LookUpColumnInfo c in columns) List.Add(c); }
     }
-
-    public class CheckedListBoxItem
-    {
-        public CheckedListBoxItem() { }
-        public CheckedListBoxItem(object value) : this(value, Convert.ToString(value), System.Windows.Forms.CheckState.Unchecked) { }
-        public CheckedListBoxItem(object value, bool isChecked) : this(value, Convert.ToString(value), isChecked ? System.Windows.Forms.CheckState.Checked : System.Windows.Forms.CheckState.Unchecked) { }
-        public CheckedListBoxItem(object value, string description) : this(value, description, System.Windows.Forms.CheckState.Unchecked) { }
-        public CheckedListBoxItem(object value, string description, System.Windows.Forms.CheckState state) { Value = value; Description = description; CheckState = state; Enabled = true; }
-        public object Value { get; set; }
-        public string Description { get; set; }
-        public System.Windows.Forms.CheckState CheckState { get; set; }
-        public bool Enabled { get; set; }
-        public override string ToString() { return Description; }
-    }
 }
 
 namespace DevExpress.XtraEditors.Mask
 {
     public enum MaskType { None, DateTime, DateTimeAdvancingCaret, Numeric, RegEx, Regular, Simple, Custom }
-    public enum AutoCompleteType { Default, None, Strong, Optimistic }
 
     public class MaskProperties
     {
         public string EditMask { get; set; } = "";
         public MaskType MaskType { get; set; }
-        public bool UseMaskAsDisplayFormat { get; set; }
-        public bool IgnoreMaskBlank { get; set; } = true;
-        public bool ShowPlaceHolders { get; set; } = true;
-        public char PlaceHolder { get; set; } = '_';
-        public AutoCompleteType AutoComplete { get; set; }
-        public bool BeepOnError { get; set; }
 
         public bool IsMatch(string text)
         {

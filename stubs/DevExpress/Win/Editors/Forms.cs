@@ -11,8 +11,6 @@ namespace DevExpress.XtraEditors
 {
     public enum ImageLocation { Default, TopCenter, TopLeft, TopRight, MiddleCenter, MiddleLeft, MiddleRight, BottomCenter, BottomLeft, BottomRight }
     public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
-    public enum SplitFixedPanel { None, Panel1, Panel2 }
-    public enum SplitPanelVisibility { Both, Panel1, Panel2 }
 
     public class FormIconOptions
     {
@@ -29,8 +27,6 @@ namespace DevExpress.XtraEditors
         public FormIconOptions IconOptions { get; private set; }
         public UserLookAndFeel LookAndFeel { get; private set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public bool AllowFormGlass { get; set; }
-        public bool ShowMdiChildCaptionInParentTitle { get; set; }
     }
 
     public class XtraUserControl : UserControl
@@ -42,8 +38,6 @@ namespace DevExpress.XtraEditors
 
     public static class XtraMessageBox
     {
-        public static bool AllowCustomLookAndFeel { get; set; }
-
         public static DialogResult Show(string text) { return MessageBox.Show(text); }
         public static DialogResult Show(string text, string caption) { return MessageBox.Show(text, caption); }
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons) { return MessageBox.Show(text, caption, buttons); }
@@ -96,7 +90,6 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public IStyleController StyleController { get; set; }
         public LabelAutoSizeMode AutoSizeMode { get { return AutoSize ? LabelAutoSizeMode.Default : LabelAutoSizeMode.None; } set { AutoSize = value != LabelAutoSizeMode.None; } }
-        public bool AllowHtmlString { get; set; }
         public BorderStyles BorderStyle { get; set; }
 
         void ApplyAppearance()
@@ -104,7 +97,6 @@ namespace DevExpress.XtraEditors
             if (Appearance.Options.UseFont) Font = Appearance.Font;
             if (Appearance.Options.UseForeColor) ForeColor = Appearance.ForeColor;
             if (Appearance.Options.UseBackColor) BackColor = Appearance.BackColor;
-            Image = Appearance.Image;
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -128,7 +120,6 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel(null);
         public Image ContentImage { get { return BackgroundImage; } set { BackgroundImage = value; BackgroundImageLayout = ImageLayout.Zoom; } }
-        public ContentAlignment ContentImageAlignment { get; set; }
         public void BeginInit() { }
         public void EndInit() { }
     }
@@ -139,7 +130,6 @@ namespace DevExpress.XtraEditors
         public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
         public bool ShowCaption { get { return showCaption; } set { showCaption = value; Padding = new Padding(2, value ? 22 : 2, 2, 2); Invalidate(); } }
         bool showCaption = true;
-        public Locations CaptionLocation { get; set; }
 
         protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); Invalidate(); }
 
@@ -163,12 +153,6 @@ namespace DevExpress.XtraEditors
 
         public bool Horizontal { get { return horizontal; } set { horizontal = value; Orientation = value ? Orientation.Vertical : Orientation.Horizontal; ApplyPosition(); } }
         public int SplitterPosition { get { return position < 0 ? SplitterDistance : position; } set { position = value; ApplyPosition(); } }
-        public new SplitFixedPanel FixedPanel { get { return (SplitFixedPanel)(int)base.FixedPanel; } set { base.FixedPanel = (System.Windows.Forms.FixedPanel)(int)value; } }
-        public SplitPanelVisibility PanelVisibility
-        {
-            get { return Panel1Collapsed ? SplitPanelVisibility.Panel2 : Panel2Collapsed ? SplitPanelVisibility.Panel1 : SplitPanelVisibility.Both; }
-            set { Panel1Collapsed = value == SplitPanelVisibility.Panel2; Panel2Collapsed = value == SplitPanelVisibility.Panel1; }
-        }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
 
         void ApplyPosition()

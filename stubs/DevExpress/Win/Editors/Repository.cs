@@ -22,19 +22,13 @@ namespace DevExpress.XtraEditors.Repository
         public bool AllowFocused { get; set; }
         public string NullText { get; set; }
         public BorderStyles BorderStyle { get; set; }
-        public virtual string EditorTypeName { get { return "TextEdit"; } }
-        public BaseEdit OwnerEdit { get; internal set; }
         public bool IsLoading { get; private set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceReadOnly { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceFocused { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public FormatInfo EditFormat { get; } = new FormatInfo();
 
         public event EventHandler EditValueChanged;
         public event ChangingEventHandler EditValueChanging;
-        public event CustomDisplayTextEventHandler CustomDisplayText;
         public event EventHandler PropertiesChanged;
 
         public void BeginInit() { IsLoading = true; }
@@ -48,14 +42,7 @@ namespace DevExpress.XtraEditors.Repository
 
         public virtual string GetDisplayText(object editValue)
         {
-            string text = editValue == null || editValue is DBNull ? NullText : DisplayFormat.GetDisplayText(GetDisplayValue(editValue));
-            if (CustomDisplayText != null)
-            {
-                CustomDisplayTextEventArgs e = new CustomDisplayTextEventArgs(editValue, text);
-                CustomDisplayText(this, e);
-                text = e.DisplayText;
-            }
-            return text;
+            return editValue == null || editValue is DBNull ? NullText : DisplayFormat.GetDisplayText(GetDisplayValue(editValue));
         }
 
         protected virtual object GetDisplayValue(object editValue) { return editValue; }
@@ -80,24 +67,10 @@ namespace DevExpress.XtraEditors.Repository
         public void Remove(RepositoryItem item) { List.Remove(item); }
     }
 
-    public class PersistentRepository : Component
-    {
-        public PersistentRepository() { }
-        public PersistentRepository(IContainer container) : this() { if (container != null) container.Add(this); }
-        public RepositoryItemCollection Items { get; } = new RepositoryItemCollection();
-    }
-
     public class RepositoryItemTextEdit : RepositoryItem
     {
         public MaskProperties Mask { get; } = new MaskProperties();
         public int MaxLength { get; set; }
-        public char PasswordChar { get; set; }
-        public bool UseSystemPasswordChar { get; set; }
-        public CharacterCasing CharacterCasing { get; set; }
-        public bool AllowNullInput { get; set; } = true;
-        public HorzAlignment TextAlignment { get; set; }
-        public event KeyPressEventHandler KeyPress;
-        internal void RaiseKeyPress(object sender, KeyPressEventArgs e) { if (KeyPress != null) KeyPress(sender, e); }
         protected override BaseEdit CreateEditorCore() { return new TextEdit(); }
     }
 
@@ -106,28 +79,17 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemButtonEdit() { Buttons.Add(new EditorButton()); }
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
         public TextEditStyles TextEditStyle { get; set; }
-        public event ButtonPressedEventHandler ButtonClick;
-        internal void RaiseButtonClick(object sender, EditorButton b) { if (ButtonClick != null) ButtonClick(sender, new ButtonPressedEventArgs(b)); }
-        public override string EditorTypeName { get { return "ButtonEdit"; } }
         protected override BaseEdit CreateEditorCore() { return new ButtonEdit(); }
     }
 
     public class RepositoryItemPopupBase : RepositoryItemButtonEdit
     {
         public RepositoryItemPopupBase() { Buttons.Clear(); }
-        public bool ShowDropDown { get; set; } = true;
-        public event EventHandler Popup;
-        public event EventHandler CloseUp;
-        internal void RaisePopup(object sender) { if (Popup != null) Popup(sender, EventArgs.Empty); }
-        internal void RaiseCloseUp(object sender) { if (CloseUp != null) CloseUp(sender, EventArgs.Empty); }
     }
 
     public class RepositoryItemComboBox : RepositoryItemPopupBase
     {
         public ComboBoxItemCollection Items { get; } = new ComboBoxItemCollection();
-        public int DropDownRows { get; set; } = 7;
-        public bool Sorted { get; set; }
-        public override string EditorTypeName { get { return "ComboBoxEdit"; } }
         protected override BaseEdit CreateEditorCore() { return new ComboBoxEdit(); }
     }
 
@@ -135,8 +97,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         public new ImageComboBoxItemCollection Items { get; } = new ImageComboBoxItemCollection();
         public object SmallImages { get; set; }
-        public object LargeImages { get; set; }
-        public override string EditorTypeName { get { return "ImageComboBoxEdit"; } }
         protected override object GetDisplayValue(object editValue)
         {
             ImageComboBoxItem i = Items.GetItem(editValue);
@@ -150,7 +110,6 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemButtonEdit CalendarTimeProperties { get; } = new RepositoryItemButtonEdit();
         public DateTime MinValue { get; set; }
         public DateTime MaxValue { get; set; }
-        public override string EditorTypeName { get { return "DateEdit"; } }
         protected override BaseEdit CreateEditorCore() { return new DateEdit(); }
     }
 
@@ -160,8 +119,6 @@ namespace DevExpress.XtraEditors.Repository
         public decimal MinValue { get; set; }
         public decimal MaxValue { get; set; }
         public decimal Increment { get; set; } = 1;
-        public bool IsFloatValue { get; set; } = true;
-        public override string EditorTypeName { get { return "SpinEdit"; } }
         protected override BaseEdit CreateEditorCore() { return new SpinEdit(); }
     }
 
@@ -169,10 +126,7 @@ namespace DevExpress.XtraEditors.Repository
     {
         public ScrollBars ScrollBars { get; set; } = ScrollBars.Vertical;
         public bool WordWrap { get; set; } = true;
-        public bool AcceptsTab { get; set; }
         public bool AcceptsReturn { get; set; } = true;
-        public int LinesCount { get; set; }
-        public override string EditorTypeName { get { return "MemoEdit"; } }
         protected override BaseEdit CreateEditorCore() { return new MemoEdit(); }
     }
 
@@ -180,8 +134,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         public ScrollBars ScrollBars { get; set; } = ScrollBars.Vertical;
         public bool WordWrap { get; set; } = true;
-        public bool ShowIcon { get; set; } = true;
-        public override string EditorTypeName { get { return "MemoExEdit"; } }
         protected override BaseEdit CreateEditorCore() { return new MemoExEdit(); }
     }
 
@@ -190,9 +142,6 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemHyperLinkEdit() { Buttons.Clear(); }
         public bool SingleClick { get; set; }
         public string Caption { get; set; }
-        public event OpenLinkEventHandler OpenLink;
-        internal bool RaiseOpenLink(object sender, OpenLinkEventArgs e) { if (OpenLink != null) OpenLink(sender, e); return e.Handled; }
-        public override string EditorTypeName { get { return "HyperLinkEdit"; } }
         protected override BaseEdit CreateEditorCore() { return new HyperLinkEdit(); }
     }
 
@@ -200,27 +149,21 @@ namespace DevExpress.XtraEditors.Repository
     {
         string caption = "";
         public string Caption { get { return caption; } set { caption = value ?? ""; OnPropertiesChanged(); } }
-        public bool AllowGrayed { get; set; }
         public object ValueChecked { get; set; } = true;
         public object ValueUnchecked { get; set; } = false;
-        public object ValueGrayed { get; set; }
-        public CheckStyles CheckStyle { get; set; }
-        public HorzAlignment GlyphAlignment { get; set; }
-        public override string EditorTypeName { get { return "CheckEdit"; } }
         public event EventHandler CheckedChanged;
         internal void RaiseCheckedChanged(object sender) { if (CheckedChanged != null) CheckedChanged(sender, EventArgs.Empty); }
 
         public CheckState GetCheckState(object value)
         {
             if (RadioGroupItemCollection.RadioValueEquals(value, ValueChecked)) return CheckState.Checked;
-            if (AllowGrayed && RadioGroupItemCollection.RadioValueEquals(value, ValueGrayed)) return CheckState.Indeterminate;
             if (value is bool) return (bool)value ? CheckState.Checked : CheckState.Unchecked;
             return CheckState.Unchecked;
         }
 
         public object GetValue(CheckState state)
         {
-            return state == CheckState.Checked ? ValueChecked : state == CheckState.Indeterminate ? ValueGrayed : ValueUnchecked;
+            return state == CheckState.Checked ? ValueChecked : ValueUnchecked;
         }
 
         protected override object GetDisplayValue(object editValue) { return GetCheckState(editValue) == CheckState.Checked ? "Tak" : "Nie"; }
@@ -231,21 +174,12 @@ namespace DevExpress.XtraEditors.Repository
     {
         public RadioGroupItemCollection Items { get; } = new RadioGroupItemCollection();
         public int Columns { get; set; }
-        public override string EditorTypeName { get { return "RadioGroup"; } }
         protected override object GetDisplayValue(object editValue)
         {
             int i = Items.GetItemIndexByValue(editValue);
             return i < 0 ? editValue : Items[i].Description;
         }
         protected override BaseEdit CreateEditorCore() { return new RadioGroup(); }
-    }
-
-    public class RepositoryItemPictureEdit : RepositoryItem
-    {
-        public PictureBoxSizeMode SizeMode { get; set; }
-        public bool ShowMenu { get; set; } = true;
-        public override string EditorTypeName { get { return "PictureEdit"; } }
-        protected override BaseEdit CreateEditorCore() { return new PictureEdit(); }
     }
 
     public class RepositoryItemLookUpEditBase : RepositoryItemPopupBase
@@ -255,8 +189,6 @@ namespace DevExpress.XtraEditors.Repository
         public object DataSource { get { return dataSource; } set { dataSource = value; OnPropertiesChanged(); } }
         public string DisplayMember { get { return displayMember; } set { displayMember = value; OnPropertiesChanged(); } }
         public string ValueMember { get { return valueMember; } set { valueMember = value; OnPropertiesChanged(); } }
-        public int DropDownRows { get; set; } = 7;
-        public int PopupWidth { get; set; }
 
         internal IList GetList()
         {
@@ -307,7 +239,6 @@ namespace DevExpress.XtraEditors.Repository
         public LookUpColumnInfoCollection Columns { get; } = new LookUpColumnInfoCollection();
         public bool ShowHeader { get; set; } = true;
         public bool ShowFooter { get; set; } = true;
-        public override string EditorTypeName { get { return "LookUpEdit"; } }
 
         public void PopulateColumns()
         {
@@ -324,7 +255,6 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemSearchLookUpEdit : RepositoryItemLookUpEditBase
     {
         public Component PopupView { get; set; }
-        public override string EditorTypeName { get { return "SearchLookUpEdit"; } }
         protected override BaseEdit CreateEditorCore() { return new SearchLookUpEdit(); }
     }
 }

@@ -126,7 +126,6 @@ namespace DevExpress.XtraLayout
             get { return control; }
             set { control = value; Changed(); }
         }
-        public bool ContentVisible { get; set; } = true;
 
         internal override void Place(Rectangle r, bool visible, List<Action<Graphics>> paint)
         {
@@ -134,23 +133,21 @@ namespace DevExpress.XtraLayout
             LayoutControl owner = Owner;
             if (control == null || owner == null) return;
             if (control.Parent != owner) owner.Controls.Add(control);
-            control.Visible = visible && ContentVisible;
+            control.Visible = visible;
             if (!visible) return;
             LPadding p = Padding;
             Rectangle area = new Rectangle(r.X + p.Left, r.Y + p.Top, Math.Max(0, r.Width - p.Width), Math.Max(0, r.Height - p.Height));
             Size ts = GetTextSize(owner.Font);
-            if (ts.Width > 0 || ts.Height > 0)
-            {
-                Rectangle tr;
-                int d = TextDistance();
-                if (TextLocation == Locations.Top) { tr = new Rectangle(area.X, area.Y, area.Width, ts.Height); area.Y += ts.Height + d; area.Height -= ts.Height + d; }
-                else if (TextLocation == Locations.Bottom) { tr = new Rectangle(area.X, area.Bottom - ts.Height, area.Width, ts.Height); area.Height -= ts.Height + d; }
-                else if (TextLocation == Locations.Right) { tr = new Rectangle(area.Right - ts.Width, area.Y, ts.Width, Math.Min(area.Height, owner.FixedHeight(control, area.Height))); area.Width -= ts.Width + d; }
-                else { tr = new Rectangle(area.X, area.Y, ts.Width, Math.Min(area.Height, owner.FixedHeight(control, area.Height))); area.X += ts.Width + d; area.Width -= ts.Width + d; }
-                paint.Add(g => DrawText(g, tr, owner.Font));
-            }
-            area.Height = Math.Max(0, Math.Min(area.Height, owner.FixedHeight(control, area.Height)));
-            control.Bounds = area;
+            int d = ts.IsEmpty ? 0 : TextDistance(), fh = owner.FixedHeight(control);
+            Rectangle cr = area, tr = Rectangle.Empty;
+            if (ts.IsEmpty) { }
+            else if (TextLocation == Locations.Top) { tr = new Rectangle(area.X, area.Y, area.Width, ts.Height); cr = new Rectangle(area.X, tr.Bottom + d, area.Width, area.Height - ts.Height - d); }
+            else if (TextLocation == Locations.Bottom) { cr.Height = Math.Min(fh, area.Height - ts.Height - d); tr = new Rectangle(area.X, cr.Bottom + d, area.Width, ts.Height); }
+            else if (TextLocation == Locations.Right) { cr.Width -= ts.Width + d; tr = new Rectangle(cr.Right + d, area.Y, ts.Width, Math.Min(area.Height, fh)); }
+            else { tr = new Rectangle(area.X, area.Y, ts.Width, Math.Min(area.Height, fh)); cr = new Rectangle(area.X + ts.Width + d, area.Y, area.Width - ts.Width - d, area.Height); }
+            if (fh < int.MaxValue) { cr.Height = fh; if (cr.Bottom > r.Bottom) cr.Y = Math.Max(r.Y, r.Bottom - fh); }
+            if (!tr.IsEmpty) paint.Add(g => DrawText(g, tr, owner.Font));
+            control.Bounds = new Rectangle(cr.X, cr.Y, Math.Max(0, cr.Width), Math.Max(0, cr.Height));
         }
     }
 
@@ -213,8 +210,6 @@ namespace DevExpress.XtraLayout
         public bool GroupBordersVisible { get; set; } = true;
         public DefaultBoolean EnableIndentsWithoutBorders { get; set; }
         public OptionsItemText OptionsItemText { get; } = new OptionsItemText();
-        public AppearanceObject AppearanceGroup { get; } = new AppearanceObject();
-        public bool Expanded { get; set; } = true;
 
         internal void ItemsChanged() { Changed(); }
 
@@ -288,7 +283,6 @@ namespace DevExpress.XtraLayout
         }
         public OptionsCustomizationForm OptionsCustomizationForm { get; } = new OptionsCustomizationForm();
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public bool AllowCustomization { get; set; }
 
         public void BeginInit() { lockCount++; }
         public void EndInit() { lockCount--; Relayout(); }
@@ -302,10 +296,10 @@ namespace DevExpress.XtraLayout
             Invalidate();
         }
 
-        internal int FixedHeight(Control c, int available)
+        internal int FixedHeight(Control c)
         {
             bool fixedKind = (c is TextEdit && !(c is MemoEdit)) || c is CheckEdit || c is SimpleButton || c is SpinEdit || (c is LabelControl && ((LabelControl)c).AutoSize);
-            if (!fixedKind) return available;
+            if (!fixedKind) return int.MaxValue;
             int h;
             if (!fixedHeights.TryGetValue(c, out h)) { h = c.Height > 0 ? c.Height : 20; fixedHeights[c] = h; }
             return h;

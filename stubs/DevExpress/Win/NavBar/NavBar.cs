@@ -33,7 +33,6 @@ namespace DevExpress.XtraNavBar
         NavPaneState state;
         internal OptionsNavPane(NavBarControl owner) { this.owner = owner; }
         public int ExpandedWidth { get; set; }
-        public bool ShowExpandButton { get; set; } = true;
         public NavPaneState NavPaneState
         {
             get { return state; }
@@ -47,7 +46,6 @@ namespace DevExpress.XtraNavBar
         bool visible = true;
         public string Caption { get { return caption; } set { caption = value ?? ""; Changed(); } }
         public string Name { get; set; }
-        public string Hint { get; set; }
         public object Tag { get; set; }
         public bool Visible { get { return visible; } set { visible = value; Changed(); } }
         public Image SmallImage { get; set; }
@@ -99,9 +97,7 @@ namespace DevExpress.XtraNavBar
         public NavBarControl NavBar { get; internal set; }
         public NavBarImage GroupCaptionUseImage { get; set; }
         public int TopVisibleLinkIndex { get; set; }
-        public bool Expanded { get; set; } = true;
         public NavBarItemLink SelectedLink { get { return selected; } set { selected = value; Refresh(); } }
-        public int SelectedLinkIndex { get { return selected == null ? -1 : ItemLinks.IndexOf(selected); } set { SelectedLink = value >= 0 && value < ItemLinks.Count ? ItemLinks[value] : null; } }
         protected override void Changed() { Refresh(); }
         internal void Refresh() { if (NavBar != null) NavBar.Rebuild(); }
     }
@@ -157,7 +153,6 @@ namespace DevExpress.XtraNavBar
         public new BorderStyles BorderStyle { get; set; }
 
         public event NavBarLinkEventHandler LinkClicked;
-        public event NavBarLinkEventHandler SelectedLinkChanged;
         public event NavBarGroupEventHandler ActiveGroupChanged;
         public event EventHandler NavPaneStateChanged;
 
@@ -198,11 +193,7 @@ namespace DevExpress.XtraNavBar
         internal void ClickLink(NavBarItemLink link)
         {
             if (!link.Enabled) return;
-            if (LinkSelectionMode != LinkSelectionModeType.None && link.Group != null && link.Group.SelectedLink != link)
-            {
-                link.Group.SelectedLink = link;
-                if (SelectedLinkChanged != null) SelectedLinkChanged(this, new NavBarLinkEventArgs(link));
-            }
+            if (LinkSelectionMode != LinkSelectionModeType.None && link.Group != null) link.Group.SelectedLink = link;
             link.Item.RaiseLinkClicked(link);
             if (LinkClicked != null) LinkClicked(this, new NavBarLinkEventArgs(link));
         }

@@ -26,7 +26,7 @@ namespace DevExpress.XtraTabbedMdi
         Form mdiParent;
         MdiClient client;
         readonly TabControl tabs = new TabControl();
-        readonly Button closeButton = new Button();
+        readonly Label closeButton = new Label();
         readonly Panel strip = new Panel();
         readonly List<XtraMdiTabPage> pages = new List<XtraMdiTabPage>();
         bool syncing;
@@ -39,7 +39,8 @@ namespace DevExpress.XtraTabbedMdi
             closeButton.Text = "X";
             closeButton.Width = 26;
             closeButton.Dock = DockStyle.Right;
-            closeButton.FlatStyle = FlatStyle.Flat;
+            closeButton.TextAlign = ContentAlignment.MiddleCenter;
+            closeButton.BorderStyle = BorderStyle.FixedSingle;
             closeButton.Click += delegate { Form f = SelectedPage == null ? null : SelectedPage.MdiChild; if (f != null) f.Close(); };
             strip.Controls.Add(tabs);
             strip.Controls.Add(closeButton);
@@ -58,9 +59,6 @@ namespace DevExpress.XtraTabbedMdi
 
         public event EventHandler FloatMDIChildActivated;
         public event EventHandler FloatMDIChildDeactivated;
-        public event EventHandler SelectedPageChanged;
-        public event EventHandler PageAdded;
-        public event EventHandler PageRemoved;
 
         public Form MdiParent
         {
@@ -90,9 +88,8 @@ namespace DevExpress.XtraTabbedMdi
             f.FormBorderStyle = FormBorderStyle.None;
             f.WindowState = FormWindowState.Maximized;
             f.TextChanged += delegate { Sync(); };
-            f.FormClosed += delegate { pages.Remove(page); Sync(); if (PageRemoved != null) PageRemoved(this, EventArgs.Empty); };
+            f.FormClosed += delegate { pages.Remove(page); Sync(); };
             Sync();
-            if (PageAdded != null) PageAdded(this, EventArgs.Empty);
         }
 
         void OnChildActivate(object sender, EventArgs e)
@@ -100,7 +97,6 @@ namespace DevExpress.XtraTabbedMdi
             Form a = mdiParent.ActiveMdiChild;
             if (a != null) { AddChild(a); if (a.WindowState != FormWindowState.Maximized) a.WindowState = FormWindowState.Maximized; }
             Sync();
-            if (SelectedPageChanged != null) SelectedPageChanged(this, EventArgs.Empty);
         }
 
         void Sync()

@@ -6,13 +6,10 @@ using System.Drawing;
 
 namespace DevExpress.LookAndFeel
 {
-    public enum LookAndFeelStyle { Flat, UltraFlat, Style3D, Office2003, Skin }
-
     public class UserLookAndFeel
     {
         static readonly UserLookAndFeel defaultLf = new UserLookAndFeel(null);
         string skinName = "DevExpress Style";
-        LookAndFeelStyle style = LookAndFeelStyle.Skin;
         bool useDefault = true;
 
         public UserLookAndFeel(object owner) { Owner = owner; }
@@ -20,28 +17,10 @@ namespace DevExpress.LookAndFeel
         public static UserLookAndFeel Default { get { return defaultLf; } }
 
         public object Owner { get; private set; }
-        public UserLookAndFeel ParentLookAndFeel { get; set; }
-        public UserLookAndFeel ActiveLookAndFeel { get { return UseDefaultLookAndFeel && this != defaultLf ? (ParentLookAndFeel ?? defaultLf).ActiveLookAndFeel : this; } }
-        public string ActiveSkinName { get { return ActiveLookAndFeel.skinName; } }
-        public bool UseDefaultLookAndFeel { get { return useDefault; } set { useDefault = value; OnChanged(); } }
-        public bool UseWindowsXPTheme { get; set; }
-        public LookAndFeelStyle Style { get { return style; } set { style = value; useDefault = false; OnChanged(); } }
-        public string SkinName { get { return skinName; } set { skinName = value; useDefault = false; OnChanged(); } }
+        public UserLookAndFeel ActiveLookAndFeel { get { return useDefault && this != defaultLf ? defaultLf : this; } }
+        public string SkinName { get { return skinName; } }
 
-        public event EventHandler StyleChanged;
-
-        public void SetSkinStyle(string skinName) { this.skinName = skinName; style = LookAndFeelStyle.Skin; useDefault = false; OnChanged(); }
-        public void SetDefaultStyle() { useDefault = true; OnChanged(); }
-        public void Reset() { skinName = "DevExpress Style"; style = LookAndFeelStyle.Skin; useDefault = true; OnChanged(); }
-
-        void OnChanged() { if (StyleChanged != null) StyleChanged(this, EventArgs.Empty); }
-    }
-
-    public class DefaultLookAndFeel : Component
-    {
-        public DefaultLookAndFeel() { }
-        public DefaultLookAndFeel(IContainer container) : this() { if (container != null) container.Add(this); }
-        public UserLookAndFeel LookAndFeel { get { return UserLookAndFeel.Default; } }
+        public void SetSkinStyle(string skinName) { this.skinName = skinName; useDefault = false; }
     }
 
     public static class LookAndFeelHelper
@@ -52,26 +31,16 @@ namespace DevExpress.LookAndFeel
 
 namespace DevExpress.Skins
 {
-    public class SkinContainer
-    {
-        public SkinContainer(string name) { SkinName = name; }
-        public string SkinName { get; private set; }
-    }
-
     public class SkinManager
     {
         static readonly SkinManager def = new SkinManager();
-        readonly List<SkinContainer> skins = new List<SkinContainer>();
-
-        SkinManager() { foreach (string s in new[] { "DevExpress Style", "Office 2013", "Office 2016 Colorful", "Office 2019 Colorful", "Black", "Blue", "Caramel" }) skins.Add(new SkinContainer(s)); }
+        readonly List<string> skins = new List<string> { "DevExpress Style" };
 
         public static SkinManager Default { get { return def; } }
-        public List<SkinContainer> Skins { get { return skins; } }
-        public static void EnableFormSkins() { FormSkinsEnabled = true; }
-        public static void EnableMdiFormSkins() { }
         public static bool FormSkinsEnabled { get; private set; }
+        public static void EnableFormSkins() { FormSkinsEnabled = true; }
 
-        public void RegisterSkin(string name) { if (skins.Find(s => s.SkinName == name) == null) skins.Add(new SkinContainer(name)); }
+        public void RegisterSkin(string name) { if (!skins.Contains(name)) skins.Add(name); }
     }
 }
 

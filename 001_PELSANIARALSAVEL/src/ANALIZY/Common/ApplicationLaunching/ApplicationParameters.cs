@@ -22,7 +22,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Common.ApplicationLaunching
         /// </summary>
         public string Server { get; set; } = ConfigurationManager.AppSettings["Serwer"] ?? "127.0.0.1";
 
-        public string Baza { get; set; } = ConfigurationManager.AppSettings["Baza"] ?? "WAPRO";
+        public string Baza { get; set; } = ConfigurationManager.AppSettings["Baza"] ?? "ANALIZY";
 
         public string Modul { get; set; } = "ANALIZY";
 

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraPivotGrid;
 
@@ -57,6 +58,9 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             pole.UnboundType = DevExpress.Data.UnboundColumnType.Decimal;
             pole.UnboundExpression = memoWyrazenie.Text.Trim();
             pole.Area = PivotArea.DataArea;
+            pole.AreaIndex = pivotGrid.GetFieldsByArea(PivotArea.DataArea).Count;
+            pole.CellFormat.FormatType = FormatType.Custom;
+            pole.CellFormat.FormatString = "n2";
             pole.Visible = true;
             pivotGrid.Fields.Add(pole);
             DialogResult = DialogResult.OK;

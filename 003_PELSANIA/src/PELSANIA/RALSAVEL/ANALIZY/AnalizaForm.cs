@@ -79,6 +79,10 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                     repositoryAnalysis.Update(analiza);
                 }
                 ZapiszDefinicje();
+                // Po zmianie wymiarów lub miar analizy predefiniowanej jej zapisany układ nie pasuje
+                // już do pól, więc jest kasowany (o czym kontrolka uprzedziła pytaniem).
+                if (definicja.RetCzyZmodyfikowanyPredef)
+                    Wykonaj("delete from ANAL_KONFIGURACJA_ANALIZY where ID_UZYTK_ANALIZA = @Id", "Id", analiza.ID_UZYTK_ANALIZY);
                 Glo.IdNowejAnalizy = analiza.ID_UZYTK_ANALIZY;
                 DialogResult = DialogResult.OK;
             }

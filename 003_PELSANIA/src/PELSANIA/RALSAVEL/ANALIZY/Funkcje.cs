@@ -638,9 +638,9 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                     };
 
 
-                // With UseShellExecute false, the executable is looked up relative to the working
-                // directory and the application folder.
-                p.StartInfo.FileName = "GenCube.exe";
+                // The generator sits in the program's folder; a bare name would be looked up only in
+                // the working directory and PATH.
+                p.StartInfo.FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GenCube.exe");
                 p.StartInfo.UseShellExecute = false;
                 p.StartInfo.Arguments = string.Join(" ", parametry);
                 p.Start();

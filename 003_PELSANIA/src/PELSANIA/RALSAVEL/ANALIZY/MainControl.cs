@@ -512,14 +512,14 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 			{
 				//dodaj formatkę edycji analizy
 				AnalizaForm frmPopraw;
-				// Fresh server values for path, name and description are copied into the row
-				// before the edit form opens.
+				// Fresh server values for path and name are copied into the row before the edit
+				// form opens. PobierzDaneAnalizy reads no description, so the listed one stays.
 				BI_UZYTK_ANALIZA _analiza = funkcje.PobierzDaneAnalizy(dataSourceAnalizyUzytk[_lastRow].ID_UZYTK_ANALIZY);
 				if (_analiza != null)
 				{
 					dataSourceAnalizyUzytk[_lastRow].CubSciezka = _analiza.CubSciezka;
 					dataSourceAnalizyUzytk[_lastRow].NazwaAnalizy = _analiza.NazwaAnalizy;
-                    dataSourceAnalizyUzytk[_lastRow].OpisAnalizy = _analiza.OpisAnalizy;
+                    dataSourceAnalizyUzytk[_lastRow].OpisAnalizy = _analiza.OpisAnalizy ?? dataSourceAnalizyUzytk[_lastRow].OpisAnalizy;
 				}
 				frmPopraw = new AnalizaForm(OperationType.Update, dataSourceAnalizyUzytk[_lastRow]);
 				frmPopraw.ShowInTaskbar = false;

@@ -66,7 +66,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                 }
                 foreach (BI_UZYTKOWNIK inny in uzytkownicy)
                 {
-                    if (inny != user && string.Equals(inny.IDENTYFIKATOR.Trim(), user.IDENTYFIKATOR.Trim(), StringComparison.OrdinalIgnoreCase))
+                    if (inny != user && string.Equals((inny.IDENTYFIKATOR ?? "").Trim(), user.IDENTYFIKATOR.Trim(), StringComparison.OrdinalIgnoreCase))
                     {
                         MSG.Informacja($"Identyfikator {user.IDENTYFIKATOR} jest już używany.");
                         return;

@@ -1,4 +1,6 @@
+using PELSANIA.RALSAVEL.ANALIZY.Common.ApplicationLaunching;
 using System;
+using System.Data;
 using System.Data.SqlClient;
 
 namespace PELSANIA.RALSAVEL.ANALIZY.Common.DbHelpers.Repository
@@ -102,66 +104,103 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Common.DbHelpers.Repository
         }
 
         /// <summary>
-        /// Stores a new analysis with the next free id (set into analiza and returned), not yet
-        /// generated: DATA_GENERACJI is Clarion day 0, so the first run generates the cube.
+        /// Binds every parameter used by the insert and update queries. The row is stored as not
+        /// yet generated (DATA_GENERACJI is Clarion day 0), so the next run builds the cube from
+        /// the definition as it now is.
         /// </summary>
-        public int Insert(BI_UZYTK_ANALIZA analiza)
+        private void AddParameters(SqlCommand cmd, BI_UZYTK_ANALIZA analiza, DateTime dataStworzenia, int idUzytkownika)
         {
-            using (SqlConnection sqlConnection = new SqlConnection(ApplicationLaunching.Data.MainDB.ConnectionString))
-            using (SqlCommand sqlCommand = new SqlCommand("", sqlConnection))
-            {
-                sqlConnection.Open();
-                analiza.ID_UZYTK_ANALIZY = GetMaxPlusOne(sqlCommand);
-                sqlCommand.CommandText = InsertQuery;
-                AddParameters(sqlCommand, analiza, DateTime.Now, 0, ApplicationLaunching.Data.User.ID_UZYTKOWNIKA);
-                sqlCommand.ExecuteNonQuery();
-            }
-            return analiza.ID_UZYTK_ANALIZY;
+            cmd.Parameters.Add("IdUzytkAnaliza", SqlDbType.Int);
+            cmd.Parameters["IdUzytkAnaliza"].Value = analiza.ID_UZYTK_ANALIZY;
+            cmd.Parameters.Add("IdDefGrupaAnaliz", SqlDbType.Int);
+            cmd.Parameters["IdDefGrupaAnaliz"].Value = analiza.ID_DEF_GRUPA_ANALIZ;
+            cmd.Parameters.Add("Nazwa", SqlDbType.NVarChar);
+            cmd.Parameters["Nazwa"].Value = analiza.NazwaAnalizy ?? Convert.DBNull;
+            cmd.Parameters.Add("Opis", SqlDbType.NVarChar);
+            cmd.Parameters["Opis"].Value = analiza.OpisAnalizy ?? Convert.DBNull;
+            cmd.Parameters.Add("DataStworzenia", SqlDbType.DateTime);
+            cmd.Parameters["DataStworzenia"].Value = dataStworzenia;
+            cmd.Parameters.Add("CzyWygenerowano", SqlDbType.Int);
+            cmd.Parameters["CzyWygenerowano"].Value = 0;
+            cmd.Parameters.Add("DataGeneracji", SqlDbType.Int);
+            cmd.Parameters["DataGeneracji"].Value = 0;
+            cmd.Parameters.Add("PlikAnalizy", SqlDbType.NVarChar);
+            cmd.Parameters["PlikAnalizy"].Value = analiza.CubSciezka ?? "";
+            cmd.Parameters.Add("CzyPlikAktualny", SqlDbType.Int);
+            cmd.Parameters["CzyPlikAktualny"].Value = 0;
+            cmd.Parameters.Add("IdUzytkownika", SqlDbType.Int);
+            cmd.Parameters["IdUzytkownika"].Value = idUzytkownika;
+            cmd.Parameters.Add("CzyPredef", SqlDbType.Int);
+            cmd.Parameters["CzyPredef"].Value = analiza.CzyPredef;
+            cmd.Parameters.Add("KodPredef", SqlDbType.Int);
+            cmd.Parameters["KodPredef"].Value = analiza.KodPredef;
+            cmd.Parameters.Add("CzyWidok", SqlDbType.Int);
+            cmd.Parameters["CzyWidok"].Value = analiza.CzyWidok;
         }
 
         /// <summary>
-        /// Writes the name, description, group, path and kind; the creation date and owner are
-        /// read back from the stored row. The cube file is marked stale (generation day 0), so the
-        /// next run regenerates it from the changed definition.
+        /// Assigns the next id itself and stores it on the passed object before inserting; the
+        /// logged-in user becomes the owner.
         /// </summary>
-        public void Update(BI_UZYTK_ANALIZA analiza)
+        public void Insert(BI_UZYTK_ANALIZA analiza)
         {
-            using (SqlConnection sqlConnection = new SqlConnection(ApplicationLaunching.Data.MainDB.ConnectionString))
-            using (SqlCommand sqlCommand = new SqlCommand(SelectQuery + " WHERE ID_UZYTK_ANALIZA = @IdUzytkAnaliza", sqlConnection))
+            using (SqlConnection conn = new SqlConnection(Data.MainDB.ConnectionString))
             {
-                sqlCommand.Parameters.AddWithValue("IdUzytkAnaliza", analiza.ID_UZYTK_ANALIZY);
-                sqlConnection.Open();
-                object dataStworzenia;
-                int idUzytkownika;
-                using (SqlDataReader reader = sqlCommand.ExecuteReader())
+                conn.Open();
+
+                SqlCommand sqlCommand = conn.CreateCommand();
+                // The MAX read and the insert share one transaction, so a failed insert leaves no
+                // partial row.
+                SqlTransaction transaction = conn.BeginTransaction(IsolationLevel.RepeatableRead);
+                sqlCommand.CommandType = CommandType.Text;
+                sqlCommand.Connection = conn;
+                sqlCommand.Transaction = transaction;
+
+                try
                 {
-                    if (!reader.Read())
-                        throw new InvalidOperationException("Analiza nie istnieje w bazie danych.");
-                    dataStworzenia = reader["DATA_STWORZENIA"];
-                    idUzytkownika = reader["ID_UZYTKOWNIKA"] == DBNull.Value ? 0 : Convert.ToInt32(reader["ID_UZYTKOWNIKA"]);
+                    analiza.ID_UZYTK_ANALIZY = GetMaxPlusOne(sqlCommand);
+                    sqlCommand.CommandText = InsertQuery;
+                    AddParameters(sqlCommand, analiza, DateTime.Now, Data.User.ID_UZYTKOWNIKA);
+                    sqlCommand.ExecuteNonQuery();
+                    transaction.Commit();
                 }
-                sqlCommand.Parameters.Clear();
-                sqlCommand.CommandText = UpdateQuery;
-                AddParameters(sqlCommand, analiza, dataStworzenia, 0, idUzytkownika);
-                sqlCommand.ExecuteNonQuery();
+                catch (SqlException e)
+                {
+                    transaction.Rollback();
+                    throw e;
+                }
             }
         }
 
-        private static void AddParameters(SqlCommand sqlCommand, BI_UZYTK_ANALIZA analiza, object dataStworzenia, int dataGeneracji, int idUzytkownika)
+        /// <summary>
+        /// Overwrites every column for the row with the object's id. The creation date and the
+        /// owner, which the object does not carry, are read back from the stored row first.
+        /// </summary>
+        public void Update(BI_UZYTK_ANALIZA analiza)
         {
-            sqlCommand.Parameters.AddWithValue("IdUzytkAnaliza", analiza.ID_UZYTK_ANALIZY);
-            sqlCommand.Parameters.AddWithValue("IdDefGrupaAnaliz", analiza.ID_DEF_GRUPA_ANALIZ);
-            sqlCommand.Parameters.AddWithValue("Nazwa", analiza.NazwaAnalizy ?? "");
-            sqlCommand.Parameters.AddWithValue("Opis", analiza.OpisAnalizy ?? "");
-            sqlCommand.Parameters.AddWithValue("DataStworzenia", dataStworzenia);
-            sqlCommand.Parameters.AddWithValue("CzyWygenerowano", 0);
-            sqlCommand.Parameters.AddWithValue("DataGeneracji", dataGeneracji);
-            sqlCommand.Parameters.AddWithValue("PlikAnalizy", analiza.CubSciezka ?? "");
-            sqlCommand.Parameters.AddWithValue("CzyPlikAktualny", 0);
-            sqlCommand.Parameters.AddWithValue("IdUzytkownika", idUzytkownika);
-            sqlCommand.Parameters.AddWithValue("CzyPredef", analiza.CzyPredef);
-            sqlCommand.Parameters.AddWithValue("KodPredef", analiza.KodPredef);
-            sqlCommand.Parameters.AddWithValue("CzyWidok", analiza.CzyWidok);
+            using (SqlConnection conn = new SqlConnection(Data.MainDB.ConnectionString))
+            {
+                SqlCommand sqlCommand = new SqlCommand(SelectQuery + " WHERE ID_UZYTK_ANALIZA = @IdUzytkAnaliza", conn)
+                {
+                    CommandType = CommandType.Text,
+                    Parameters = { { "IdUzytkAnaliza", SqlDbType.Int } }
+                };
+                sqlCommand.Parameters["IdUzytkAnaliza"].Value = analiza.ID_UZYTK_ANALIZY;
+                DateTime dataStworzenia = DateTime.Now;
+                int idUzytkownika = Data.User.ID_UZYTKOWNIKA;
+                conn.Open();
+                using (SqlDataReader rdr = sqlCommand.ExecuteReader())
+                {
+                    while (rdr.Read())
+                    {
+                        dataStworzenia = rdr["DATA_STWORZENIA"] as DateTime? ?? dataStworzenia;
+                        idUzytkownika = Convert.ToInt32(rdr["ID_UZYTKOWNIKA"] == DBNull.Value ? idUzytkownika : rdr["ID_UZYTKOWNIKA"]);
+                    }
+                }
+                sqlCommand = new SqlCommand(UpdateQuery, conn) { CommandType = CommandType.Text };
+                AddParameters(sqlCommand, analiza, dataStworzenia, idUzytkownika);
+                sqlCommand.ExecuteNonQuery();
+            }
         }
     }
 }

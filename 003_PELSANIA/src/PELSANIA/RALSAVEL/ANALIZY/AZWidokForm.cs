@@ -65,7 +65,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 
         private void InitGrupy(string nazwaGrupy)
         {
-            DataTable grupy = Pobierz("select ID_DEF_GRUPA_ANALIZ, NAZWA from ANAL_DEF_GRUPA_ANALIZ where CZY_WIDOK = 1 and ID_DEF_GRUPA_ANALIZ <> 0 order by NAZWA");
+            DataTable grupy = Zapytania.Pobierz("select ID_DEF_GRUPA_ANALIZ, NAZWA from ANAL_DEF_GRUPA_ANALIZ where CZY_WIDOK = 1 and ID_DEF_GRUPA_ANALIZ <> 0 order by NAZWA");
             lookUpGrupa.Properties.DataSource = grupy;
             lookUpGrupa.Properties.DisplayMember = "NAZWA";
             lookUpGrupa.Properties.ValueMember = "ID_DEF_GRUPA_ANALIZ";
@@ -83,14 +83,14 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 
         private void InitWidoki()
         {
-            foreach (DataRow row in Pobierz("select name from sysobjects where xtype = 'V' order by name").Rows)
+            foreach (DataRow row in Zapytania.Pobierz("select name from sysobjects where xtype = 'V' order by name").Rows)
                 comboWidok.Properties.Items.Add(row[0].ToString());
         }
 
         private void WczytajKolumnyAnalizy()
         {
             kolumny.Clear();
-            DataTable dt = Pobierz(@"select NAZWA_KOLUMNY, DOSTEP, KLUCZ, ISNULL(TYP_PODSUMOWANIA,'None') as TYP_PODSUMOWANIA
+            DataTable dt = Zapytania.Pobierz(@"select NAZWA_KOLUMNY, DOSTEP, KLUCZ, ISNULL(TYP_PODSUMOWANIA,'None') as TYP_PODSUMOWANIA
                                      from ANAL_KOLUMNY_WIDOKU_ANALITYCZNEGO where ID_WIDOKU = @IdWidoku order by ID", "IdWidoku", analiza.IdWidoku);
             foreach (DataRow row in dt.Rows)
             {
@@ -113,7 +113,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             if (analiza != null && Convert.ToString(comboWidok.EditValue) == analiza.NazwaWidoku && kolumny.Count > 0)
                 return;
             kolumny.Clear();
-            DataTable dt = Pobierz("select COLUMN_NAME from INFORMATION_SCHEMA.COLUMNS where TABLE_NAME = @Widok order by ORDINAL_POSITION",
+            DataTable dt = Zapytania.Pobierz("select COLUMN_NAME from INFORMATION_SCHEMA.COLUMNS where TABLE_NAME = @Widok order by ORDINAL_POSITION",
                                    "Widok", Convert.ToString(comboWidok.EditValue));
             foreach (DataRow row in dt.Rows)
                 kolumny.Add(new AnalKolumnaWidokuAnalitycznego { NazwaPola = row[0].ToString(), Dostep = true, TypPodsumowania = "None" });
@@ -148,25 +148,25 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                 if (nowa)
                 {
                     repositoryAnalysis.Insert(analiza);
-                    Wykonaj(@"insert into ANAL_UPRAWNIENIA_ANALIZA(ID_DEF_GRUPA_ANALIZ,ID_UZYTK_ANALIZA,ID_UZYTKOWNIKA)
+                    Zapytania.Wykonaj(@"insert into ANAL_UPRAWNIENIA_ANALIZA(ID_DEF_GRUPA_ANALIZ,ID_UZYTK_ANALIZA,ID_UZYTKOWNIKA)
                               values (@IdDefGrupy,@IdUzytkAnaliza,@IdUzytkownika)",
                             "IdDefGrupy", analiza.ID_DEF_GRUPA_ANALIZ, "IdUzytkAnaliza", analiza.ID_UZYTK_ANALIZY,
                             "IdUzytkownika", ApplicationLaunching.Data.User.ID_UZYTKOWNIKA);
-                    analiza.IdWidoku = Convert.ToInt32(Pobierz("select ISNULL(MAX(ID_WIDOKU),0) + 1 from ANAL_WIDOK_ANALITYCZNY").Rows[0][0]);
-                    Wykonaj(@"insert into ANAL_WIDOK_ANALITYCZNY(ID_WIDOKU,ID_UZYTK_ANALIZA,NAZWA_WIDOKU,WARUNEK,TYP_GRUPY,CZY_FILTR,KOLUMNA_KLUCZ)
+                    analiza.IdWidoku = Convert.ToInt32(Zapytania.Pobierz("select ISNULL(MAX(ID_WIDOKU),0) + 1 from ANAL_WIDOK_ANALITYCZNY").Rows[0][0]);
+                    Zapytania.Wykonaj(@"insert into ANAL_WIDOK_ANALITYCZNY(ID_WIDOKU,ID_UZYTK_ANALIZA,NAZWA_WIDOKU,WARUNEK,TYP_GRUPY,CZY_FILTR,KOLUMNA_KLUCZ)
                               values (@IdWidoku,@IdUzytkAnaliza,@NazwaWidoku,@Warunek,@TypGrupy,@CzyFiltr,@KolumnaKlucz)", ParametryWidoku());
                 }
                 else
                 {
                     repositoryAnalysis.Update(analiza);
-                    Wykonaj(@"update ANAL_WIDOK_ANALITYCZNY set NAZWA_WIDOKU = @NazwaWidoku, WARUNEK = @Warunek, TYP_GRUPY = @TypGrupy,
+                    Zapytania.Wykonaj(@"update ANAL_WIDOK_ANALITYCZNY set NAZWA_WIDOKU = @NazwaWidoku, WARUNEK = @Warunek, TYP_GRUPY = @TypGrupy,
                               CZY_FILTR = @CzyFiltr, KOLUMNA_KLUCZ = @KolumnaKlucz where ID_WIDOKU = @IdWidoku and ID_UZYTK_ANALIZA = @IdUzytkAnaliza", ParametryWidoku());
                 }
-                Wykonaj("delete from ANAL_KOLUMNY_WIDOKU_ANALITYCZNEGO where ID_WIDOKU = @IdWidoku", "IdWidoku", analiza.IdWidoku);
+                Zapytania.Wykonaj("delete from ANAL_KOLUMNY_WIDOKU_ANALITYCZNEGO where ID_WIDOKU = @IdWidoku", "IdWidoku", analiza.IdWidoku);
                 foreach (AnalKolumnaWidokuAnalitycznego kolumna in kolumny)
                 {
-                    int id = Convert.ToInt32(Pobierz("select ISNULL(MAX(ID),0) + 1 from ANAL_KOLUMNY_WIDOKU_ANALITYCZNEGO").Rows[0][0]);
-                    Wykonaj(@"insert into ANAL_KOLUMNY_WIDOKU_ANALITYCZNEGO(ID,ID_WIDOKU,NAZWA_KOLUMNY,DOSTEP,KLUCZ,TYP_PODSUMOWANIA)
+                    int id = Convert.ToInt32(Zapytania.Pobierz("select ISNULL(MAX(ID),0) + 1 from ANAL_KOLUMNY_WIDOKU_ANALITYCZNEGO").Rows[0][0]);
+                    Zapytania.Wykonaj(@"insert into ANAL_KOLUMNY_WIDOKU_ANALITYCZNEGO(ID,ID_WIDOKU,NAZWA_KOLUMNY,DOSTEP,KLUCZ,TYP_PODSUMOWANIA)
                               values (@Id,@IdWidoku,@NazwaKolumny,@Dostep,@Klucz,@TypPodsumowania)",
                             "Id", id, "IdWidoku", analiza.IdWidoku, "NazwaKolumny", kolumna.NazwaPola, "Dostep", kolumna.Dostep,
                             "Klucz", kolumna.Klucz, "TypPodsumowania", kolumna.TypPodsumowania ?? "None");
@@ -200,30 +200,6 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                                   "TypGrupy", (int)analiza.TypGrupy, "CzyFiltr", analiza.CzyFiltr, "KolumnaKlucz", kolumnaKlucz };
         }
 
-        private static DataTable Pobierz(string zapytanie, params object[] parametry)
-        {
-            DataTable dt = new DataTable();
-            using (SqlConnection conn = new SqlConnection(ApplicationLaunching.Data.MainDB.ConnectionString))
-            using (SqlCommand cmd = new SqlCommand(zapytanie, conn))
-            {
-                for (int i = 0; i < parametry.Length; i += 2)
-                    cmd.Parameters.AddWithValue((string)parametry[i], parametry[i + 1]);
-                new SqlDataAdapter(cmd).Fill(dt);
-            }
-            return dt;
-        }
-
-        private static void Wykonaj(string polecenie, params object[] parametry)
-        {
-            using (SqlConnection conn = new SqlConnection(ApplicationLaunching.Data.MainDB.ConnectionString))
-            using (SqlCommand cmd = new SqlCommand(polecenie, conn))
-            {
-                for (int i = 0; i < parametry.Length; i += 2)
-                    cmd.Parameters.AddWithValue((string)parametry[i], parametry[i + 1]);
-                conn.Open();
-                cmd.ExecuteNonQuery();
-            }
-        }
 
         private void AZWidokForm_KeyDown(object sender, KeyEventArgs e)
         {

@@ -82,7 +82,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                 // Po zmianie wymiarów lub miar analizy predefiniowanej jej zapisany układ nie pasuje
                 // już do pól, więc jest kasowany (o czym kontrolka uprzedziła pytaniem).
                 if (definicja.RetCzyZmodyfikowanyPredef)
-                    Wykonaj("delete from ANAL_KONFIGURACJA_ANALIZY where ID_UZYTK_ANALIZA = @Id", "Id", analiza.ID_UZYTK_ANALIZY);
+                    Zapytania.Wykonaj("delete from ANAL_KONFIGURACJA_ANALIZY where ID_UZYTK_ANALIZA = @Id", "Id", analiza.ID_UZYTK_ANALIZY);
                 Glo.IdNowejAnalizy = analiza.ID_UZYTK_ANALIZY;
                 DialogResult = DialogResult.OK;
             }
@@ -97,7 +97,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
         /// </summary>
         private void NadajUprawnienie()
         {
-            Wykonaj(@"insert into ANAL_UPRAWNIENIA_ANALIZA(ID_DEF_GRUPA_ANALIZ,ID_UZYTK_ANALIZA,ID_UZYTKOWNIKA)
+            Zapytania.Wykonaj(@"insert into ANAL_UPRAWNIENIA_ANALIZA(ID_DEF_GRUPA_ANALIZ,ID_UZYTK_ANALIZA,ID_UZYTKOWNIKA)
                       values (@IdDefGrupy,@IdUzytkAnaliza,@IdUzytkownika)",
                     "IdDefGrupy", idGrupy, "IdUzytkAnaliza", analiza.ID_UZYTK_ANALIZY,
                     "IdUzytkownika", ApplicationLaunching.Data.User.ID_UZYTKOWNIKA);
@@ -109,41 +109,29 @@ namespace PELSANIA.RALSAVEL.ANALIZY
         private void ZapiszDefinicje()
         {
             int id = analiza.ID_UZYTK_ANALIZY;
-            Wykonaj("delete from ANAL_UZYTK_WYMIAR where ID_UZYTK_ANALIZA = @Id", "Id", id);
-            Wykonaj("delete from ANAL_UZYTK_POZIOM where ID_UZYTK_ANALIZA = @Id", "Id", id);
-            Wykonaj("delete from ANAL_UZYTK_MIARA_ANALIZY where ID_UZYTK_ANALIZA = @Id", "Id", id);
+            Zapytania.Wykonaj("delete from ANAL_UZYTK_WYMIAR where ID_UZYTK_ANALIZA = @Id", "Id", id);
+            Zapytania.Wykonaj("delete from ANAL_UZYTK_POZIOM where ID_UZYTK_ANALIZA = @Id", "Id", id);
+            Zapytania.Wykonaj("delete from ANAL_UZYTK_MIARA_ANALIZY where ID_UZYTK_ANALIZA = @Id", "Id", id);
             foreach (ListDimWybrane dim in definicja.RetListDimWybrane)
             {
-                Wykonaj(@"insert into ANAL_UZYTK_WYMIAR(ID_UZYTK_WYMIAR,ID_UZYTK_ANALIZA,ID_DEF_WYMIAR,NAZWA_WLASNA)
+                Zapytania.Wykonaj(@"insert into ANAL_UZYTK_WYMIAR(ID_UZYTK_WYMIAR,ID_UZYTK_ANALIZA,ID_DEF_WYMIAR,NAZWA_WLASNA)
                           values (@IdWymiar,@Id,@IdDefWymiar,@NazwaWlasna)",
                         "IdWymiar", funkcje.GetIdUzytkWymiar(), "Id", id, "IdDefWymiar", dim.IdDefWymiar,
                         "NazwaWlasna", dim.NazwaWlasna ?? "");
             }
             foreach (ListLevelWybrane level in definicja.RetListLevelWybrane)
             {
-                Wykonaj(@"insert into ANAL_UZYTK_POZIOM(ID_UZYTK_POZIOM,ID_UZYTK_ANALIZA,ID_DEF_WYMIAR,ID_DEF_POZIOM,NAZWA_WLASNA)
+                Zapytania.Wykonaj(@"insert into ANAL_UZYTK_POZIOM(ID_UZYTK_POZIOM,ID_UZYTK_ANALIZA,ID_DEF_WYMIAR,ID_DEF_POZIOM,NAZWA_WLASNA)
                           values (@IdPoziom,@Id,@IdDefWymiar,@IdDefPoziom,@NazwaWlasna)",
                         "IdPoziom", funkcje.GetIdUzytkPoziom(), "Id", id, "IdDefWymiar", level.IdDefWymiar,
                         "IdDefPoziom", level.IdDefPoziom, "NazwaWlasna", level.NazwaWlasna ?? "");
             }
             foreach (ListWybraneMiary miara in definicja.RetListMeasWybrane)
             {
-                Wykonaj(@"insert into ANAL_UZYTK_MIARA_ANALIZY(ID_UZYTK_MIARA,ID_UZYTK_ANALIZA,ID_DEF_MIARA,NAZWA_WLASNA,MIARA_KPI)
+                Zapytania.Wykonaj(@"insert into ANAL_UZYTK_MIARA_ANALIZY(ID_UZYTK_MIARA,ID_UZYTK_ANALIZA,ID_DEF_MIARA,NAZWA_WLASNA,MIARA_KPI)
                           values (@IdMiara,@Id,@IdDefMiara,@NazwaWlasna,@MiaraKPI)",
                         "IdMiara", funkcje.GetIdUzytkMiara(), "Id", id, "IdDefMiara", miara.IdDefMiary,
                         "NazwaWlasna", miara.NazwaWlasna ?? "", "MiaraKPI", miara.MiaraKPI);
-            }
-        }
-
-        private static void Wykonaj(string polecenie, params object[] parametry)
-        {
-            using (SqlConnection conn = new SqlConnection(ApplicationLaunching.Data.MainDB.ConnectionString))
-            using (SqlCommand cmd = new SqlCommand(polecenie, conn))
-            {
-                for (int i = 0; i < parametry.Length; i += 2)
-                    cmd.Parameters.AddWithValue((string)parametry[i], parametry[i + 1]);
-                conn.Open();
-                cmd.ExecuteNonQuery();
             }
         }
 

@@ -32,14 +32,14 @@ namespace PELSANIA.RALSAVEL.ANALIZY
         public AzKPIForm()
         {
             InitializeComponent();
-            lookUpAnaliza.Properties.DataSource = Pobierz("select ID_UZYTK_ANALIZA, NAZWA from ANAL_UZYTK_ANALIZA where CZY_WIDOK = 0 order by NAZWA");
+            lookUpAnaliza.Properties.DataSource = Zapytania.Pobierz("select ID_UZYTK_ANALIZA, NAZWA from ANAL_UZYTK_ANALIZA where CZY_WIDOK = 0 order by NAZWA");
             lookUpAnaliza.Properties.DisplayMember = "NAZWA";
             lookUpAnaliza.Properties.ValueMember = "ID_UZYTK_ANALIZA";
         }
 
         private void WczytajKPI()
         {
-            gridKPI.DataSource = Pobierz(@"select ID_UZYTK_KPI, NAZWA, OPIS, WARTOSC, CEL, STATUS, TREND from ANAL_UZYTK_KPI
+            gridKPI.DataSource = Zapytania.Pobierz(@"select ID_UZYTK_KPI, NAZWA, OPIS, WARTOSC, CEL, STATUS, TREND from ANAL_UZYTK_KPI
                                            where ID_UZYTK_ANALIZA = @IdAnalizy order by NAZWA",
                                          "IdAnalizy", Convert.ToInt32(lookUpAnaliza.EditValue));
         }
@@ -59,7 +59,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             int id = funkcje.GetIdUzytkKPI();
             if (id < 0)
                 return;
-            Wykonaj(@"insert into ANAL_UZYTK_KPI(ID_UZYTK_KPI,ID_UZYTK_ANALIZA,NAZWA,OPIS,WARTOSC,CEL,STATUS,TREND)
+            Zapytania.Wykonaj(@"insert into ANAL_UZYTK_KPI(ID_UZYTK_KPI,ID_UZYTK_ANALIZA,NAZWA,OPIS,WARTOSC,CEL,STATUS,TREND)
                       values (@Id,@IdAnalizy,@Nazwa,@Opis,@Wartosc,@Cel,@Status,@Trend)",
                     "Id", id, "IdAnalizy", Convert.ToInt32(lookUpAnaliza.EditValue), "Nazwa", textNazwa.Text.Trim(),
                     "Opis", textOpis.Text, "Wartosc", textWartosc.Text, "Cel", textCel.Text, "Status", textStatus.Text, "Trend", textTrend.Text);
@@ -75,36 +75,12 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             if (MSG.Pytanie("Czy chcesz usunąć KPI " + wiersz["NAZWA"] + "?") == DialogResult.Yes)
             {
                 int id = Convert.ToInt32(wiersz["ID_UZYTK_KPI"]);
-                Wykonaj("delete from ANAL_UZYTK_MIARA_ANALIZY where ID_DEF_MIARA = @Id and MIARA_KPI = 1", "Id", id);
-                Wykonaj("delete from ANAL_UZYTK_KPI where ID_UZYTK_KPI = @Id", "Id", id);
+                Zapytania.Wykonaj("delete from ANAL_UZYTK_MIARA_ANALIZY where ID_DEF_MIARA = @Id and MIARA_KPI = 1", "Id", id);
+                Zapytania.Wykonaj("delete from ANAL_UZYTK_KPI where ID_UZYTK_KPI = @Id", "Id", id);
                 WczytajKPI();
             }
         }
 
-        private static DataTable Pobierz(string zapytanie, params object[] parametry)
-        {
-            DataTable dt = new DataTable();
-            using (SqlConnection conn = new SqlConnection(ApplicationLaunching.Data.MainDB.ConnectionString))
-            using (SqlCommand cmd = new SqlCommand(zapytanie, conn))
-            {
-                for (int i = 0; i < parametry.Length; i += 2)
-                    cmd.Parameters.AddWithValue((string)parametry[i], parametry[i + 1]);
-                new SqlDataAdapter(cmd).Fill(dt);
-            }
-            return dt;
-        }
-
-        private static void Wykonaj(string polecenie, params object[] parametry)
-        {
-            using (SqlConnection conn = new SqlConnection(ApplicationLaunching.Data.MainDB.ConnectionString))
-            using (SqlCommand cmd = new SqlCommand(polecenie, conn))
-            {
-                for (int i = 0; i < parametry.Length; i += 2)
-                    cmd.Parameters.AddWithValue((string)parametry[i], parametry[i + 1]);
-                conn.Open();
-                cmd.ExecuteNonQuery();
-            }
-        }
 
         private static TextEdit Pole(PanelControl panel, string opis, int x, int y)
         {

@@ -104,7 +104,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GenCube.exe");
             // Mono's X11 driver shares one mouse-hover timer between UI threads; with the pointer over the wait
             // dialog and a worker-thread message box at once it fails, so the pointer is moved aside first.
-            Xdotool("mousemove 0 0");
+            Wspolne.Xdotool("mousemove 0 0");
             ProcessStartInfo info = new ProcessStartInfo("mono", string.Format("\"{0}\" \"127.0.0.1,{1},sa,haslo\" \"{2},{3},{4},0\"", exe, baza, idAnalizy, cub, IdUzytkownika));
             info.UseShellExecute = false;
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
@@ -118,21 +118,9 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
                         p.Kill();
                         throw new TimeoutException("GenCube did not finish.");
                     }
-                    foreach (string okno in Xdotool("search --onlyvisible --pid " + p.Id + " --name \"RALSAVEL Analizy: \"").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
-                        Xdotool("windowfocus --sync " + okno + " key Return");
+                    Wspolne.OdpowiedzEnter(p.Id);
                 }
                 return p.ExitCode;
-            }
-        }
-
-        private static string Xdotool(string argumenty)
-        {
-            ProcessStartInfo info = new ProcessStartInfo("xdotool", argumenty) { UseShellExecute = false, RedirectStandardOutput = true };
-            using (Process p = Process.Start(info))
-            {
-                if (!p.WaitForExit(10000))
-                    p.Kill();
-                return p.StandardOutput.ReadToEnd();
             }
         }
     }

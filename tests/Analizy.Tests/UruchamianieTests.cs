@@ -336,29 +336,14 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
         // Okna komunikatów GenCube (jego własny proces, potomek tego) zamyka klawiszem Enter, aż GenCube się skończy.
         static void OdpowiadajGenCube()
         {
-            Xdotool("mousemove 0 0");
+            Wspolne.Xdotool("mousemove 0 0");
             string argumenty = "-P " + Process.GetCurrentProcess().Id + " -f GenCube.exe";
-            for (int i = 0; i < 50 && Polecenie("pgrep", argumenty).Length == 0; i++)
+            for (int i = 0; i < 50 && Wspolne.Polecenie("pgrep", argumenty).Length == 0; i++)
                 Thread.Sleep(200);
-            for (string pid; (pid = Polecenie("pgrep", argumenty).Trim()).Length > 0; Thread.Sleep(300))
-                foreach (string okno in Xdotool("search --onlyvisible --pid " + pid + " --name \"RALSAVEL Analizy: \"").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
-                    Xdotool("windowfocus --sync " + okno + " key Return");
+            for (string pid; (pid = Wspolne.Polecenie("pgrep", argumenty).Trim()).Length > 0; Thread.Sleep(300))
+                Wspolne.OdpowiedzEnter(int.Parse(pid.Split('\n')[0]));
         }
 
-        static string Xdotool(string argumenty)
-        {
-            return Polecenie("xdotool", argumenty);
-        }
-
-        static string Polecenie(string program, string argumenty)
-        {
-            using (Process p = Process.Start(new ProcessStartInfo(program, argumenty) { UseShellExecute = false, RedirectStandardOutput = true }))
-            {
-                string wynik = p.StandardOutput.ReadToEnd();
-                p.WaitForExit(10000);
-                return wynik;
-            }
-        }
 
         static MainForm Otworz(out MainControl lista)
         {

@@ -1,5 +1,6 @@
 using System;
 using System.Data.SqlClient;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -123,6 +124,27 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
             }) { IsBackground = true };
             obserwator.Start();
             return () => { obserwator.Join(); return znalezione; };
+        }
+
+        /// <summary>
+        /// Odpowiada klawiszem Enter na widoczne okna komunikatów ("RALSAVEL Analizy: ...") procesu pid, np. GenCube.
+        /// </summary>
+        public static void OdpowiedzEnter(int pid)
+        {
+            foreach (string okno in Xdotool("search --onlyvisible --pid " + pid + " --name \"RALSAVEL Analizy: \"").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                Xdotool("windowfocus --sync " + okno + " key Return");
+        }
+
+        public static string Xdotool(string argumenty) => Polecenie("xdotool", argumenty);
+
+        public static string Polecenie(string program, string argumenty)
+        {
+            using (Process p = Process.Start(new ProcessStartInfo(program, argumenty) { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                string wynik = p.StandardOutput.ReadToEnd();
+                p.WaitForExit(10000);
+                return wynik;
+            }
         }
 
         static string TekstOkna(System.Windows.Forms.Control c)

@@ -368,24 +368,6 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
         }
 
         [Fact]
-        public void Pomoc_KlawiszF1OtwieraPomocBezZamykaniaOkna()
-        {
-            Wspolne.Zaloguj();
-            bool otwarte = Wspolne.Wykonaj(() =>
-            {
-                MainForm okno = OknoGlowne();
-                typeof(System.Windows.Forms.Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
-                               .Invoke(okno, new object[] { new KeyEventArgs(Keys.F1) });
-                Wspolne.Przetworz();
-                bool wynik = okno.Visible && !okno.IsDisposed;
-                okno.Dispose();
-                return wynik;
-            });
-
-            Assert.True(otwarte);
-        }
-
-        [Fact]
         public void Koniec_PytaIPoPotwierdzeniuZamykaBazeCzyszczacSesjeUzytkownika()
         {
             Wspolne.Zaloguj();

@@ -381,7 +381,6 @@ namespace DevExpress.XtraBars
             menu.Show(screenPoint);
         }
 
-        public void HidePopup() { menu?.Close(); }
         public void BeginInit() { }
         public void EndInit() { }
 

@@ -284,15 +284,5 @@ namespace DevExpress.Xpo
             if (!changed.Contains(theObject))
                 changed.Add(theObject);
         }
-
-        public void CommitChanges()
-        {
-            foreach (object o in changed.ToList())
-                Write(o);
-            foreach (object o in deleted.ToList())
-                Remove(o);
-            changed.Clear();
-            deleted.Clear();
-        }
     }
 }

@@ -9,7 +9,6 @@ namespace DevExpress.LookAndFeel
     public class UserLookAndFeel
     {
         static readonly UserLookAndFeel defaultLf = new UserLookAndFeel(null);
-        string skinName = "DevExpress Style";
         bool useDefault = true;
 
         public UserLookAndFeel(object owner) { Owner = owner; }
@@ -18,9 +17,7 @@ namespace DevExpress.LookAndFeel
 
         public object Owner { get; private set; }
         public UserLookAndFeel ActiveLookAndFeel { get { return useDefault && this != defaultLf ? defaultLf : this; } }
-        public string SkinName { get { return skinName; } }
-
-        public void SetSkinStyle(string skinName) { this.skinName = skinName; useDefault = false; }
+        public void SetSkinStyle(string skinName) { useDefault = false; }
     }
 
     public static class LookAndFeelHelper

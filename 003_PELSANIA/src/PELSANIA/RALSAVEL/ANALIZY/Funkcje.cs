@@ -638,8 +638,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                     };
 
 
-                // The generator sits in the program's folder; a bare name would be looked up only in
-                // the working directory and PATH.
+                // The generator sits in the program's folder; under Mono a bare name would be looked up
+                // only in the working directory and PATH.
                 p.StartInfo.FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GenCube.exe");
                 p.StartInfo.UseShellExecute = false;
                 p.StartInfo.Arguments = string.Join(" ", parametry);

@@ -1,6 +1,7 @@
 // Part of the SQL Server stand-in: the tables and views a new database gets, with the few rows
 // a fresh database needs (analysis groups, the administrator, the settings row, the default window layout
-// of user 0, a sales catalogue with one predefined analysis, a sales view for analytical views);
+// of user 0, a sales catalogue with one predefined analysis, a sales view for analytical views, and for each
+// other OLAP group an empty source table with one dimension of one level and one measure);
 // deleting an analysis deletes its definition, rights, layouts, favourites and publications with it.
 using Microsoft.Data.Sqlite;
 
@@ -50,6 +51,17 @@ CREATE TABLE LATA_OBROTOWE (ID_LATA_OBROT INTEGER PRIMARY KEY, ID_FIRMY INT, ROK
 CREATE TABLE HISTORIA_MAGAZYNU (ID_MAGAZYNU INT, ID_ARTYKULU INT, DATA INT, ILOSC DECIMAL(18,4), WARTOSC DECIMAL(18,2));
 CREATE TABLE ANAL_FAKT_SPRZEDAZ (DATA DATETIME, ROK VARCHAR(4), MIESIAC VARCHAR(7), ID_FIRMY INT, ID_MAGAZYNU INT, KONTRAHENT VARCHAR(100),
   ARTYKUL VARCHAR(100), MAGAZYN VARCHAR(50), ILOSC DECIMAL(18,4), WARTOSC_NETTO DECIMAL(18,2), WARTOSC_BRUTTO DECIMAL(18,2));
+CREATE TABLE ANAL_FAKT_OBROTY_MAG (DATA DATETIME, ID_FIRMY INT, ID_MAGAZYNU INT, NAZWA VARCHAR(100), KWOTA DECIMAL(18,2));
+CREATE TABLE ANAL_FAKT_MPK (DATA DATETIME, ID_FIRMY INT, ID_LATA_OBROT INT, NAZWA VARCHAR(100), KWOTA DECIMAL(18,2));
+CREATE TABLE ANAL_FAKT_ZAMOWIENIA (DATA DATETIME, ID_FIRMY INT, ID_MAGAZYNU INT, NAZWA VARCHAR(100), KWOTA DECIMAL(18,2));
+CREATE TABLE ANAL_FAKT_ZAPISY_KONT (DATA DATETIME, ID_FIRMY INT, ID_LATA_OBROT INT, ZESPOL_KONT INT, TYP_KONTA VARCHAR(3) COLLATE NOCASE,
+  NAZWA VARCHAR(100), KWOTA DECIMAL(18,2));
+CREATE TABLE ANAL_FAKT_ROZRACH_MAG (DATA DATETIME, ID_FIRMY INT, NAZWA VARCHAR(100), KWOTA DECIMAL(18,2));
+CREATE TABLE ANAL_FAKT_ROZRACH_FAKIR (DATA DATETIME, ID_FIRMY INT, NAZWA VARCHAR(100), KWOTA DECIMAL(18,2));
+CREATE TABLE ANAL_FAKT_ZAKUP (DATA DATETIME, ID_FIRMY INT, ID_MAGAZYNU INT, NAZWA VARCHAR(100), KWOTA DECIMAL(18,2));
+CREATE TABLE ANAL_FAKT_AUKCJE (NAZWA VARCHAR(100), KWOTA DECIMAL(18,2));
+CREATE TABLE ANAL_FAKT_ZLECENIA (DATA DATETIME, ID_FIRMY INT, ID_MAGAZYNU INT, NAZWA VARCHAR(100), KWOTA DECIMAL(18,2));
+CREATE TABLE ANAL_FAKT_OFERTY (DATA DATETIME, ID_FIRMY INT, ID_MAGAZYNU INT, NAZWA VARCHAR(100), KWOTA DECIMAL(18,2));
 CREATE TABLE waprodbstate (PrgKod INT, Wersja VARCHAR(20));
 CREATE TABLE WAPRODB (WAPRODB_ID VARCHAR(50));
 CREATE TABLE TELVEMEX_LOG (Login VARCHAR(128), Host VARCHAR(128), Data DATETIME, Tresc VARCHAR);
@@ -63,16 +75,16 @@ CREATE VIEW INFORMATION_SCHEMA_COLUMNS AS SELECT 'dbo' AS TABLE_SCHEMA, m.name A
 
 INSERT INTO ANAL_DEF_GRUPA_ANALIZ VALUES
   (1, 'Analiza sprzedaży', 'Sprzedaż towarów i usług', 0, 1, 0, 0, 0, 0, 0, 'ANAL_FAKT_SPRZEDAZ'),
-  (2, 'Analiza obrotów magazynowych', 'Obroty magazynowe', 0, 1, 0, 0, 0, 0, 0, NULL),
-  (3, 'Analiza MPK', 'Miejsca powstawania kosztów', 0, 0, 1, 0, 0, 0, 0, NULL),
-  (5, 'Analiza zamówień', 'Zamówienia', 0, 1, 0, 0, 0, 0, 0, NULL),
-  (6, 'Analiza zapisów na kontach', 'Zapisy na kontach', 0, 0, 1, 0, 0, 0, 0, NULL),
-  (7, 'Analiza rozrachunków RALSAVEL Mag', 'Rozrachunki', 0, 1, 0, 0, 0, 0, 0, NULL),
-  (8, 'Analiza rozrachunków RALSAVEL Fakir', 'Rozrachunki', 0, 0, 1, 0, 0, 0, 0, NULL),
-  (9, 'Analiza zakupu', 'Zakupy', 0, 1, 0, 0, 0, 0, 0, NULL),
-  (10, 'Analiza RALSAVEL Aukcje', 'Aukcje', 0, 1, 0, 0, 0, 0, 0, NULL),
-  (11, 'Analiza zleceń serwisowych', 'Zlecenia serwisowe', 0, 1, 0, 0, 0, 0, 0, NULL),
-  (12, 'Analiza ofert', 'Oferty', 0, 1, 0, 0, 0, 0, 0, NULL),
+  (2, 'Analiza obrotów magazynowych', 'Obroty magazynowe', 0, 1, 0, 0, 0, 0, 0, 'ANAL_FAKT_OBROTY_MAG'),
+  (3, 'Analiza MPK', 'Miejsca powstawania kosztów', 0, 0, 1, 0, 0, 0, 0, 'ANAL_FAKT_MPK'),
+  (5, 'Analiza zamówień', 'Zamówienia', 0, 1, 0, 0, 0, 0, 0, 'ANAL_FAKT_ZAMOWIENIA'),
+  (6, 'Analiza zapisów na kontach', 'Zapisy na kontach', 0, 0, 1, 0, 0, 0, 0, 'ANAL_FAKT_ZAPISY_KONT'),
+  (7, 'Analiza rozrachunków RALSAVEL Mag', 'Rozrachunki', 0, 1, 0, 0, 0, 0, 0, 'ANAL_FAKT_ROZRACH_MAG'),
+  (8, 'Analiza rozrachunków RALSAVEL Fakir', 'Rozrachunki', 0, 0, 1, 0, 0, 0, 0, 'ANAL_FAKT_ROZRACH_FAKIR'),
+  (9, 'Analiza zakupu', 'Zakupy', 0, 1, 0, 0, 0, 0, 0, 'ANAL_FAKT_ZAKUP'),
+  (10, 'Analiza RALSAVEL Aukcje', 'Aukcje', 0, 1, 0, 0, 0, 0, 0, 'ANAL_FAKT_AUKCJE'),
+  (11, 'Analiza zleceń serwisowych', 'Zlecenia serwisowe', 0, 1, 0, 0, 0, 0, 0, 'ANAL_FAKT_ZLECENIA'),
+  (12, 'Analiza ofert', 'Oferty', 0, 1, 0, 0, 0, 0, 0, 'ANAL_FAKT_OFERTY'),
   (13, 'Analizy magazynowo-sprzedażowe', 'Widoki analityczne', 1, 1, 0, 0, 0, 0, 0, NULL),
   (14, 'Analizy księgi przychodów i rozchodów', 'Widoki analityczne', 1, 0, 0, 1, 0, 0, 0, NULL),
   (15, 'Analizy kadrowo-płacowe', 'Widoki analityczne', 1, 0, 0, 0, 1, 0, 0, NULL),
@@ -92,6 +104,10 @@ INSERT INTO ANAL_DEF_MIARA VALUES (1, 1, 'Ilość', 'ILOSC', 'Sum', 0, NULL, NUL
   (3, 1, 'Wartość brutto', 'WARTOSC_BRUTTO', 'Sum', 0, NULL, NULL),
   (4, 1, 'Wartość VAT', NULL, NULL, 1, '[Measures].[Wartość brutto]-[Measures].[Wartość netto]', NULL);
 INSERT INTO ANAL_DEF_MIARA_ZALEZNOSC VALUES (4, 2), (4, 3);
+INSERT INTO ANAL_DEF_WYMIAR VALUES (5, 2, 'Towar', 1), (6, 3, 'MPK', 1), (7, 5, 'Kontrahent', 1), (8, 6, 'Konto', 1), (9, 7, 'Kontrahent', 1),
+  (10, 8, 'Kontrahent', 1), (11, 9, 'Dostawca', 1), (12, 10, 'Aukcja', 1), (13, 11, 'Zlecenie', 1), (14, 12, 'Kontrahent', 1);
+INSERT INTO ANAL_DEF_POZIOM SELECT ID_DEF_WYMIAR + 1, ID_DEF_WYMIAR, NAZWA, 'NAZWA', 1 FROM ANAL_DEF_WYMIAR WHERE ID_DEF_WYMIAR >= 5;
+INSERT INTO ANAL_DEF_MIARA SELECT ID_DEF_WYMIAR, ID_DEF_GRUPA_ANALIZ, 'Kwota', 'KWOTA', 'Sum', 0, NULL, NULL FROM ANAL_DEF_WYMIAR WHERE ID_DEF_WYMIAR >= 5;
 INSERT INTO ANAL_UZYTK_ANALIZA VALUES (1, 1, 'Sprzedaż towarów w czasie', 'Ilość i wartość netto sprzedaży towarów w latach i miesiącach',
   '2024-01-02', 0, 0, '', 0, 0, 1, 1, 0);
 INSERT INTO ANAL_UZYTK_WYMIAR VALUES (101, 1, 1, 'Czas'), (102, 1, 3, 'Towar');

@@ -38,12 +38,15 @@ namespace SqlServer
 
             // The data query: the chosen columns of the group's source, limited to the user's choices in the filter form.
             var columns = s.Rows("SELECT name FROM pragma_table_info(@t)", new Dictionary<string, object> { ["t"] = source }).Select(r => ((string)r[0]).ToUpperInvariant()).ToList();
+            // Rows of firms (UZYCIE 1), warehouses (3), fiscal years (10), account groups (11) and account types (12, in OPIS)
+            // limit the source's column for them; a date row of any UZYCIE limits its DATA column.
+            long sesja = Convert.ToInt64(p["IdUzytkownika"] ?? 0L);
             var filters = new List<string>();
-            foreach (var (uzycie, column) in new[] { (1, "ID_FIRMY"), (3, "ID_MAGAZYNU") })
+            foreach (var (uzycie, column, value) in new[] { (1, "ID_FIRMY", "ID"), (3, "ID_MAGAZYNU", "ID"), (10, "ID_LATA_OBROT", "ID"), (11, "ZESPOL_KONT", "ID"), (12, "TYP_KONTA", "OPIS") })
                 if (columns.Contains(column))
-                    filters.Add($"(NOT EXISTS (SELECT 1 FROM ANAL_ZAZNACZONE WHERE ID_SESJI = {p["IdUzytkownika"] ?? 0} AND UZYCIE = {uzycie}) OR {column} IN (SELECT ID FROM ANAL_ZAZNACZONE WHERE ID_SESJI = {p["IdUzytkownika"] ?? 0} AND UZYCIE = {uzycie}))");
+                    filters.Add($"(NOT EXISTS (SELECT 1 FROM ANAL_ZAZNACZONE WHERE ID_SESJI = {sesja} AND UZYCIE = {uzycie}) OR {column} IN (SELECT {value} FROM ANAL_ZAZNACZONE WHERE ID_SESJI = {sesja} AND UZYCIE = {uzycie}))");
             if (columns.Contains("DATA"))
-                filters.Add($"NOT EXISTS (SELECT 1 FROM ANAL_ZAZNACZONE WHERE ID_SESJI = {p["IdUzytkownika"] ?? 0} AND UZYCIE = 2 AND (DATA < DATA_OD OR DATA > DATA_DO))");
+                filters.Add($"NOT EXISTS (SELECT 1 FROM ANAL_ZAZNACZONE WHERE ID_SESJI = {sesja} AND DATA_OD IS NOT NULL AND (DATA < DATA_OD OR DATA > DATA_DO))");
             var used = levels.Select(l => (string)l[4]).Concat(stored.Select(m => (string)m[2])).Distinct().ToList();
             string query = "SELECT " + string.Join(", ", used.Select(c => "[" + c + "]")) + " FROM [dbo].[" + source + "]"
                 + (filters.Count > 0 ? " WHERE " + string.Join(" AND ", filters) : "");

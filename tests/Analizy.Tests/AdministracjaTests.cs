@@ -22,56 +22,6 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
 
         static int NoweId() => 2000000 + Interlocked.Increment(ref licznik);
 
-        /// <summary>
-        /// Czeka kolejno na pokazanie okna modalnego o tytule zawierającym tekst i wykonuje w nim kolejną akcję na
-        /// wątku okien; okno, którego akcja nie zamknęła, zamyka. Woła się przed akcją, która otworzy okno; zwrócona
-        /// funkcja (wołana poza Wspolne.Wykonaj) czeka na koniec i zgłasza błąd akcji.
-        /// </summary>
-        static Action WOknie(string tytul, params Action<Form>[] akcje)
-        {
-            Exception blad = null;
-            Thread obserwator = new Thread(() =>
-            {
-                foreach (Action<Form> akcja in akcje)
-                {
-                    Form f = null;
-                    for (int i = 0; i < 600 && f == null; i++)
-                    {
-                        Thread.Sleep(100);
-                        try { f = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.Modal && o.Visible && o.Text.Contains(tytul) && Pokazane(o)); }
-                        catch (InvalidOperationException) { }
-                    }
-                    if (f == null)
-                        blad = blad ?? new TimeoutException("Nie pokazano okna: " + tytul);
-                    if (blad != null)
-                        return;
-                    f.Invoke((MethodInvoker)(() =>
-                    {
-                        try { akcja(f); }
-                        catch (Exception ex) { blad = ex; }
-                        if (f.DialogResult == DialogResult.None)
-                            f.Close();
-                    }));
-                    while (f.Visible && !f.IsDisposed)
-                        Thread.Sleep(50);
-                }
-            }) { IsBackground = true };
-            obserwator.Start();
-            return () =>
-            {
-                obserwator.Join();
-                if (blad != null)
-                    throw new Exception(blad.Message, blad);
-            };
-        }
-
-        // Mono wczytuje okno (Load) dopiero przy jego mapowaniu, gdy Visible jest już prawdą; Shown idzie po Load.
-        static bool Pokazane(Form f)
-        {
-            FieldInfo pole = typeof(Form).GetField("shown_raised", BindingFlags.Instance | BindingFlags.NonPublic);
-            return pole == null || (bool)pole.GetValue(f);
-        }
-
         static MainForm OknoGlowne()
         {
             MainForm okno = new MainForm();
@@ -108,7 +58,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
             string login = "TEST" + NoweId();
             object id = null, nazwisko = null;
             var pytanie = Wspolne.ZamknijOkno("Czy chcesz usunąć użytkownika " + login, DialogResult.Yes);
-            var uzytkownicy = WOknie("Użytkownicy", f =>
+            var uzytkownicy = Wspolne.WOknie("Użytkownicy", f =>
             {
                 GridView widok = Wspolne.Pole<GridView>(f, "gridView");
                 BindingList<BI_UZYTKOWNIK> lista = (BindingList<BI_UZYTKOWNIK>)Wspolne.Pole<GridControl>(f, "gridControl").DataSource;
@@ -155,7 +105,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
                         "VALUES (@p0, 1, @p1, 1, 0, 0, 0)", analiza, "Uprawnienia " + analiza);
             string dostep = null;
 
-            var uprawnienia = WOknie("Konfiguracja uprawnień - " + login, f =>
+            var uprawnienia = Wspolne.WOknie("Konfiguracja uprawnień - " + login, f =>
             {
                 TreeList drzewo = Wspolne.Pole<TreeList>(f, "treeList");
                 var grupy = Wspolne.Pole<List<AZUserUpraw.IFooDerived>>(f, "grupy");
@@ -167,7 +117,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
                 dostep = analizy.Single(a => a.ID_UZYTK_ANALIZY == analiza).Dostep;
                 drzewo.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<CheckBox>().Single(c => c.Text == "Dodawanie").Checked = true;
             });
-            var uzytkownicy = WOknie("Użytkownicy", f =>
+            var uzytkownicy = Wspolne.WOknie("Użytkownicy", f =>
             {
                 GridView widok = Wspolne.Pole<GridView>(f, "gridView");
                 BindingList<BI_UZYTKOWNIK> lista = (BindingList<BI_UZYTKOWNIK>)Wspolne.Pole<GridControl>(f, "gridControl").DataSource;
@@ -307,7 +257,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
             try
             {
                 var zmieniono = Wspolne.ZamknijOkno("Hasło zostało zmienione.");
-                var zmiana = WOknie("Zmiana hasła: ADMIN", Wpisz("", "nowe", "nowe"));
+                var zmiana = Wspolne.WOknie("Zmiana hasła: ADMIN", Wpisz("", "nowe", "nowe"));
                 Wspolne.Wykonaj(() => Kliknij(okno, "barButtonItem5"));
                 zmiana();
                 Assert.NotNull(zmieniono());
@@ -316,7 +266,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
                 Assert.Equal(skrot, Wspolne.Wykonaj(() => Data.User.HASLOS));
 
                 var odrzucono = Wspolne.ZamknijOkno("Stare hasło jest nieprawidłowe.");
-                var druga = WOknie("Zmiana hasła: ADMIN", Wpisz("inne", "drugie", "drugie"), f => f.DialogResult = DialogResult.Cancel);
+                var druga = Wspolne.WOknie("Zmiana hasła: ADMIN", Wpisz("inne", "drugie", "drugie"), f => f.DialogResult = DialogResult.Cancel);
                 Wspolne.Wykonaj(() => Kliknij(okno, "barButtonItem5"));
                 druga();
                 Assert.NotNull(odrzucono());
@@ -348,7 +298,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
         {
             Wspolne.Zaloguj();
             string produkt = null, informacje = null;
-            var oProgramie = WOknie("O programie", f =>
+            var oProgramie = Wspolne.WOknie("O programie", f =>
             {
                 produkt = Wspolne.Pole<LabelControl>(f, "labelProdukt").Text;
                 informacje = Wspolne.Pole<MemoEdit>(f, "memoInformacje").Text;

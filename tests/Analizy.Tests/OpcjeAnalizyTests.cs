@@ -61,7 +61,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
             int uzytkownik = id + 500000;
             Wspolne.Sql("INSERT INTO BI_UZYTKOWNIK (ID_UZYTKOWNIKA, IDENTYFIKATOR, CZY_AKTYWNY) VALUES (@p0, @p1, 'T')", uzytkownik, "KASIA" + id);
             Wspolne.Sql("INSERT INTO ANAL_UPRAWNIENIA_ANALIZA VALUES (13, @p0, @p1)", id, uzytkownik);
-            var wybor = WOknie("Zapisz układ analizy dla użytkowników", f =>
+            var wybor = Wspolne.WOknie("Zapisz układ analizy dla użytkowników", f =>
             {
                 DataGridView siatka = Pole<GridControl>(f, "gridControl").Controls.OfType<DataGridView>().Single();
                 int wiersz = siatka.Rows.Cast<DataGridViewRow>().Single(r => ((ListUserDostep)r.DataBoundItem).IdUzytkownika == uzytkownik).Index;
@@ -169,7 +169,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
         [Fact]
         public void TypWykresu_KreatorZmieniaWykresNaTrojwymiarowy() => ZAnaliza((okno, analiza, id) =>
         {
-            var kreator = WOknie("Kreator wykresu", f =>
+            var kreator = Wspolne.WOknie("Kreator wykresu", f =>
             {
                 f.Controls.OfType<ComboBox>().Single().SelectedIndex = 1;
                 f.Controls.OfType<Button>().Single(b => b.DialogResult == DialogResult.OK).PerformClick();
@@ -184,7 +184,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
         [Fact]
         public void PoleKalkulowane_DodajeDoObszaruDanychPoleLiczoneWyrazeniem() => ZAnaliza((okno, analiza, id) =>
         {
-            var pole = WOknie("Pole kalkulowane", f =>
+            var pole = Wspolne.WOknie("Pole kalkulowane", f =>
             {
                 Pole<TextEdit>(f, "textNazwa").Text = "Podatek";
                 Pole<MemoEdit>(f, "memoWyrazenie").Text = "[WARTOSC_BRUTTO] - [WARTOSC_NETTO]";
@@ -204,7 +204,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
         public void FormatowanieWarunkowe_DodajeWarunekPolaObszaruDanych() => ZAnaliza((okno, analiza, id) =>
         {
             string lista = null;
-            var formatowanie = WOknie("Formatowanie warunkowe", f =>
+            var formatowanie = Wspolne.WOknie("Formatowanie warunkowe", f =>
             {
                 Pole<ComboBoxEdit>(f, "comboWarunek").SelectedIndex = 5;
                 Pole<TextEdit>(f, "textWartosc1").Text = "100";
@@ -235,7 +235,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
         {
             int olap = id + 400000;
             Wspolne.Sql("INSERT INTO ANAL_UZYTK_ANALIZA (ID_UZYTK_ANALIZA, ID_DEF_GRUPA_ANALIZ, NAZWA, ID_UZYTKOWNIKA, CZY_WIDOK) VALUES (@p0, 1, @p1, 1, 0)", olap, "Kostka " + id);
-            var kpi = WOknie("KPI analiz", f =>
+            var kpi = Wspolne.WOknie("KPI analiz", f =>
             {
                 Pole<LookUpEdit>(f, "lookUpAnaliza").EditValue = olap;
                 Pole<TextEdit>(f, "textNazwa").Text = "Marża " + id;
@@ -264,7 +264,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
                 ("EksportTXT", "Dokument txt", "txt"), ("EksportJPG", "Dokument jpg", "jpg"), (null, "Dokument MHT", "mht") })
             {
                 string plik = Path.Combine(katalog, "analiza." + rozszerzenie);
-                var zapis = WOknie(tytul, f => Zapisz(f, plik));
+                var zapis = Wspolne.WOknie(tytul, f => Zapisz(f, plik));
                 var pytanie = Wspolne.ZamknijOkno("Czy chcesz otworzyć plik", DialogResult.No);
                 if (przycisk != null)
                     Kliknij(okno, przycisk);
@@ -299,7 +299,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
         public void PodgladWydruku_OtwieraPodgladZOpcjamiWydrukuZWstazki() => ZAnaliza((okno, analiza, id) =>
         {
             Image strona = null;
-            var podglad = WOknie("Podgląd wydruku", f =>
+            var podglad = Wspolne.WOknie("Podgląd wydruku", f =>
             {
                 strona = (Image)f.Controls.OfType<PictureBox>().Single().Image.Clone();
                 f.Close();
@@ -316,7 +316,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
         public void KreatorRaportu_OtwieraProjektantRaportuZTabelaPrzestawna() => ZAnaliza((okno, analiza, id) =>
         {
             string[] pasma = null;
-            var kreator = WOknie("Kreator wydruku", f =>
+            var kreator = Wspolne.WOknie("Kreator wydruku", f =>
             {
                 pasma = f.Controls.OfType<TreeView>().Single().Nodes.Cast<TreeNode>().Select(n => n.Text + ":" + string.Join(",", n.Nodes.Cast<TreeNode>().Select(c => c.Text))).ToArray();
                 f.Close();
@@ -382,39 +382,6 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
             object dialog = Pole<object>(okno, "owner");
             Pole<ComboBox>(dialog, "fileNameComboBox").Text = plik;
             Pole<Button>(dialog, "openSaveButton").PerformClick();
-        }
-
-        /// <summary>
-        /// Jak Wspolne.ZamknijOkno, ale w oknie modalnym o podanym tytule wykonuje to, co zrobiłby użytkownik.
-        /// </summary>
-        static Func<string> WOknie(string tytul, Action<Form> akcja)
-        {
-            string znalezione = null;
-            Exception blad = null;
-            Thread obserwator = new Thread(() =>
-            {
-                for (int i = 0; i < 300 && znalezione == null; i++)
-                {
-                    Thread.Sleep(100);
-                    Form f = Application.OpenForms.Cast<Form>().ToArray().FirstOrDefault(o => o.Modal && o.Visible && o.Text.Contains(tytul));
-                    if (f == null)
-                        continue;
-                    znalezione = f.Text;
-                    f.BeginInvoke((MethodInvoker)(() =>
-                    {
-                        try { akcja(f); }
-                        catch (Exception ex) { blad = ex; f.Close(); }
-                    }));
-                }
-            }) { IsBackground = true };
-            obserwator.Start();
-            return () =>
-            {
-                obserwator.Join();
-                if (blad != null)
-                    throw new Exception(blad.Message, blad);
-                return znalezione;
-            };
         }
 
         /// <summary>

@@ -127,6 +127,59 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
         }
 
         /// <summary>
+        /// Czeka kolejno na pokazanie okna modalnego o tytule zawierającym tekst i wykonuje w nim kolejną akcję na
+        /// wątku okien; okno, którego akcja nie zamknęła, zamyka. Woła się przed akcją, która otworzy okno; zwrócona
+        /// funkcja (wołana poza Wspolne.Wykonaj) czeka na koniec, zgłasza błąd akcji i zwraca tytuł ostatniego okna.
+        /// </summary>
+        public static Func<string> WOknie(string tytul, params Action<Form>[] akcje)
+        {
+            string znalezione = null;
+            Exception blad = null;
+            Thread obserwator = new Thread(() =>
+            {
+                foreach (Action<Form> akcja in akcje)
+                {
+                    Form f = null;
+                    for (int i = 0; i < 600 && f == null; i++)
+                    {
+                        Thread.Sleep(100);
+                        try { f = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.Modal && o.Visible && o.Text.Contains(tytul) && Pokazane(o)); }
+                        catch (InvalidOperationException) { }
+                    }
+                    if (f == null)
+                        blad = blad ?? new TimeoutException("Nie pokazano okna: " + tytul);
+                    if (blad != null)
+                        return;
+                    znalezione = f.Text;
+                    f.Invoke((MethodInvoker)(() =>
+                    {
+                        try { akcja(f); }
+                        catch (Exception ex) { blad = ex; }
+                        if (f.DialogResult == DialogResult.None)
+                            f.Close();
+                    }));
+                    while (f.Visible && !f.IsDisposed)
+                        Thread.Sleep(50);
+                }
+            }) { IsBackground = true };
+            obserwator.Start();
+            return () =>
+            {
+                obserwator.Join();
+                if (blad != null)
+                    throw new Exception(blad.Message, blad);
+                return znalezione;
+            };
+        }
+
+        // Mono wczytuje okno (Load) dopiero przy jego mapowaniu, gdy Visible jest już prawdą; Shown idzie po Load.
+        static bool Pokazane(Form f)
+        {
+            FieldInfo pole = typeof(Form).GetField("shown_raised", BindingFlags.Instance | BindingFlags.NonPublic);
+            return pole == null || (bool)pole.GetValue(f);
+        }
+
+        /// <summary>
         /// Odpowiada klawiszem Enter na widoczne okna komunikatów ("RALSAVEL Analizy: ...") procesu pid, np. GenCube.
         /// </summary>
         public static void OdpowiedzEnter(int pid)

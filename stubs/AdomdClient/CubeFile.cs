@@ -5,13 +5,15 @@
 //     <Cube Name="cube Name">
 //       <Attribute Dimension="cube dimension Name" Name="attribute Name" Type="System.String" />
 //       <Measure Name="measure Name" Aggregate="Sum" Type="System.Decimal" />
+//       <Measure Name="calculated member Name" Expression="[Measures].[a]-[Measures].[b]" Type="System.Decimal" />
 //       <Row f0="value" f1="12.5" />
 //     </Cube>
 //   </CubeFile>
 // Attribute and Measure elements are the cube's fields, in order; field i of a row is the row's attribute "f" + i
 // (absent = NULL). Values are written in the invariant culture (dates as ISO 8601 "o") and read back as Type.
 // An unprocessed cube has no Row elements. Aggregate is the measure's ASSL AggregateFunction (Sum, Count, Min,
-// Max, DistinctCount, ...), left for the reader to apply.
+// Max, DistinctCount, ...), left for the reader to apply. A calculated member of the cube's MdxScript is a Measure with
+// the member's Expression instead of an Aggregate; its rows hold no value, the reader computes it.
 // Readers: CubeFile.Load(path) gives Catalog and Cubes; a cube gives Name, Fields (Dimension is null for a measure,
 // Aggregate is null for an attribute) and Rows (one object[] per row, in Fields order, null for NULL).
 using System;
@@ -39,6 +41,7 @@ namespace Microsoft.AnalysisServices.AdomdClient
             public string Dimension;
             public string Name;
             public string Aggregate;
+            public string Expression;
             public Type Type;
             internal string Table;
             internal string Column;
@@ -57,7 +60,8 @@ namespace Microsoft.AnalysisServices.AdomdClient
                     {
                         Dimension = f.Name == "Attribute" ? f.GetAttribute("Dimension") : null,
                         Name = f.GetAttribute("Name"),
-                        Aggregate = f.Name == "Measure" ? f.GetAttribute("Aggregate") : null,
+                        Aggregate = f.Name == "Measure" && !f.HasAttribute("Expression") ? f.GetAttribute("Aggregate") : null,
+                        Expression = f.HasAttribute("Expression") ? f.GetAttribute("Expression") : null,
                         Type = Type.GetType(f.GetAttribute("Type"))
                     });
                 foreach (XmlElement r in c.SelectNodes("Row"))
@@ -94,7 +98,9 @@ namespace Microsoft.AnalysisServices.AdomdClient
                         if (f.Dimension != null)
                             w.WriteAttributeString("Dimension", f.Dimension);
                         w.WriteAttributeString("Name", f.Name);
-                        if (f.Dimension == null)
+                        if (f.Expression != null)
+                            w.WriteAttributeString("Expression", f.Expression);
+                        else if (f.Dimension == null)
                             w.WriteAttributeString("Aggregate", f.Aggregate);
                         w.WriteAttributeString("Type", f.Type.FullName);
                         w.WriteEndElement();

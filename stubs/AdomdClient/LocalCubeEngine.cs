@@ -11,6 +11,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Xml;
 
 namespace Microsoft.AnalysisServices.AdomdClient
@@ -172,6 +173,9 @@ namespace Microsoft.AnalysisServices.AdomdClient
                         Bind(binding, field, tables, string.Format("The measure '{0}'", field.Name), errors);
                     cube.Fields.Add(field);
                 }
+                foreach (XmlElement text in Descendants(Child(c, "MdxScripts"), "Text"))
+                    foreach (Match m in Regex.Matches(text.InnerText, @"CREATE\s+MEMBER\s+CURRENTCUBE\.\[Measures\]\.\[([^\]]+)\]\s+AS\s+([^;]+)", RegexOptions.IgnoreCase))
+                        cube.Fields.Add(new CubeFile.Field { Name = m.Groups[1].Value, Expression = m.Groups[2].Value.Trim(), Type = typeof(decimal) });
                 file.Cubes.Add(cube);
             }
             if (file.Cubes.Count == 0)
@@ -240,7 +244,7 @@ namespace Microsoft.AnalysisServices.AdomdClient
                     {
                         CubeFile.Field f = cube.Fields[i];
                         DataRow source = f.Table == null ? null : lookups[f.Table](row);
-                        object value = f.Table == null ? 1 : source == null ? DBNull.Value : source[tables[f.Table].DbColumns[f.Column]];
+                        object value = f.Expression != null ? DBNull.Value : f.Table == null ? 1 : source == null ? DBNull.Value : source[tables[f.Table].DbColumns[f.Column]];
                         values[i] = value == DBNull.Value ? null : Convert.ChangeType(value, f.Type, CultureInfo.InvariantCulture);
                     }
                     cube.Rows.Add(values);

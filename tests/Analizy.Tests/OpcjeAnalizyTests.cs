@@ -191,9 +191,10 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
                 Pole<SimpleButton>(f, "bOK").PerformClick();
             });
             Assert.Equal(BarItemVisibility.Always, Pole<BarItem>(okno, "barButtonItemUnboundField").Visibility);
+            PivotGridControl pivot = analiza.PivotGridControl;
+            Umiesc(pivot, "ARTYKUL", PivotArea.RowArea);
             Kliknij(okno, "barButtonItemUnboundField");
             pole();
-            PivotGridControl pivot = analiza.PivotGridControl;
             PivotGridField podatek = pivot.GetFieldsByArea(PivotArea.DataArea).Single();
             Assert.Equal("Podatek", podatek.Caption);
             Assert.True(podatek.IsUnbound());

@@ -31,6 +31,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
             int firma = NowaFirma(), inna = NowaFirma(), magazyn = NowyMagazyn(firma);
             string towar = "Młotek " + firma;
             Sprzedaz(new DateTime(2024, 5, 6), firma, magazyn, towar, 3m);
+            Sprzedaz(new DateTime(2024, 9, 8), firma, magazyn, towar, 4m);
             Sprzedaz(new DateTime(2023, 1, 2), firma, magazyn, "Stary " + firma, 2m);
             Sprzedaz(new DateTime(2024, 5, 6), inna, 0, "Obcy " + firma, 5m);
             int id = DodajAnalize(1, 0, 0, out string nazwa);
@@ -61,7 +62,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
                 Assert.Equal(cub, Wspolne.Sql("SELECT PLIK_ANALIZY FROM ANAL_UZYTK_ANALIZA WHERE ID_UZYTK_ANALIZA = @p0", id));
                 Assert.True(File.Exists(cub));
                 Assert.Equal(new[] { "Towar", "Ilość" }, Pola(pivot).Select(f => f.Caption));
-                Assert.Equal(new[] { new object[] { towar, 3m } }, Wiersze(pivot));
+                Assert.Equal(new[] { new object[] { towar, 7m } }, Wiersze(pivot));
                 Assert.Equal(1, Liczba("SELECT CZY_WYGENEROWANO FROM ANAL_UZYTK_ANALIZA WHERE ID_UZYTK_ANALIZA = @p0", id));
             }
             finally

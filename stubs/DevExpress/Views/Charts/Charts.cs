@@ -108,22 +108,22 @@ namespace DevExpress.XtraCharts
             SetStyle(ControlStyles.ResizeRedraw, true);
         }
 
-        // A pivot source repaints the chart when its fields move.
+        // A pivot source repaints the chart when its shown rows change.
         public object DataSource
         {
             get { return dataSource; }
             set
             {
                 PivotGridControl pivot = dataSource as PivotGridControl;
-                if (pivot != null) { pivot.FieldAreaChanged -= OnPivotChanged; pivot.FieldVisibleChanged -= OnPivotChanged; }
+                if (pivot != null) pivot.RowsChanged -= OnPivotChanged;
                 dataSource = value;
                 pivot = value as PivotGridControl;
-                if (pivot != null) { pivot.FieldAreaChanged += OnPivotChanged; pivot.FieldVisibleChanged += OnPivotChanged; }
+                if (pivot != null) pivot.RowsChanged += OnPivotChanged;
                 Invalidate();
             }
         }
 
-        void OnPivotChanged(object sender, PivotFieldEventArgs e) { Invalidate(); }
+        void OnPivotChanged(object sender, EventArgs e) { Invalidate(); }
 
         public ChartTitleCollection Titles { get; private set; }
         public SeriesBase SeriesTemplate { get; } = new SeriesBase();

@@ -1,12 +1,15 @@
-// Stand-in for DevExpress XtraPivotGrid (PivotGridControl): fields and areas kept and read back; the rows of its data source (a table, or a local cube file through OLAPConnectionString) shown in a hosted DataGridView, one column a shown field
+// Stand-in for DevExpress XtraPivotGrid (PivotGridControl): fields and areas kept and read back; the rows of its data source (a table, or a local cube file through OLAPConnectionString)
+// summarized in a hosted DataGridView, a row for each combination of the row and column fields' values, one column a shown field
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
 using DevExpress.Data;
@@ -53,6 +56,8 @@ namespace DevExpress.XtraPivotGrid
         object dataSource;
         string olapConnectionString = "";
         DataTable table;
+        DataTable shown;
+        readonly Dictionary<DataRow, List<DataRow>> sources = new Dictionary<DataRow, List<DataRow>>();
         int updating;
         CustomizationForm customization;
 
@@ -71,7 +76,8 @@ namespace DevExpress.XtraPivotGrid
             grid.CellDoubleClick += (s, e) =>
             {
                 int x = DataColumns().IndexOf(e.ColumnIndex);
-                if (e.RowIndex >= 0 && x >= 0 && CellDoubleClick != null) CellDoubleClick(this, new PivotCellEventArgs(FieldAt(e.ColumnIndex), x, e.RowIndex, RowAt(e.RowIndex)));
+                DataRowView r = RowAt(e.RowIndex);
+                if (r != null && x >= 0 && CellDoubleClick != null) CellDoubleClick(this, new PivotCellEventArgs(FieldAt(e.ColumnIndex), x, e.RowIndex, r, sources[r.Row]));
             };
             grid.MouseUp += OnGridMouseUp;
             Controls.Add(grid);
@@ -108,6 +114,7 @@ namespace DevExpress.XtraPivotGrid
         public event EventHandler CellSelectionChanged;
         public event PopupMenuShowingEventHandler PopupMenuShowing;
         public event PivotCellDisplayTextEventHandler CustomCellDisplayText;
+        internal event EventHandler RowsChanged;
 
         public object DataSource
         {
@@ -150,6 +157,8 @@ namespace DevExpress.XtraPivotGrid
                             DataColumn c = t.Columns.Add("[" + (f.Dimension ?? "Measures") + "].[" + f.Name + "]", f.Type ?? typeof(string));
                             c.Caption = f.Name;
                             c.ExtendedProperties["Folder"] = f.Dimension ?? "Miary";
+                            if (f.Aggregate != null) c.ExtendedProperties["Aggregate"] = f.Aggregate;
+                            if (f.Expression != null) c.ExtendedProperties["Expression"] = f.Expression;
                         }
                         foreach (object[] r in cube.Rows) t.Rows.Add(Array.ConvertAll(r, v => v ?? DBNull.Value));
                         table = t;
@@ -211,22 +220,101 @@ namespace DevExpress.XtraPivotGrid
             return l.FindAll(f => table != null && table.Columns.Contains(f.FieldName));
         }
 
+        // The shown fields that are summarized: the data area's, or the measures (display folder "Miary") when no field is placed.
+        List<PivotGridField> DataFields()
+        {
+            bool placed = GetFieldsByArea(PivotArea.RowArea).Count + GetFieldsByArea(PivotArea.ColumnArea).Count + GetFieldsByArea(PivotArea.DataArea).Count > 0;
+            return ShownFields().FindAll(f => placed ? f.Area == PivotArea.DataArea : f.DisplayFolder == "Miary");
+        }
+
         PivotGridField FieldAt(int column) { return column >= 0 && column < grid.Columns.Count ? grid.Columns[column].Tag as PivotGridField : null; }
-        DataRowView RowAt(int row) { return table != null && row >= 0 && row < table.DefaultView.Count ? table.DefaultView[row] : null; }
+        DataRowView RowAt(int row) { return shown != null && row >= 0 && row < shown.DefaultView.Count ? shown.DefaultView[row] : null; }
 
         static readonly Type[] numeric = { typeof(decimal), typeof(double), typeof(float), typeof(int), typeof(long), typeof(short), typeof(byte) };
 
-        // The grid columns holding data: the data area's fields, or the numeric ones when no field is in the data area.
+        // The grid columns holding data: the summarized fields.
         internal List<int> DataColumns()
         {
-            bool placed = GetFieldsByArea(PivotArea.DataArea).Count > 0;
+            List<PivotGridField> data = DataFields();
             List<int> l = new List<int>();
-            for (int i = 0; i < grid.Columns.Count; i++)
-            {
-                PivotGridField f = FieldAt(i);
-                if (f != null && (placed ? f.Visible && f.Area == PivotArea.DataArea : Array.IndexOf(numeric, f.ActualDataType) >= 0)) l.Add(i);
-            }
+            for (int i = 0; i < grid.Columns.Count; i++) if (data.Contains(FieldAt(i))) l.Add(i);
             return l;
+        }
+
+        // One row for each combination of the other shown fields' values, in the order they first appear, with each data
+        // field's summary over its source rows; a Top N field keeps its first N values, the others dropped or summed as "Pozostałe".
+        void Summarize()
+        {
+            sources.Clear();
+            shown = null;
+            if (table == null) return;
+            List<PivotGridField> data = DataFields(), keys = ShownFields().FindAll(f => !data.Contains(f));
+            List<List<object>> top = keys.ConvertAll(f => f.TopValueCount > 0 ? table.Rows.Cast<DataRow>().Select(r => r[f.FieldName]).Distinct().Take(f.TopValueCount).ToList() : null);
+            shown = new DataTable(table.TableName);
+            foreach (DataColumn c in table.Columns)
+            {
+                PivotGridField key = keys.Find(f => f.FieldName == c.ColumnName);
+                string function = Function(c);
+                bool counted = data.Exists(f => f.FieldName == c.ColumnName) && (function == "Count" || function == "DistinctCount");
+                shown.Columns.Add(c.ColumnName, counted ? typeof(int) : key != null && key.TopValueCount > 0 && key.TopValueShowOthers ? typeof(object) : c.DataType);
+            }
+            Hashtable groups = new Hashtable(StructuralComparisons.StructuralEqualityComparer);
+            foreach (DataRow r in table.Rows)
+            {
+                object[] values = keys.ConvertAll(f => r[f.FieldName]).ToArray();
+                bool dropped = false;
+                for (int i = 0; i < keys.Count; i++)
+                    if (top[i] != null && !top[i].Contains(values[i])) { if (keys[i].TopValueShowOthers) values[i] = "Pozostałe"; else dropped = true; }
+                if (dropped) continue;
+                DataRow row = (DataRow)groups[values];
+                if (row == null)
+                {
+                    groups[values] = row = shown.NewRow();
+                    for (int i = 0; i < keys.Count; i++) row[keys[i].FieldName] = values[i];
+                    shown.Rows.Add(row);
+                    sources[row] = new List<DataRow>();
+                }
+                sources[row].Add(r);
+            }
+            foreach (DataRow row in shown.Rows)
+                foreach (PivotGridField f in data)
+                    row[f.FieldName] = Summary(table.Columns[f.FieldName], sources[row]) ?? DBNull.Value;
+            shown.AcceptChanges();
+        }
+
+        // A cube measure's aggregate function; Sum for other numbers, Count otherwise.
+        static string Function(DataColumn c)
+        {
+            return c.ExtendedProperties["Aggregate"] as string ?? (Array.IndexOf(numeric, c.DataType) >= 0 ? "Sum" : "Count");
+        }
+
+        // A column's summary over rows; a calculated member's expression computed from the summaries of the measures it names.
+        object Summary(DataColumn c, List<DataRow> rows)
+        {
+            string expression = c.ExtendedProperties["Expression"] as string;
+            if (expression != null)
+                try
+                {
+                    bool missing = false;
+                    string text = Regex.Replace(expression, @"\[Measures\]\.\[([^\]]+)\]", m =>
+                    {
+                        DataColumn measure = table.Columns["[Measures].[" + m.Groups[1].Value + "]"];
+                        object v = measure == null || measure == c ? null : Summary(measure, rows);
+                        missing |= v == null;
+                        return "(" + Convert.ToString(v, CultureInfo.InvariantCulture) + ")";
+                    });
+                    return missing ? null : (object)Convert.ToDecimal(new DataTable().Compute(text, ""));
+                }
+                catch (Exception) { return null; }
+            List<object> values = rows.Select(r => r[c]).Where(v => !(v is DBNull)).ToList();
+            switch (Function(c))
+            {
+                case "Count": return values.Count;
+                case "DistinctCount": return values.Distinct().Count();
+                case "Min": return values.Count == 0 ? null : values.Min();
+                case "Max": return values.Count == 0 ? null : values.Max();
+                default: return values.Count == 0 ? null : Convert.ChangeType(values.Sum(v => Convert.ToDecimal(v)), c.DataType);
+            }
         }
 
         public object GetCellValue(int columnIndex, int rowIndex)
@@ -258,11 +346,13 @@ namespace DevExpress.XtraPivotGrid
             if (updating > 0) return;
             grid.DataSource = null;
             SyncUnboundColumns();
+            Summarize();
             grid.Columns.Clear();
             foreach (PivotGridField f in ShownFields())
                 grid.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = f.FieldName, HeaderText = f.GetCaption(), Name = f.Name, Tag = f, SortMode = DataGridViewColumnSortMode.Automatic });
-            grid.DataSource = table == null ? null : table.DefaultView;
+            grid.DataSource = shown == null ? null : shown.DefaultView;
             if (customization != null) customization.RefreshFields();
+            if (RowsChanged != null) RowsChanged(this, EventArgs.Empty);
         }
 
         // A calculated field of a table source is a column computed from its expression; a field removed takes its column along.
@@ -340,8 +430,8 @@ namespace DevExpress.XtraPivotGrid
             List<PivotGridField> fields = ShownFields();
             List<object[]> rows = new List<object[]>();
             if (headers) rows.Add(fields.ConvertAll(f => Customize(xlsx, PivotExportArea.Headers, f.GetCaption(), f.GetCaption(), f)).ToArray());
-            if (table == null) return rows;
-            foreach (DataRowView r in table.DefaultView)
+            if (shown == null) return rows;
+            foreach (DataRowView r in shown.DefaultView)
                 rows.Add(fields.ConvertAll(f =>
                 {
                     object v = r[f.FieldName];

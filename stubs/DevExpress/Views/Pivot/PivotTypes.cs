@@ -9,6 +9,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.Data;
+using DevExpress.PivotGrid.Internal;
 using DevExpress.Utils;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors.Controls;
@@ -168,6 +169,8 @@ namespace DevExpress.XtraPivotGrid
     {
         PivotArea area = PivotArea.FilterArea;
         bool visible = true;
+        int topValueCount;
+        bool topValueShowOthers;
 
         public PivotGridField() { }
         public PivotGridField(string fieldName, PivotArea area) { FieldName = fieldName; this.area = area; }
@@ -181,8 +184,8 @@ namespace DevExpress.XtraPivotGrid
         public FormatInfo CellFormat { get; } = new FormatInfo();
         public DefaultBoolean UseNativeFormat { get; set; }
         public PivotGridFieldFilterValues FilterValues { get; } = new PivotGridFieldFilterValues();
-        public int TopValueCount { get; set; }
-        public bool TopValueShowOthers { get; set; }
+        public int TopValueCount { get { return topValueCount; } set { topValueCount = value; if (PivotGrid != null) PivotGrid.LayoutChanged(); } }
+        public bool TopValueShowOthers { get { return topValueShowOthers; } set { topValueShowOthers = value; if (PivotGrid != null) PivotGrid.LayoutChanged(); } }
         public PivotSortMode SortMode { get; set; }
         public PivotKPIType KPIType { get; set; }
         public UnboundColumnType UnboundType { get; set; }
@@ -279,15 +282,19 @@ namespace DevExpress.XtraPivotGrid
     public class PivotCellEventArgs : EventArgs
     {
         readonly DataRowView row;
-        internal PivotCellEventArgs(PivotGridField dataField, int columnIndex, int rowIndex, DataRowView row) { DataField = dataField; ColumnIndex = columnIndex; RowIndex = rowIndex; this.row = row; }
+        readonly List<DataRow> sources;
+        internal PivotCellEventArgs(PivotGridField dataField, int columnIndex, int rowIndex, DataRowView row, List<DataRow> sources) { DataField = dataField; ColumnIndex = columnIndex; RowIndex = rowIndex; this.row = row; this.sources = sources; }
         public PivotGridField DataField { get; private set; }
         public int ColumnIndex { get; private set; }
         public int RowIndex { get; private set; }
         public object Value { get { return row == null || DataField == null ? null : ListData.GetValue(row, DataField.FieldName); } }
 
-        // The cell's source row, with a column for each name asked for that a field has.
+        // The cell's source rows, with a column for each name asked for that a field has; a calculated member has none.
         public PivotDrillDownDataSource CreateDrillDownDataSource(List<string> columns)
         {
+            DataColumn measure = sources[0].Table.Columns[DataField.FieldName];
+            if (measure != null && measure.ExtendedProperties.ContainsKey("Expression"))
+                throw new OLAPException("Drillthrough is not possible for the calculated member " + DataField.FieldName + ".");
             DataTable t = new DataTable("DrillDown");
             PivotGridControl pivot = DataField == null ? null : DataField.PivotGrid;
             List<PivotGridField> fields = new List<PivotGridField>();
@@ -299,7 +306,7 @@ namespace DevExpress.XtraPivotGrid
                 t.Columns.Add(name, f.ActualDataType);
                 fields.Add(f);
             }
-            if (row != null) t.Rows.Add(fields.ConvertAll(f => ListData.GetValue(row, f.FieldName) ?? DBNull.Value).ToArray());
+            foreach (DataRow r in sources) t.Rows.Add(fields.ConvertAll(f => r[f.FieldName]).ToArray());
             return new PivotDrillDownDataSource(t);
         }
     }

@@ -57,6 +57,7 @@ namespace DevExpress.XtraPivotGrid
         string olapConnectionString = "";
         DataTable table;
         DataTable shown;
+        List<int> dataColumns = new List<int>();
         readonly Dictionary<DataRow, List<DataRow>> sources = new Dictionary<DataRow, List<DataRow>>();
         int updating;
         CustomizationForm customization;
@@ -232,23 +233,17 @@ namespace DevExpress.XtraPivotGrid
 
         static readonly Type[] numeric = { typeof(decimal), typeof(double), typeof(float), typeof(int), typeof(long), typeof(short), typeof(byte) };
 
-        // The grid columns holding data: the summarized fields.
-        internal List<int> DataColumns()
-        {
-            List<PivotGridField> data = DataFields();
-            List<int> l = new List<int>();
-            for (int i = 0; i < grid.Columns.Count; i++) if (data.Contains(FieldAt(i))) l.Add(i);
-            return l;
-        }
+        // The grid columns holding data: the summarized fields, set when the grid is laid out.
+        internal List<int> DataColumns() { return dataColumns; }
 
         // One row for each combination of the other shown fields' values, in the order they first appear, with each data
         // field's summary over its source rows; a Top N field keeps its first N values, the others dropped or summed as "Pozostałe".
-        void Summarize()
+        void Summarize(List<PivotGridField> data)
         {
             sources.Clear();
             shown = null;
             if (table == null) return;
-            List<PivotGridField> data = DataFields(), keys = ShownFields().FindAll(f => !data.Contains(f));
+            List<PivotGridField> keys = ShownFields().FindAll(f => !data.Contains(f));
             List<List<object>> top = keys.ConvertAll(f => f.TopValueCount > 0 ? table.Rows.Cast<DataRow>().Select(r => r[f.FieldName]).Distinct().Take(f.TopValueCount).ToList() : null);
             shown = new DataTable(table.TableName);
             foreach (DataColumn c in table.Columns)
@@ -346,10 +341,12 @@ namespace DevExpress.XtraPivotGrid
             if (updating > 0) return;
             grid.DataSource = null;
             SyncUnboundColumns();
-            Summarize();
+            List<PivotGridField> data = DataFields();
+            Summarize(data);
             grid.Columns.Clear();
             foreach (PivotGridField f in ShownFields())
                 grid.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = f.FieldName, HeaderText = f.GetCaption(), Name = f.Name, Tag = f, SortMode = DataGridViewColumnSortMode.Automatic });
+            dataColumns = Enumerable.Range(0, grid.Columns.Count).Where(i => data.Contains(FieldAt(i))).ToList();
             grid.DataSource = shown == null ? null : shown.DefaultView;
             if (customization != null) customization.RefreshFields();
             if (RowsChanged != null) RowsChanged(this, EventArgs.Empty);

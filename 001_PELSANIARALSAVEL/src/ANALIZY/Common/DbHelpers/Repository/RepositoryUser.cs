@@ -88,7 +88,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Common.DbHelpers.Repository
         /// Returns 1 for an empty table, otherwise the highest existing id plus one, e.g. ids 3 and
         /// 7 give 8.
         /// </summary>
-        private readonly string MaxPlusOneQuery = "SELECT ISNULL(MAX(ID_UZYTKOWNIKA), 0) + 1 FROM BI_UZYTKOWNIK";
+        private readonly string MaxPlusOneQuery = "SELECT ISNULL(MAX(ID_UZYTKOWNIKA), 0) + 1 FROM BI_UZYTKOWNIK WITH (UPDLOCK, HOLDLOCK)";
 
         /// <summary>
         /// Reuses the caller's command so the read runs inside the same connection and transaction

@@ -133,7 +133,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Common.DbHelpers
         }
 
         /// <summary>
-        /// Maps an XPO column type to its CLR type; Guid and Unknown are not listed and reach the
+        /// Maps an XPO column type to its CLR type; Unknown is not listed and reaches the
         /// default branch.
         /// </summary>
         private static Type GetPropertyType(DBNameTypePair column)
@@ -172,6 +172,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Common.DbHelpers
                     return typeof(DateTime);
                 case DBColumnType.ByteArray:
                     return typeof(Byte[]);
+                case DBColumnType.Guid:
+                    return typeof(Guid);
                 default:
                     // Thrown for any unmapped column type, naming the column so the failing
                     // procedure output can be traced.

@@ -154,6 +154,7 @@ namespace OlapBrowser_v2
 
         private void tab_SelectionChanged(object sender, EventArgs e)
         {
+            if (CurrentForm == null) return;
             // Here the groups are only re-enabled. Disabling for Rodzaj 1 forms is done in
             // ToggleRibbonPageGroup.
             if (CurrentForm.Rodzaj != 1)
@@ -264,6 +265,8 @@ namespace OlapBrowser_v2
                 thread.Start();
                 Cursor cr = Cursor.Current;
                 Cursor.Current = Cursors.WaitCursor;
+                try
+                {
                 switch (exportFormat)
                 {
                     case "HTML":
@@ -324,11 +327,14 @@ namespace OlapBrowser_v2
                         compositeLink.ExportToImage(fileName, options);
                         break;
                 }
-
-                // The worker is stopped and the cursor restored before the modal question, so the
-                // prompt is not shown during the busy state.
-                EndExport();
-                Cursor.Current = cr;
+                }
+                finally
+                {
+                    // The worker is stopped and the cursor restored before the modal question, so the
+                    // prompt is not shown during the busy state.
+                    EndExport();
+                    Cursor.Current = cr;
+                }
                 // Process.Start opens the file with its associated application. A Win32Exception,
                 // for example when no application is associated, is reported instead of thrown.
                 try
@@ -357,7 +363,8 @@ namespace OlapBrowser_v2
                     e.Cancel = true;
                     return;
             }
-            if (CurrentForm.Rodzaj == 1) e.Cancel = true;
+            AzForm closingForm = sender as AzForm;
+            if (closingForm != null && closingForm.Rodzaj == 1) e.Cancel = true;
 
         }
 
@@ -572,7 +579,7 @@ namespace OlapBrowser_v2
             // The two passes overlap and the second wins for Conf. For a Rodzaj 1 form on Conf or
             // Okno, Conf, Okno and export are all disabled. On any other page except Uruchom, Okno
             // stays enabled while Conf and export are disabled.
-            if ((CurrentForm.Rodzaj == 1) &&
+            if ((CurrentForm != null) && (CurrentForm.Rodzaj == 1) &&
                 ((ribbonControl1.SelectedPage == ribbonPageConf) || (ribbonControl1.SelectedPage == ribbonPageOkno)))
             {
                 foreach (RibbonPageGroup grp1 in ribbonPageConf.Groups)
@@ -599,7 +606,7 @@ namespace OlapBrowser_v2
                     ToggleRibbonPageGroupItems(grp, true);
                 }
             }
-            if ((CurrentForm.Rodzaj == 1) && (ribbonControl1.SelectedPage != ribbonPageUruchom))
+            if ((CurrentForm != null) && (CurrentForm.Rodzaj == 1) && (ribbonControl1.SelectedPage != ribbonPageUruchom))
             {
                 foreach (RibbonPageGroup grp1 in ribbonPageConf.Groups)
                 {

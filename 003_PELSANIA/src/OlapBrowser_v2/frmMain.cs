@@ -693,11 +693,8 @@ namespace OlapBrowser_v2
                 {
                     if (GenCube.StartGenCube() == 1)
                     {
-                        if (GenCube.StartGenCube() == 1)
-                        {
-                            funkcje.ZaktualizujDateGeneracji(data);
-                            UruchomAnalizeOlap(data, index);
-                        }
+                        funkcje.ZaktualizujDateGeneracji(data);
+                        UruchomAnalizeOlap(data, index);
                     }
                 }
                 else

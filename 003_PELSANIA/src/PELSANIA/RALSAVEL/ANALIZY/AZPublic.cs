@@ -205,10 +205,10 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 				cn.Open();
 				if (Convert.ToInt16(cmd.ExecuteScalar())>0) { this.checkFiltrPrg.Checked = true; }
 				else { this.checkFiltrPrg.Checked = false; }
-				// The value from analiza.CzyFiltr is applied last, so it sets the final state of
-				// the checkbox.
-				if (analiza.CzyFiltr==1) { this.checkFiltrPrg.Checked = true; }
-				else { this.checkFiltrPrg.Checked = false; }
+				// For views the value from analiza.CzyFiltr is applied last, so it sets the final
+				// state of the checkbox.
+				if (analiza.CzyWidok != 0 && analiza.CzyFiltr==1) { this.checkFiltrPrg.Checked = true; }
+				else if (analiza.CzyWidok != 0) { this.checkFiltrPrg.Checked = false; }
 				cn.Close();
 			}
 			catch(System.Data.SqlClient.SqlException)

@@ -264,6 +264,13 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             buttonBrakDostepu.Enabled = enable;
             buttonBrakDostepuAll.Enabled = enable;
             buttonDostepAll.Enabled = enable;
+
+            int focusedId = gridView1.GetDataSourceRowIndex(gridView1.FocusedRowHandle);
+            if (enable && focusedId >= 0)
+            {
+                buttonDostep.Enabled = analizy[focusedId].Dostep != "Dostęp";
+                buttonBrakDostepu.Enabled = analizy[focusedId].Dostep != "Brak dostępu";
+            }
         }
 
         private void Dostep(BI_UZYTK_ANALIZA _selectAnaliza)
@@ -342,16 +349,16 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             if (t[0].Main == 0)
             {
                 cmd.Parameters.Add("IdDefGrupaAnaliz", SqlDbType.Int);
-                cmd.Parameters["IdDefGrupaAnaliz"].Value = t[0].IdDefGrupy;
+                cmd.Parameters["IdDefGrupaAnaliz"].Value = t[0].IdDefGrupy == -1 ? grupy[treeList.FocusedNode.ParentNode.Id].IdDefGrupy : t[0].IdDefGrupy;
             }
             conn.Open();
             cmd.ExecuteNonQuery();
             conn.Close();
 
-            // The grid is not reloaded. Every row from the first to the last data source index is
+            // The grid is not reloaded. Every row from the first to the last row handle is
             // relabelled so it matches what was just written.
-            int n1 = gridView1.GetDataSourceRowIndex(0); //min
-            int x = gridView1.GetDataSourceRowIndex(gridView1.RowCount - 1);
+            int n1 = 0; //min
+            int x = gridView1.RowCount - 1;
 
             if (n1 >= 0 && x >= 0)
             {
@@ -402,7 +409,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             if (t[0].Main == 0)
             {
                 cmd.Parameters.Add("IdDefGrupaAnaliz", SqlDbType.Int);
-                cmd.Parameters["IdDefGrupaAnaliz"].Value = t[0].IdDefGrupy;
+                cmd.Parameters["IdDefGrupaAnaliz"].Value = t[0].IdDefGrupy == -1 ? grupy[treeList.FocusedNode.ParentNode.Id].IdDefGrupy : t[0].IdDefGrupy;
             }
             conn.Open();
             cmd.ExecuteNonQuery();
@@ -410,8 +417,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 
             // As in DostepAll, the visible rows are relabelled instead of read again from the
             // database.
-            int n1 = gridView1.GetDataSourceRowIndex(0); //min
-            int x = gridView1.GetDataSourceRowIndex(gridView1.RowCount - 1);
+            int n1 = 0; //min
+            int x = gridView1.RowCount - 1;
 
             if (n1 >= 0 && x >= 0)
             {

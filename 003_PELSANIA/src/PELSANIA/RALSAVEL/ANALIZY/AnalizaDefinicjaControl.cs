@@ -802,6 +802,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                                     DodajMiaryNadrzedne((treeWszystkieMiary.GetDataRecordByNode(tln) as IMeasDerived).IdDefMiara, IdGrupy);
                                     break;
                                 case OperationType.Update:
+                                case OperationType.Duplicate:
                                     DodajMiaryNadrzedne((treeWszystkieMiary.GetDataRecordByNode(tln) as IMeasDerived).IdDefMiara, analiza.ID_DEF_GRUPA_ANALIZ);
                                     break;
                             }
@@ -982,6 +983,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                                     UsunMiaryZalezne(node.IdDefMiara, IdGrupy);
                                     break;
                                 case OperationType.Update:
+                                case OperationType.Duplicate:
                                     UsunMiaryZalezne(node.IdDefMiara, analiza.ID_DEF_GRUPA_ANALIZ);
                                     break;
                             }

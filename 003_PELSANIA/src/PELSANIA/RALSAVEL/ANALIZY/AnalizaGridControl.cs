@@ -106,9 +106,9 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                 // identity that the instant feedback source needs.
                 var tempFeedbackSource = new XPInstantFeedbackSource( new DynamicViewClassInfo(session.Dictionary, tempStrukturaKolumn,  ListaWymaganychParametrow.KolumnaKlucz));
 
-                // Every resolve request gets the same Session, which was built on the layer above.
+                // Every resolve request gets its own new Session, built on the layer above.
                 // A session handed back through DismissSession is disposed.
-                tempFeedbackSource.ResolveSession += (s, e) => { e.Session = session; }; 
+                tempFeedbackSource.ResolveSession += (s, e) => { e.Session = new Session(tempLayer); }; 
                 tempFeedbackSource.DismissSession += (s, e) => { (e.Session as IDisposable)?.Dispose(); };
                 //Tutaj ustawiamy filtr bezpieczeństwa
                 tempFeedbackSource.FixedFilterCriteria = CriteriaOperator.Parse( ListaWymaganychParametrow.Where );

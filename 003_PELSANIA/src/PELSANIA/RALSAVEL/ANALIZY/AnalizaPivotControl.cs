@@ -243,6 +243,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             try
             {
                 var zapytanieSelectWidok = PivotPobierzSelectWidok(); //Pobranie stringa SQL dla obsługi raportu na Widoku                
+                if (zapytanieSelectWidok == null)
+                    return;
                 // The field-type table must be filled before the loop below, because
                 // GetPivotGridFieldDisplayFolder looks up every retrieved field in it.
                 InitTableFiledNameDataType(); //Inicjalizacja tabeli FiledNameDataType definicjami pól
@@ -370,6 +372,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             // Apostrophes are doubled because DataTable.Select uses its own expression syntax. For
             // example, O'Brien becomes 'O''Brien'.
             var result = DataSetFiledNameDataType.Tables["Table"].Select("[COLUMN_NAME] = '" + (_filedName ?? "").Replace("'", "''") + "'");
+            if (result.Length == 0)
+                return pivotGridFieldDisplayFolder;
 
                 switch (result[0][1].ToString())
                 {
@@ -422,9 +426,9 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             count = selection.Count;
             sum = 0;
             average = 0;
-            // max starts at 0 and min starts from max. With an empty selection all five values are
-            // therefore 0.
-            max = (decimal)0;
+            // max starts at 0 for an empty selection, otherwise at the lowest decimal, and min
+            // starts from max. With an empty selection all five values are therefore 0.
+            max = count == 0 ? (decimal)0 : decimal.MinValue;
             foreach (Point point in selection)
             {
                 if (max < Convert.ToDecimal(pivotGridControl.GetCellValue(point.X, point.Y) is PivotErrorValue ? 0 : pivotGridControl.GetCellValue(point.X, point.Y))) { max = Convert.ToDecimal(pivotGridControl.GetCellValue(point.X, point.Y) is PivotErrorValue ? 0 : pivotGridControl.GetCellValue(point.X, point.Y)); }

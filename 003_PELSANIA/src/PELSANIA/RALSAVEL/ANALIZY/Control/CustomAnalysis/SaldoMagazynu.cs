@@ -251,7 +251,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Control.CustomAnalysis
                             // line must stay after LoadFromStream.
                             chartControl.LoadFromStream(stream);
                             // The chart shares the grid's current data source. A later LoadData
-                            // call changes only the grid's source.
+                            // call sets the same new source on both.
                             chartControl.DataSource = gridControl.DataSource;
                         }      
                     }
@@ -441,6 +441,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Control.CustomAnalysis
             // warehouse id, year. Keep this order in step with the procedure's parameter list.
             gridControl.DataSource = Session.GetObjectsFromSproc(ClassInfo.BaseClass, "PR_BI_SaldoMagazynu", new OperandValue(Analiza.ID_UZYTK_ANALIZY), 
                 new OperandValue(id_firmy), new OperandValue(id_magazynu), new OperandValue(rok));
+            chartControl.DataSource = gridControl.DataSource;
         }
 
         private void LoadRok()

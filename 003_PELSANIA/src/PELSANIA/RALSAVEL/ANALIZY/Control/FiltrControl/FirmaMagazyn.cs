@@ -134,7 +134,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Control.FiltrControl
                 InitDataSourceFirmaMagazyn();    
                 // Must run after the data is bound, because it addresses the grid columns by
                 // index: 0 = ID_FIRMY (hidden), 1 = name, 2 = checkbox shown first.
-                ConfGrid();
+                if (gridViewFirma.Columns.Count > 0 && gridViewMagazyny.Columns.Count > 0)
+                    ConfGrid();
                 GroupFirmaMagazynEnabled();
             }
         }

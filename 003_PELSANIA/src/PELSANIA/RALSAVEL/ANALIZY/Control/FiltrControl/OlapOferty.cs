@@ -68,10 +68,6 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Control.FiltrControl
 
         private void simpleButtonZapisz_Click(object sender, EventArgs e)
         {
-            // This delete runs before validation, so a range rejected below still leaves the
-            // user's earlier rows cleared.
-            this.SkasujZaznaczoneUzytkownika();
-
             // Equal dates pass the check. Both values go through Convert.ToDateTime, so the
             // comparison is on dates, not on their text.
             if (Convert.ToDateTime(zakresCzasu.RetDataOD) > Convert.ToDateTime(zakresCzasu.RetDataDO))

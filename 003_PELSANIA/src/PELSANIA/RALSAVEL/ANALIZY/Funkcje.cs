@@ -14,7 +14,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 {
     /// <summary>
     /// Static helpers for the analysis module. Each database method opens its own connection on the
-    /// main database connection string and closes it only on the success path.
+    /// main database connection string, and most close it only on the success path.
     /// </summary>
     internal class funkcje
     {
@@ -520,7 +520,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 
             try
             {
-                SqlConnection sqlCon = new SqlConnection(((Administrator.RalsavelDatabase)Common.ApplicationLaunching.Data.MainDB).ConnectionString);
+                using (SqlConnection sqlCon = new SqlConnection(((Administrator.RalsavelDatabase)Common.ApplicationLaunching.Data.MainDB).ConnectionString))
+                {
                 SqlCommand sqlCmd = new SqlCommand(@"[dbo].[pr_bi_OdczytKonfiguracjiOkien]", sqlCon);
                 sqlCmd.CommandType = System.Data.CommandType.StoredProcedure;
                 sqlCmd.Parameters.Add(new SqlParameter("@IdUzytkownika", Common.ApplicationLaunching.Data.User.ID_UZYTKOWNIKA)).Direction = System.Data.ParameterDirection.Input;
@@ -536,6 +537,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 
                 }
                 else return null;
+                }
             }
             catch (Exception e)
             {

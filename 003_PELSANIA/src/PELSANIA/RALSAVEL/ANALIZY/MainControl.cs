@@ -507,6 +507,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 			}
 
 			int _lastRow = gridView.GetFocusedDataSourceRowIndex();
+			if (_lastRow < 0)
+				return;
 			String GroupType = navBarControl.ActiveGroup.Name;
 			if (GroupType == "Olap")
 			{
@@ -551,7 +553,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 			navBarItem_LinkClicked(navBarControl, new NavBarLinkEventArgs(_lastLinkClick));
 
 			SortableBindingList<BI_UZYTK_ANALIZA> dateSourceAnalizyUzytk = gridControl.DataSource as SortableBindingList<BI_UZYTK_ANALIZA>;
-			int index = 0;
+			int index = -1;
 			foreach (var _rec in dateSourceAnalizyUzytk)
 			{
 				if (dupId == _rec.ID_UZYTK_ANALIZY)
@@ -561,6 +563,11 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 				}
 			}
 
+			if (index < 0)
+			{
+				gridView.FocusedRowHandle = _lastRow;
+				return;
+			}
 			DialogResult _result = DialogResult.No;
 			// CzyWidok 0 opens the cube editor, and any other value opens the view editor.
 			if (dateSourceAnalizyUzytk[index].CzyWidok == 0)
@@ -639,6 +646,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 		private void UsunAnalizeOlap(SortableBindingList<BI_UZYTK_ANALIZA> _dataSourceAnalizyUzytk)
 		{
 			int rowIndex = gridView.GetFocusedDataSourceRowIndex();
+			if (rowIndex < 0)
+				return;
 			SqlConnection sCon = new SqlConnection(Data.MainDB.ConnectionString);
 			SqlCommand cmd = new SqlCommand("delete from anal_uzytk_analiza where id_uzytk_analiza = @IdUzytkAnaliza", sCon);
 			cmd.Parameters.Add("IdUzytkAnaliza", SqlDbType.Int);

@@ -156,7 +156,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             InitDataSourceFirmaMagazyn();
             // Runs after the data is loaded, because the grid columns only exist once the tables
             // are bound.
-            ConfGrid();
+            if (gridViewFirma.Columns.Count > 0 && gridViewMagazyny.Columns.Count > 0)
+                ConfGrid();
         }
 
         /// <summary>
@@ -210,14 +211,14 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 
         private void bZapisz_Click(object sender, EventArgs e)
         {
-            SkasujZaznaczoneUzytkownika();
-            // The user's earlier rows are deleted first, so every save rewrites the whole
-            // selection for this user. ID_SESJI holds the user ID, not a session.
             if (Convert.ToDateTime(zakresCzasu1.RetDataOD) > Convert.ToDateTime(zakresCzasu1.RetDataDO))
             {
                 MSG.Informacja("Data od nie może być większa od daty do." + "\n" + "Proszę poprawić wybrany zakres czasu.");
                 return;
             }
+            SkasujZaznaczoneUzytkownika();
+            // The user's earlier rows are deleted first, so every save rewrites the whole
+            // selection for this user. ID_SESJI holds the user ID, not a session.
             // Mode 0 ("all companies / warehouses") writes no company or warehouse rows. An empty
             // selection therefore means no filter.
             if (Convert.ToInt16(radioGroupFirmaMag.EditValue) != 0)

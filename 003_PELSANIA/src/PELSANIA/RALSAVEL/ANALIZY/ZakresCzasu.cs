@@ -291,7 +291,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                     case 21:
                         int czwartyKwartal = 4;
                         dataOD = new DateTime(DateTime.Now.Year, (3 * czwartyKwartal - 2), 1);
-                        dataDO = (new DateTime(DateTime.Now.Year, 3 * czwartyKwartal + 1, 1)).AddDays(-1);
+                        dataDO = (new DateTime(DateTime.Now.Year, 3 * czwartyKwartal - 2, 1)).AddMonths(3).AddDays(-1);
                         dateOD.EditValue = dataOD;
                         dateDO.EditValue = dataDO;
                         break;

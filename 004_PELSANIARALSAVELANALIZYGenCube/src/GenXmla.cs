@@ -145,6 +145,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.GenCube
                 _xmla = _xmla.Replace("PASSWORD_PLACEHOLDER", "");
                 // Both tokens are blanked before the definition leaves this method.
                 _xmla = _xmla.Replace("KEY_PLACEHOLDER", "");
+                _xmla = HideCredentials(_xmla);
   
                 XmlDocument doc = new XmlDocument();
                 doc.LoadXml(_xmla);
@@ -238,12 +239,13 @@ namespace PELSANIA.RALSAVEL.ANALIZY.GenCube
         private void ErrorLog(int _error, string _kontekst, string _komunikat, string _xmla)
         {       
               
-            // Only SqlException is caught. A malformed definition makes LoadXml throw out of this
-            // method.
+            // SqlException and XmlException are caught. A malformed definition is not saved to the
+            // temp file.
             try
              {
                 _xmla = _xmla.Replace("PASSWORD_PLACEHOLDER", "");
                  _xmla = _xmla.Replace("KEY_PLACEHOLDER", "");
+                 _xmla = HideCredentials(_xmla);
 
             string queryString = "insert into ANAL_ERROR_GEN_CUBE" +
             "(ID_UZYTKOWNIKA, ID_UZYTK_ANALIZA, ERROR, KONTEKST, KOMUNIKAT, DEFINICJA, DATA)" +
@@ -296,6 +298,20 @@ namespace PELSANIA.RALSAVEL.ANALIZY.GenCube
             {
                 MessageBox.Show("Nie udało się zapisać informacji diagnostycznych.", "RALSAVEL Analizy: Komunikat", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+            catch (XmlException)
+            {
+                // A definition that is not well-formed XML is not copied to the temp file.
+            }
+        }
+
+        //--- Usuwa login i hasło SQL z definicji ------------------
+        private string HideCredentials(string _xmla)
+        {
+            if (Program.ConnStringBuilder.IntegratedSecurity || string.IsNullOrEmpty(_xmla))
+            {
+                return _xmla;
+            }
+            return _xmla.Replace(string.Format("User ID={0};Password ={1};", Program.ConnStringBuilder.UserID, Program.ConnStringBuilder.Password), "User ID=;Password =;");
         }
         
         //--- Zamienia podstawowe znaczniki ------------------

@@ -39,12 +39,14 @@ namespace SQL_Management
                     User = WindowsIdentity.GetCurrent().Name;
                 }
                 String host = Environment.MachineName;
-                SqlCommand show_querry = new SqlCommand(insert, sqlCommand.conn);
-                show_querry.Parameters.AddWithValue("@login", User);
-                show_querry.Parameters.AddWithValue("@host", host);
-                show_querry.Parameters.AddWithValue("@data", DateTime.Now);
-                show_querry.Parameters.AddWithValue("@tresc", command);
-                show_querry.ExecuteNonQuery();
+                using (SqlCommand show_querry = new SqlCommand(insert, sqlCommand.conn))
+                {
+                    show_querry.Parameters.AddWithValue("@login", User);
+                    show_querry.Parameters.AddWithValue("@host", host);
+                    show_querry.Parameters.AddWithValue("@data", DateTime.Now);
+                    show_querry.Parameters.AddWithValue("@tresc", command);
+                    show_querry.ExecuteNonQuery();
+                }
      
             }
             catch (SqlException ex)
@@ -60,6 +62,10 @@ namespace SQL_Management
                     Wiadomosc wiadomosc = new Wiadomosc(ex.Message, "Informacja", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 }
 
+            }
+            finally
+            {
+                sqlCommand.conn.Close();
             }
 
 

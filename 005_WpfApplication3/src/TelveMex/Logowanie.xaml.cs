@@ -115,9 +115,9 @@ namespace TelveMex
                     this.Hide();
                     mw.Show();
                     String xmlFile = "<Konfiguracja>";
-                    xmlFile = xmlFile + "<Server>" + Text_server.Text + "</Server>";
-                    xmlFile = xmlFile + "<Baza>" + Text_baza.Text + "</Baza>";
-                    xmlFile = xmlFile + "<Uzytkownik>" + Login.Text + "</Uzytkownik>";
+                    xmlFile = xmlFile + "<Server>" + System.Security.SecurityElement.Escape(Text_server.Text) + "</Server>";
+                    xmlFile = xmlFile + "<Baza>" + System.Security.SecurityElement.Escape(Text_baza.Text) + "</Baza>";
+                    xmlFile = xmlFile + "<Uzytkownik>" + System.Security.SecurityElement.Escape(Login.Text) + "</Uzytkownik>";
                     xmlFile = xmlFile + "</Konfiguracja>";
 
                     XmlDocument xmlDoc = new XmlDocument();

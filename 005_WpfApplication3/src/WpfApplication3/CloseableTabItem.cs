@@ -35,6 +35,7 @@ namespace WpfApplication3
             if (x == "Tak")
             {
                 // Saving runs while the tab is still in its parent.
+                nrzakladki = dddd.Items.IndexOf(this);
                 ZapiszDoPliku();
                 dddd.Items.Remove(this);
                 return false;

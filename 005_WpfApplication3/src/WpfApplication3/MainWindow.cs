@@ -309,7 +309,7 @@ namespace WpfApplication3 {
                     // call the caller's later statements use the connection opened here.
                     scd_docelowe = new SqlCommandConn (Combo_serwer.Text, Combo_baza.Text, User, Haslo);
                     string APProle = AppRole ();
-                    string execscript = ("APPRole_" + baza).ToUpper ();
+                    string execscript = ("APPRole_" + Combo_baza.Text).ToUpper ();
                     string execscriptpass = ("APPRole_" + APProle + "_APPROLE_SECRET_SUFFIX").ToUpper ();
                     global::System.Data.SqlClient.SqlCommand CMD_APP = new global::System.Data.SqlClient.SqlCommand ("sp_setapprole", scd_docelowe.conn);
                     CMD_APP.CommandType = global::System.Data.CommandType.StoredProcedure;
@@ -472,9 +472,14 @@ namespace WpfApplication3 {
                             }
 
 
-                        } catch
+                        } catch (global::System.Exception runEx)
                           {
                             try {
+                                // A batch that failed while executing is not run a second time,
+                                // because its earlier statements have already been applied.
+                                if (!przycisk_sprawdz && runEx is global::System.Data.SqlClient.SqlException) {
+                                    throw;
+                                }
                                 scd_docelowe.conn.Close ();
                                 scd_docelowe.conn.Open ();
                                 this.RunRolaAPP ();
@@ -1649,6 +1654,9 @@ namespace WpfApplication3 {
             Microsoft.Win32.SaveFileDialog saveFileDialog = new Microsoft.Win32.SaveFileDialog ();
             saveFileDialog.Filter = "CSV files (*.csv)|*.csv|All files (*.*)|*.*";
             for (int x = 0; x < numberofDataGrid; x++) {
+                if (!DataGridList.ContainsKey ("DataGrid_SQLresults_" + activeTab.ToString () + "_" + x.ToString ())) {
+                    continue;
+                }
                 if (numberofDataGrid > 1) {
                     defaultname = global::System.Convert.ToString (Listlabelnazwa_tab["Labelnazwa_tab" + activeTab.ToString ()].Content).Trim ().Replace (".", "_") +
                                   "_Tab_" + global::System.Convert.ToString (x + 1);
@@ -1726,8 +1734,10 @@ namespace WpfApplication3 {
             SqlCommandConn scd_appRole = new SqlCommandConn (Combo_serwer.Text, Combo_baza.Text, User, Haslo);
             global::System.Data.SqlClient.SqlCommand cmdx = new global::System.Data.SqlClient.SqlCommand (command, scd_appRole.conn);
             global::System.Data.SqlClient.SqlDataAdapter sqlAdapter = new global::System.Data.SqlClient.SqlDataAdapter (cmdx);
-            scd_appRole.conn.Open ();
-            sqlAdapter.Fill (dt);
+            using (scd_appRole.conn) {
+                scd_appRole.conn.Open ();
+                sqlAdapter.Fill (dt);
+            }
             string x = dt.Rows[0][0].ToString ();
             return x;
         }
@@ -1862,7 +1872,7 @@ namespace WpfApplication3 {
 
         }
         /// <summary>
-        /// Enter in the search box runs this search over the RichTextBox for the active tab. Each
+        /// Runs a search over the RichTextBox for the active tab. Each
         /// call moves to the next match (nr_szukania) and wraps back to the first.
         /// </summary>
         public void Znajdz ()
@@ -2069,7 +2079,7 @@ namespace WpfApplication3 {
 
         private void PreKeyUP (System.Windows.Input.KeyEventArgs e) {
             if (e.Key == System.Windows.Input.Key.Return) {
-                this.Znajdz ();
+                this.ButtonSzukaj_Click (this, null);
             }
         }
     }

@@ -165,7 +165,7 @@ namespace WpfApplication3
              {
                  // Open document
 
-                 FileStream fs = new FileStream(@openFileDialog.FileName, FileMode.OpenOrCreate);
+                 FileStream fs = new FileStream(@openFileDialog.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                      string typ_kodowania = DetectFileEncoding(fs);
                      StreamReader reader;
                      if (typ_kodowania == "1250")
@@ -191,7 +191,7 @@ namespace WpfApplication3
                  try
                  {
 
-                     FileStream fs = new FileStream(@Plik_sciezka, FileMode.OpenOrCreate);
+                     FileStream fs = new FileStream(@Plik_sciezka, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                      string typ_kodowania = DetectFileEncoding(fs);
                      StreamReader reader;
                      if (typ_kodowania == "1250")
@@ -206,7 +206,7 @@ namespace WpfApplication3
                      syn.Text = reader.ReadToEnd(); //wypisuje zawartosc
                      fs.Close();
                  }
-                 catch
+                 catch (Exception e)
                  {
                      // After a read failure, the stored name is retried relative to the
                      // executable's folder.
@@ -215,7 +215,7 @@ namespace WpfApplication3
                      assemblyFolder = assemblyFolder + "\\" + Plik_sciezka;
                      if (File.Exists(assemblyFolder))
                      {
-                         FileStream fs = new FileStream(@assemblyFolder, FileMode.OpenOrCreate);
+                         FileStream fs = new FileStream(@assemblyFolder, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                          string typ_kodowania = DetectFileEncoding(fs);
                          StreamReader reader;
                          if (typ_kodowania == "1250")
@@ -228,6 +228,10 @@ namespace WpfApplication3
                          }
                          syn.Text = reader.ReadToEnd(); //wypisuje zawartosc
                          fs.Close();
+                     }
+                     else
+                     {
+                         MessageBox.Show(Convert.ToString(e));
                      }
 
                  }

@@ -119,7 +119,7 @@ namespace WpfApplication3 {
                 }
                 finally
                 {
-
+                    Ustawienia.conn.Close();
                 }
             }
 

@@ -55,9 +55,9 @@ namespace WpfApplication3
                 if (saveFile.ShowDialog() == true)
                 {
                     string sciezka_win = saveFile.FileName;
-                    // AppendAllText adds to an existing file instead of replacing it, and writes
+                    // WriteAllText replaces an existing file, and writes
                     // UTF-8 without a BOM.
-                    File.AppendAllText(sciezka_win, content);
+                    File.WriteAllText(sciezka_win, content);
                 }
 
             }

@@ -1259,6 +1259,9 @@ namespace WaproUpdateMain
                             try
                             {
                                 ls.lista_plikow.Add(sciezka_plik_nowy);
+                                // Each target is added to this list before it is overwritten.
+                                // Rollback (odkrec) and backup cleanup cover exactly these paths.
+                                lista_zmienionych.Add(sciezka_plik_nowy);
                                 System.IO.File.Copy(sciezka_do_skopiowania, sciezka_plik_nowy, true);
                             }
 
@@ -1279,9 +1282,6 @@ namespace WaproUpdateMain
                             {
                                 throw new Exception("Zestaw nie jest pobrany (" + zestaw.OPIS + ")");
                             }
-                            // Only files that were actually replaced are added to this list.
-                            // Rollback (odkrec) and backup cleanup cover exactly these paths.
-                            lista_zmienionych.Add(sciezka_plik_nowy);
                             if (!_trybWO)
                             {
                                 PipeClient.PipeClientstart(false, PipeWymiana.akcje.progress, 0, "", "", 0);
@@ -1696,7 +1696,7 @@ namespace WaproUpdateMain
         {
             try
             {
-                Update_info info = sprawdzstanprogramu(katalog);
+                Update_info info = sprawdzstanprogramu(katalog) ?? new Update_info();
                 info.lista_poprawek.Add(zestaw.ZESTAW_NR);
                 {
                     XmlSerializer xs = new XmlSerializer(typeof(Update_info));

@@ -88,7 +88,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Common.DbHelpers.Repository
         /// <summary>
         /// ISNULL makes an empty table give 1; e.g. a highest id of 41 gives 42.
         /// </summary>
-        private readonly string MaxPlusOneQuery = @"SELECT ISNULL(MAX(ID_UZYTK_ANALIZA), 0) + 1 FROM ANAL_UZYTK_ANALIZA";
+        private readonly string MaxPlusOneQuery = @"SELECT ISNULL(MAX(ID_UZYTK_ANALIZA), 0) + 1 FROM ANAL_UZYTK_ANALIZA WITH (UPDLOCK, HOLDLOCK)";
 
         /// <summary>
         /// Overwrites the command text of the given command, so it cannot be reused for its earlier

@@ -608,10 +608,10 @@ public class MainForm : RibbonForm
 				}
 				if (!fileInfo.Exists)
 				{
-					// The cube file does not exist yet, so generation runs twice in a row. Both
-					// calls must return 1 before the generation date is stored and the analysis
-					// opens. If either fails, nothing opens and no message is shown here.
-					if (GenCube.StartGenCube(bI_UZYTK_ANALIZA) == 1 && GenCube.StartGenCube(bI_UZYTK_ANALIZA) == 1)
+					// The cube file does not exist yet, so it is generated once. The call must
+					// return 1 before the generation date is stored and the analysis opens. If it
+					// fails, nothing opens and no message is shown here.
+					if (GenCube.StartGenCube(bI_UZYTK_ANALIZA) == 1)
 					{
 						funkcje.ZaktualizujDateGeneracji(bI_UZYTK_ANALIZA);
 						UruchomAnalize(bI_UZYTK_ANALIZA);
@@ -694,8 +694,10 @@ public class MainForm : RibbonForm
 
 	private void tab_SelectionChanged(object sender, EventArgs e)
 	{
-		// Requires an active TabForm, because CurrentFormType is dereferenced without a null
-		// check.
+		if (CurrentFormType == null)
+		{
+			return;
+		}
 		if (CurrentFormType.Type != FormType.Main)
 		{
 			foreach (RibbonPageGroup item in ribbonPageConf.Groups)
@@ -760,8 +762,8 @@ public class MainForm : RibbonForm
 	}
 
 	/// <summary>
-	/// This checks the active tab, not the sender. Every tab is uncloseable in published mode, and
-	/// the main tab is uncloseable otherwise.
+	/// This checks the closing tab. Every tab is uncloseable in published mode, and the main tab
+	/// is uncloseable otherwise.
 	/// </summary>
 	private void f_FormClosing(object sender, CancelEventArgs e)
 	{
@@ -769,7 +771,7 @@ public class MainForm : RibbonForm
 		{
 			e.Cancel = true;
 		}
-		else if (CurrentFormType.Type == FormType.Main)
+		else if ((sender as TabForm)?.TabFormType.Type == FormType.Main)
 		{
 			e.Cancel = true;
 		}
@@ -920,7 +922,7 @@ public class MainForm : RibbonForm
 				}
 			}
 		}
-		if (CurrentFormType.Type == FormType.Main && (ribbonControl.SelectedPage == ribbonPageConf || ribbonControl.SelectedPage == ribbonPageOkno))
+		if (CurrentFormType?.Type == FormType.Main && (ribbonControl.SelectedPage == ribbonPageConf || ribbonControl.SelectedPage == ribbonPageOkno))
 		{
 			foreach (RibbonPageGroup item in ribbonPageConf.Groups)
 			{
@@ -942,7 +944,7 @@ public class MainForm : RibbonForm
 				ToggleRibbonPageGroupItems(item4, enableButtons: true);
 			}
 		}
-		if (CurrentFormType.Type == FormType.Main && ribbonControl.SelectedPage != ribbonPageUruchom)
+		if (CurrentFormType?.Type == FormType.Main && ribbonControl.SelectedPage != ribbonPageUruchom)
 		{
 			foreach (RibbonPageGroup item5 in ribbonPageConf.Groups)
 			{

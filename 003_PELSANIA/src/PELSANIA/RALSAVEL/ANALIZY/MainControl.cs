@@ -592,7 +592,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 		}
 
 		/// <summary>
-		/// Returns the new id from the stored procedure, or 0 after showing a SqlException message.
+		/// Returns the new id from the stored procedure, 0 with no focused row, or 0 after showing a
+		/// SqlException message.
 		/// </summary>
 		private int PowielAnalize()
 		{
@@ -600,6 +601,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 			{
 				SortableBindingList<BI_UZYTK_ANALIZA> dataSourceAnalizyUzytk = gridControl.DataSource as SortableBindingList<BI_UZYTK_ANALIZA>;
 				int rowIndex = gridView.GetFocusedDataSourceRowIndex();
+				if (rowIndex < 0)
+					return 0;
 				SqlConnection sCon = new SqlConnection(Data.MainDB.ConnectionString);
 				SqlCommand cmd = new SqlCommand("pr_bi_PowielAnalize", sCon);
 				cmd.CommandType = CommandType.StoredProcedure;

@@ -205,16 +205,16 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 
         /// <summary>
         /// Earlier choices for this user are deleted first, so each save replaces them. The delete
-        /// runs before the date check, so an invalid range returns with nothing stored.
+        /// runs after the date check, so an invalid range returns with the earlier choices kept.
         /// </summary>
         private void bZapisz_Click( object sender, EventArgs e )
         {
-            SkasujZaznaczoneUzytkownika(); 
             if ( Convert.ToDateTime(zakresCzasu1.RetDataOD) > Convert.ToDateTime(zakresCzasu1.RetDataDO) )
             {
                 MSG.Informacja("Data od nie może być większa od daty do.\nProszę poprawić wybrany zakres czasu.");
                 return;
             }
+            SkasujZaznaczoneUzytkownika(); 
 
             if ( Convert.ToInt16(radioGroupFirmaMag.EditValue) != 0 )
             {            

@@ -136,8 +136,6 @@ namespace PELSANIA.RALSAVEL.ANALIZY
         /// </summary>
         private void bZapisz_Click(object sender, EventArgs e)
         {
-            SkasujZaznaczoneUzytkownika();
-
             if (Convert.ToDateTime(this.zakresCzasu1.RetDataOD) > Convert.ToDateTime(this.zakresCzasu1.RetDataDO))
             {
                 MSG.Informacja("Data od nie może być większa od daty do.\nProszę poprawić wybrany zakres czasu.");
@@ -145,6 +143,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             }
             else
             {
+                SkasujZaznaczoneUzytkownika();
+
                 //zapis firm
                 switch (Convert.ToInt16(this.radioGroupFirmaMag.EditValue))
                 {

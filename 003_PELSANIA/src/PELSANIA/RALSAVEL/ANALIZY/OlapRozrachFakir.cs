@@ -147,15 +147,15 @@ namespace PELSANIA.RALSAVEL.ANALIZY
         private void bZapisz_Click(object sender, EventArgs e)
         {
             #region Zapis zaznaczonych danych do bazy analiz
-            // Removes every row whose ID_SESJI equals this user's ID_UZYTKOWNIKA, both company and
-            // date rows, so each user keeps only one set of choices.
-            SkasujZaznaczoneUzytkownika();
-
             if (Convert.ToDateTime(zakresCzasu1.RetDataOD) > Convert.ToDateTime(zakresCzasu1.RetDataDO))
             {
                 MSG.Informacja("Data od nie może być większa od daty do.\nProszę poprawić wybrany zakres czasu.");
                 return;
             }
+
+            // Removes every row whose ID_SESJI equals this user's ID_UZYTKOWNIKA, both company and
+            // date rows, so each user keeps only one set of choices.
+            SkasujZaznaczoneUzytkownika();
 
             //Firma/magazyn
             if (Convert.ToInt16(radioGroupFirmaMag.EditValue) != 0)

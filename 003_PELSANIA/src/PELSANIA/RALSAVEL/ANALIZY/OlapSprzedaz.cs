@@ -199,15 +199,15 @@ namespace PELSANIA.RALSAVEL.ANALIZY
     private void bZapisz_Click(object sender, EventArgs e)
     {
       
-      // Runs before the date check, so a rejected range still leaves the user's earlier rows
-      // deleted and no new ones stored.
-      SkasujZaznaczoneUzytkownika();
-
       if (Convert.ToDateTime(zakresCzasu1.RetDataOD) > Convert.ToDateTime(zakresCzasu1.RetDataDO))
       {
         MSG.Informacja("Data od nie może być większa od daty do.\nProszę poprawić wybrany zakres czasu.");
         return;
       }
+
+      // Runs after the date check, so a rejected range leaves the user's earlier rows as they
+      // were.
+      SkasujZaznaczoneUzytkownika();
 
       // In "all" mode no company or warehouse rows are written.
       if (Convert.ToInt16(radioGroupFirmaMag.EditValue) != 0)

@@ -352,16 +352,16 @@ namespace PELSANIA.RALSAVEL.ANALIZY
         /// </param>
         private void bZapisz_Click(object sender, EventArgs e)
         {
-            // Najpierw skasować wszystkie dla danego użytkownika w tabeli ANAL_ZAZNACZONE i wtedy dopisywać (bo jak nic nie wybiorę to i tak muszą być zapisane daty)
-            // Skasować dane dla usera
-            this.SkasujZaznaczoneUzytkownika();
-
             // Jezeli sprawdzic poprawnosc wprowadzonego okresu
             if (Convert.ToDateTime(this.zakresCzasu1.RetDataOD) > Convert.ToDateTime(this.zakresCzasu1.RetDataDO))
             {
                 MSG.Informacja("Data od nie może być większa od daty do.\nProszę poprawić wybrany zakres czasu.");
                 return;
             }
+
+            // Najpierw skasować wszystkie dla danego użytkownika w tabeli ANAL_ZAZNACZONE i wtedy dopisywać (bo jak nic nie wybiorę to i tak muszą być zapisane daty)
+            // Skasować dane dla usera
+            this.SkasujZaznaczoneUzytkownika();
 
             // Firma magazyn
             if (Convert.ToInt16(this.radioGroupFirmaMag.EditValue) != 0)

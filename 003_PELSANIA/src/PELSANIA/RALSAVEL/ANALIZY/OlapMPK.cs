@@ -186,7 +186,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY {
             InitDataSourceFirmaMagazyn();
             // The grid columns come from the bound tables, so this must run after
             // InitDataSourceFirmaMagazyn.
-            ConfGrid();
+            if (gridViewFirma.Columns.Count > 0 && gridViewLataObrot.Columns.Count > 0)
+                ConfGrid();
             // Clears the user's stored choices as soon as the dialog opens, so cancelling
             // afterwards leaves no stored choices.
             SkasujZaznaczoneUzytkownika();

@@ -155,7 +155,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             gridFirma.DataSource = FirmaBindingSource;
             gridMagazyny.DataSource = MagazynBindingSource;
             InitDataSourceFirmaMagazyn();
-            ConfGrid();
+            if (gridViewFirma.Columns.Count > 0 && gridViewMagazyny.Columns.Count > 0)
+                ConfGrid();
         }
         /// <summary>
         /// Checking or unchecking a firm applies the same value to every row in the warehouse view.

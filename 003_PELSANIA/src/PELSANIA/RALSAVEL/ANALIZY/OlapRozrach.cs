@@ -121,7 +121,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             gridFirma.DataSource = FirmaBindingSource;
 
             InitDataSourceFirmaMagazyn();
-            ConfGrid();
+            if (this.gridViewFirma.Columns.Count > 0)
+                ConfGrid();
         }
 
         private void bZamknij_Click(object sender, EventArgs e)

@@ -134,7 +134,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             gridFirma.DataSource = FirmaBindingSource;
             InitDataSourceFirmaMagazyn();
 
-            ConfGrid();
+            if (gridViewFirma.Columns.Count > 0)
+                ConfGrid();
         }
 
         private void bZamknij_Click(object sender, EventArgs e)

@@ -150,7 +150,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
       // Runs after the grids are bound, and ConfGrid runs after the fill, because ConfGrid indexes
       // columns that exist only once the tables are filled and bound.
       InitDataSourceFirmaMagazyn();
-      ConfGrid();
+      if (gridViewFirma.Columns.Count > 0 && gridViewMagazyny.Columns.Count > 0)
+        ConfGrid();
     }
     
     private void gridViewFirma_CellValueChanging(object sender, DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs e)

@@ -278,7 +278,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             // run after it, because Columns[0..2] exist only once the binding sources expose the
             // tables' columns.
             this.InitDataSourceFirmaMagazyn();
-            this.ConfGrid();
+            if (this.gridViewFirma.Columns.Count > 0 && this.gridViewMagazyny.Columns.Count > 0)
+                this.ConfGrid();
         }
 
         /// <param name="sender">

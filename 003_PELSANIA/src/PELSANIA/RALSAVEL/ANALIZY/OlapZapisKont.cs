@@ -175,7 +175,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             // tables and bound the grids. The grids already hold the BindingSource objects, which
             // receive their data source only inside this call.
             InitDataSourceFirmaMagazyn();
-            ConfGrid();
+            if (gridViewFirma.Columns.Count > 0 && gridViewLataObrot.Columns.Count > 0)
+                ConfGrid();
             // Opening the panel deletes the user's stored selection. If the panel is then closed
             // with Cancel, the user has no rows left in the table.
             SkasujZaznaczoneUzytkownika();

@@ -43,9 +43,10 @@ namespace PELSANIA.RALSAVEL.ANALIZY.GenCube
             }
             catch(IOException err )
             {
-                // The notice depends on the system's message language, but any IOException ends
+                // The notice is shown for a sharing or lock violation, and any IOException ends
                 // the process with code 1.
-                if(err.Message.ToString().IndexOf("dostępu do pliku") != -1)
+                int errorCode = System.Runtime.InteropServices.Marshal.GetHRForException(err) & 0xFFFF;
+                if(errorCode == 32 || errorCode == 33 || err.Message.ToString().IndexOf("dostępu do pliku") != -1)
                 {
                     MessageBox.Show("Nie można generować analizy gdy jest już uruchomiona.\nProszę zamknąć poprzednią analizę i ponowić próbę generowanie", "RALSAVEL Analizy: Informacja", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
@@ -162,6 +163,10 @@ namespace PELSANIA.RALSAVEL.ANALIZY.GenCube
                 wait.Close();
                 connection.Dispose();
                 error = 1;
+            }
+            catch (XmlException)
+            {
+                // A definition that is not well-formed XML is not copied to the temp file.
             }
 
           }

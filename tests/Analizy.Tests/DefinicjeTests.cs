@@ -152,6 +152,21 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
         }
 
         [Fact]
+        public void PustaGrupa_PoprawPowielIUsunNicNieRobia()
+        {
+            WOknie((okno, lista) =>
+            {
+                Wybierz(lista, "Analiza zleceń serwisowych");
+                Wspolne.Wykonaj(() => Przycisk(okno, "barButtonPopraw"));
+                Wspolne.Wykonaj(() => Przycisk(okno, "barButtonPowiel"));
+                Func<string> pytanie = Wspolne.ZamknijOkno("Czy chcesz usunąć analizę?", DialogResult.Yes);
+                Wspolne.Wykonaj(() => Przycisk(okno, "barButtonUsun"));
+                Assert.NotNull(pytanie());
+                Assert.Empty(Wspolne.Wykonaj(() => Application.OpenForms.OfType<XtraForm>().Where(f => f.Modal).ToArray()));
+            });
+        }
+
+        [Fact]
         public void Powiel_TworzyKopieZDefinicjaIOtwieraJaDoPoprawy()
         {
             int id = NowaAnaliza("Wzór");

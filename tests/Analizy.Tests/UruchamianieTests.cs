@@ -179,6 +179,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
         {
             Wspolne.Zaloguj();
             int id = DodajAnalize(12, 0, 0, out string nazwa);
+            Wspolne.Sql("INSERT INTO ANAL_ZAZNACZONE (ID_SESJI, UZYCIE, ID) VALUES (@p0, 1, 5)", Admin);
 
             MainForm okno = Otworz(out MainControl lista);
             try
@@ -188,7 +189,10 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
                 Wspolne.Wykonaj(() =>
                 {
                     OlapOferty filtr = okienko.Controls.OfType<OlapOferty>().Single();
-                    UstawZakres(Wspolne.Pole<ZakresCzasu>(filtr, "zakresCzasu"), new DateTime(2024, 6, 2), new DateTime(2024, 6, 1));
+                    ZakresCzasu zakres = Wspolne.Pole<ZakresCzasu>(filtr, "zakresCzasu");
+                    Wspolne.Pole<LookUpEdit>(zakres, "lookUpZakres").EditValue = 21;
+                    Assert.Equal(new DateTime(DateTime.Now.Year, 12, 31), Wspolne.Pole<DateEdit>(zakres, "dateDO").EditValue);
+                    UstawZakres(zakres, new DateTime(2024, 6, 2), new DateTime(2024, 6, 1));
                     Func<string> komunikat = Wspolne.ZamknijOkno("Data od nie może być większa od daty do");
                     Wspolne.Pole<SimpleButton>(filtr, "simpleButtonZapisz").PerformClick();
                     Assert.NotNull(komunikat());
@@ -198,7 +202,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
                 Wspolne.Wykonaj(() => Wspolne.Przetworz());
 
                 Assert.Null(Wspolne.Wykonaj(() => okno.MdiChildren.FirstOrDefault(f => f.Text == nazwa)));
-                Assert.Equal(0, Liczba("SELECT COUNT(*) FROM ANAL_ZAZNACZONE WHERE ID_SESJI = @p0", Admin));
+                Assert.Equal(1, Liczba("SELECT COUNT(*) FROM ANAL_ZAZNACZONE WHERE ID_SESJI = @p0 AND ID = 5", Admin));
             }
             finally
             {

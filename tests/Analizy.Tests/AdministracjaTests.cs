@@ -108,7 +108,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
             var uprawnienia = Wspolne.WOknie("Konfiguracja uprawnień - " + login, f =>
             {
                 TreeList drzewo = Wspolne.Pole<TreeList>(f, "treeList");
-                var grupy = Wspolne.Pole<List<AZUserUpraw.IFooDerived>>(f, "grupy");
+                var grupy = Wspolne.Pole<List<AZUserUpraw.IGroupDerived>>(f, "grupy");
                 drzewo.FocusedNode = drzewo.FindNodeByID(grupy.FindIndex(g => g.IdDefGrupy == 1));
                 GridView widok = Wspolne.Pole<GridView>(f, "gridView1");
                 SortableBindingList<BI_UZYTK_ANALIZA> analizy = (SortableBindingList<BI_UZYTK_ANALIZA>)Wspolne.Pole<GridControl>(f, "gridControl1").DataSource;

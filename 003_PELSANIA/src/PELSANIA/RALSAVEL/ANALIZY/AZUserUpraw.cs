@@ -20,7 +20,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
     {
         private SortableBindingList<BI_UZYTK_ANALIZA> analizy = new SortableBindingList<BI_UZYTK_ANALIZA>();
         private SortableBindingList<BI_UZYTKOWNIK> selectUser = new SortableBindingList<BI_UZYTKOWNIK>();
-        private List<IFooDerived> grupy = new List<IFooDerived>();
+        private List<IGroupDerived> grupy = new List<IGroupDerived>();
 
         public AZUserUpraw(BI_UZYTKOWNIK _selectUser)
         {
@@ -90,7 +90,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                 {
                     while (reader.Read())
                     {
-                        grupy.Add(new FooDerived
+                        grupy.Add(new GroupDerived
                         {
                             Id = Convert.ToInt32(reader["Id"]),
                             Tag = reader["Tag"].ToString(),
@@ -305,8 +305,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 
         private void DostepAll()
         {
-            List<IFooDerived> t = new List<IFooDerived>();
-            t.Add(treeList.GetDataRecordByNode(treeList.FocusedNode) as IFooDerived);
+            List<IGroupDerived> t = new List<IGroupDerived>();
+            t.Add(treeList.GetDataRecordByNode(treeList.FocusedNode) as IGroupDerived);
 
             SqlConnection conn = new SqlConnection(Common.ApplicationLaunching.Data.MainDB.ConnectionString);
             string komenda = "";
@@ -369,8 +369,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 
         private void BrakDostepuAll()
         {
-            List<IFooDerived> t = new List<IFooDerived>();
-            t.Add(treeList.GetDataRecordByNode(treeList.FocusedNode) as IFooDerived);
+            List<IGroupDerived> t = new List<IGroupDerived>();
+            t.Add(treeList.GetDataRecordByNode(treeList.FocusedNode) as IGroupDerived);
 
             SqlConnection conn = new SqlConnection(Common.ApplicationLaunching.Data.MainDB.ConnectionString);
             string komenda = "";
@@ -482,10 +482,10 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             // Tree ticks are kept only in memory and are saved here, one stored procedure call per
             // group. Nodes with IdDefGrupy 0 are skipped. A failure on one group shows a message
             // and the loop goes on with the next.
-            foreach (IFooDerived iFooDerived in this.grupy)
+            foreach (IGroupDerived iGroupDerived in this.grupy)
             {
-                if (iFooDerived.IdDefGrupy != 0)
-                    ZapiszUprGrupy(iFooDerived);
+                if (iGroupDerived.IdDefGrupy != 0)
+                    ZapiszUprGrupy(iGroupDerived);
             }
         }
 
@@ -539,7 +539,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             }
         }
 
-        private void ZapiszUprGrupy(IFooDerived _grupa)
+        private void ZapiszUprGrupy(IGroupDerived _grupa)
         {
             try
             {
@@ -570,18 +570,18 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             // by ParentId 2 and 3. This works only because those nodes have Id 2 and 3.
             if (grupy[e.Node.Id].Main == 1 && treeList.FocusedColumn.FieldName == "Dodaj" && Convert.ToBoolean(e.Value))
             {
-                foreach (IFooDerived iFooDerived in this.grupy)
-                    iFooDerived.Dodaj = true;
+                foreach (IGroupDerived iGroupDerived in this.grupy)
+                    iGroupDerived.Dodaj = true;
             }
             else if (grupy[e.Node.Id].Main == 1 && treeList.FocusedColumn.FieldName == "Dodaj" && !Convert.ToBoolean(e.Value))
             {
-                foreach (IFooDerived iFooDerived in this.grupy)
-                    iFooDerived.Dodaj = false;
+                foreach (IGroupDerived iGroupDerived in this.grupy)
+                    iGroupDerived.Dodaj = false;
             }
 
             if (grupy[e.Node.Id].Main == 2 && treeList.FocusedColumn.FieldName == "Dodaj" && Convert.ToBoolean(e.Value))
             {
-                foreach (IFooDerived t in
+                foreach (IGroupDerived t in
                     from t in this.grupy
                     where t.ParentId == 2
                     select t)
@@ -589,7 +589,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             }
             else if (grupy[e.Node.Id].Main == 2 && treeList.FocusedColumn.FieldName == "Dodaj" && !Convert.ToBoolean(e.Value))
             {
-                foreach (IFooDerived t in
+                foreach (IGroupDerived t in
                     from t in this.grupy
                     where t.ParentId == 2
                     select t)
@@ -598,7 +598,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 
             if (grupy[e.Node.Id].Main == 3 && treeList.FocusedColumn.FieldName == "Dodaj" && Convert.ToBoolean(e.Value))
             {
-                foreach (IFooDerived t in
+                foreach (IGroupDerived t in
                     from t in this.grupy
                     where t.ParentId == 3
                     select t)
@@ -606,7 +606,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             }
             else if (grupy[e.Node.Id].Main == 3 && treeList.FocusedColumn.FieldName == "Dodaj" && !Convert.ToBoolean(e.Value))
             {
-                foreach (IFooDerived t in
+                foreach (IGroupDerived t in
                     from t in this.grupy
                     where t.ParentId == 3
                     select t)
@@ -616,18 +616,18 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             #region Main
             if (grupy[e.Node.Id].Main == 1 && treeList.FocusedColumn.FieldName == "Usun" && Convert.ToBoolean(e.Value))
             {
-                foreach (IFooDerived iFooDerived in this.grupy)
-                    iFooDerived.Usun = true;
+                foreach (IGroupDerived iGroupDerived in this.grupy)
+                    iGroupDerived.Usun = true;
             }
             else if (grupy[e.Node.Id].Main == 1 && treeList.FocusedColumn.FieldName == "Usun" && !Convert.ToBoolean(e.Value))
             {
-                foreach (IFooDerived iFooDerived in this.grupy)
-                    iFooDerived.Usun = false;
+                foreach (IGroupDerived iGroupDerived in this.grupy)
+                    iGroupDerived.Usun = false;
             }
 
             if (grupy[e.Node.Id].Main == 2 && treeList.FocusedColumn.FieldName == "Usun" && Convert.ToBoolean(e.Value))
             {
-                foreach (IFooDerived t in
+                foreach (IGroupDerived t in
                     from t in this.grupy
                     where t.ParentId == 2
                     select t)
@@ -635,7 +635,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             }
             else if (grupy[e.Node.Id].Main == 2 && treeList.FocusedColumn.FieldName == "Usun" && !Convert.ToBoolean(e.Value))
             {
-                foreach (IFooDerived t in
+                foreach (IGroupDerived t in
                     from t in this.grupy
                     where t.ParentId == 2
                     select t)
@@ -644,7 +644,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 
             if (grupy[e.Node.Id].Main == 3 && treeList.FocusedColumn.FieldName == "Usun" && Convert.ToBoolean(e.Value))
             {
-                foreach (IFooDerived t in
+                foreach (IGroupDerived t in
                     from t in this.grupy
                     where t.ParentId == 3
                     select t)
@@ -652,7 +652,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             }
             else if (grupy[e.Node.Id].Main == 3 && treeList.FocusedColumn.FieldName == "Usun" && !Convert.ToBoolean(e.Value))
             {
-                foreach (IFooDerived t in
+                foreach (IGroupDerived t in
                     from t in this.grupy
                     where t.ParentId == 3
                     select t)
@@ -661,18 +661,18 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 
             if (grupy[e.Node.Id].Main == 1 && treeList.FocusedColumn.FieldName == "Edycja" && Convert.ToBoolean(e.Value))
             {
-                foreach (IFooDerived iFooDerived in this.grupy)
-                    iFooDerived.Edycja = true;
+                foreach (IGroupDerived iGroupDerived in this.grupy)
+                    iGroupDerived.Edycja = true;
             }
             else if (grupy[e.Node.Id].Main == 1 && treeList.FocusedColumn.FieldName == "Edycja" && !Convert.ToBoolean(e.Value))
             {
-                foreach (IFooDerived iFooDerived in this.grupy)
-                    iFooDerived.Edycja = false;
+                foreach (IGroupDerived iGroupDerived in this.grupy)
+                    iGroupDerived.Edycja = false;
             }
 
             if (grupy[e.Node.Id].Main == 2 && treeList.FocusedColumn.FieldName == "Edycja" && Convert.ToBoolean(e.Value))
             {
-                foreach (IFooDerived t in
+                foreach (IGroupDerived t in
                     from t in this.grupy
                     where t.ParentId == 2
                     select t)
@@ -680,7 +680,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             }
             else if (grupy[e.Node.Id].Main == 2 && treeList.FocusedColumn.FieldName == "Edycja" && !Convert.ToBoolean(e.Value))
             {
-                foreach (IFooDerived t in
+                foreach (IGroupDerived t in
                     from t in this.grupy
                     where t.ParentId == 2
                     select t)
@@ -689,7 +689,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 
             if (grupy[e.Node.Id].Main == 3 && treeList.FocusedColumn.FieldName == "Edycja" && Convert.ToBoolean(e.Value))
             {
-                foreach (IFooDerived t in
+                foreach (IGroupDerived t in
                     from t in this.grupy
                     where t.ParentId == 3
                     select t)
@@ -697,7 +697,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             }
             else if (grupy[e.Node.Id].Main == 3 && treeList.FocusedColumn.FieldName == "Edycja" && !Convert.ToBoolean(e.Value))
             {
-                foreach (IFooDerived t in
+                foreach (IGroupDerived t in
                     from t in this.grupy
                     where t.ParentId == 3
                     select t)
@@ -755,14 +755,14 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                 zaznacz = false;
             else
             {
-                foreach (IFooDerived iFooDerived in this.grupy)
+                foreach (IGroupDerived iGroupDerived in this.grupy)
                 {
-                    if (iFooDerived.ParentId == 0)
+                    if (iGroupDerived.ParentId == 0)
                         continue;
 
                     if (treeList.FocusedColumn.FieldName == "Dodaj")
                     {
-                        if (iFooDerived.Dodaj == false)
+                        if (iGroupDerived.Dodaj == false)
                         {
                             zaznacz = false;
                             break;
@@ -770,7 +770,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                     }
                     else if (treeList.FocusedColumn.FieldName == "Usun")
                     {
-                        if (iFooDerived.Usun == false)
+                        if (iGroupDerived.Usun == false)
                         {
                             zaznacz = false;
                             break;
@@ -778,7 +778,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                     }
                     else if (treeList.FocusedColumn.FieldName == "Edycja")
                     {
-                        if (iFooDerived.Edycja == false)
+                        if (iGroupDerived.Edycja == false)
                         {
                             zaznacz = false;
                             break;
@@ -816,7 +816,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
         /// <summary>
         /// Interface definiujący grupę analiz
         /// </summary>
-        public interface IFooBase
+        public interface IGroupBase
         {
             int Id { get; set; }
             string Tag { get; set; }
@@ -826,7 +826,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
         /// <summary>
         /// Interface definiujący drzewo grup analiz
         /// </summary>
-        public interface IFooDerived : IFooBase
+        public interface IGroupDerived : IGroupBase
         {
             int ParentId { get; set; }
 
@@ -857,9 +857,9 @@ namespace PELSANIA.RALSAVEL.ANALIZY
         }
 
         /// <summary>
-        /// Klasa abstrakcyjna implementująca interface IFooBase.
+        /// Klasa abstrakcyjna implementująca interface IGroupBase.
         /// </summary>
-        public abstract class FooBase : IFooBase
+        public abstract class GroupBase : IGroupBase
         {
             public int Id { get; set; }
             public string Tag { get; set; }
@@ -869,7 +869,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
         /// <summary>
         /// Sprecyzowana klasa wykorzystywana do budowy drzewa grup analiz.
         /// </summary>
-        public class FooDerived : FooBase, IFooDerived
+        public class GroupDerived : GroupBase, IGroupDerived
         {
             public int ParentId { get; set; }
 

@@ -30,18 +30,18 @@ namespace WpfApplication3
         {
             // "Tak" saves and then removes the tab, "Nie" removes it, and "Anuluj" keeps it. The
             // result is always false.
-            ItemsControl dddd = this.Parent as ItemsControl;
+            ItemsControl parent = this.Parent as ItemsControl;
             string x = OknoWiadomosc.WiadomoscZwrotna;
             if (x == "Tak")
             {
                 // Saving runs while the tab is still in its parent.
-                nrzakladki = dddd.Items.IndexOf(this);
+                nrzakladki = parent.Items.IndexOf(this);
                 ZapiszDoPliku();
-                dddd.Items.Remove(this);
+                parent.Items.Remove(this);
                 return false;
             }
             else
-                if (x == "Nie"){ dddd.Items.Remove(this);}
+                if (x == "Nie"){ parent.Items.Remove(this);}
                
             return false;
         }

@@ -36,17 +36,17 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 			gridViewFirma.OptionsView.ShowGroupPanel = false;
             gridViewFirma.OptionsDetail.EnableMasterViewMode = false;
 
-            ((DevExpress.XtraGrid.Views.Base.ColumnView)(gridViewFirma)).Columns[0].Visible = false;
-            ((DevExpress.XtraGrid.Views.Base.ColumnView)(gridViewFirma)).Columns[1].VisibleIndex = 1;
+            gridViewFirma.Columns[0].Visible = false;
+            gridViewFirma.Columns[1].VisibleIndex = 1;
 
-            ((DevExpress.XtraGrid.Views.Base.ColumnView)(gridViewFirma)).Columns[1].OptionsColumn.ReadOnly = true;
-            ((DevExpress.XtraGrid.Views.Base.ColumnView)(gridViewFirma)).Columns[1].OptionsColumn.AllowEdit = false;
-            ((DevExpress.XtraGrid.Views.Base.ColumnView)(gridViewFirma)).Columns[1].OptionsColumn.AllowFocus = false;
+            gridViewFirma.Columns[1].OptionsColumn.ReadOnly = true;
+            gridViewFirma.Columns[1].OptionsColumn.AllowEdit = false;
+            gridViewFirma.Columns[1].OptionsColumn.AllowFocus = false;
 
-            ((DevExpress.XtraGrid.Views.Base.ColumnView)(gridViewFirma)).Columns[2].VisibleIndex = 0;
-            ((DevExpress.XtraGrid.Views.Base.ColumnView)(gridViewFirma)).Columns[2].OptionsColumn.ShowCaption = false;
-            ((DevExpress.XtraGrid.Views.Base.ColumnView)(gridViewFirma)).Columns[2].MinWidth = 10;
-            ((DevExpress.XtraGrid.Views.Base.ColumnView)(gridViewFirma)).Columns[2].Width = 10;
+            gridViewFirma.Columns[2].VisibleIndex = 0;
+            gridViewFirma.Columns[2].OptionsColumn.ShowCaption = false;
+            gridViewFirma.Columns[2].MinWidth = 10;
+            gridViewFirma.Columns[2].Width = 10;
 
         }
        #endregion

@@ -383,7 +383,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY {
             this.Margin = new System.Windows.Forms.Padding(4);
             this.Name = "OlapMPK";
             this.Size = new System.Drawing.Size(776, 646);
-            this.Load += new System.EventHandler(this.OlapSprzedaz_Load);
+            this.Load += new System.EventHandler(this.OlapMPK_Load);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OlapMPK_KeyDown);
             ((System.ComponentModel.ISupportInitialize)(this.radioGroupData.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.OlapMPKlayoutControl1ConvertedLayout)).EndInit();

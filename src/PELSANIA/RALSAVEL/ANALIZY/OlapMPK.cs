@@ -179,7 +179,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY {
 
         #region Events
 
-        private void OlapSprzedaz_Load(object sender, EventArgs e) {
+        private void OlapMPK_Load(object sender, EventArgs e) {
             gridFirma.DataSource = FirmaBindingSource;
             gridLataObrot.DataSource = LataObrotBindingSource;
 

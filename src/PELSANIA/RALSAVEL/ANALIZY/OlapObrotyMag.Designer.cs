@@ -394,7 +394,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             this.Margin = new System.Windows.Forms.Padding(4);
             this.Name = "OlapObrotyMag";
             this.Size = new System.Drawing.Size(759, 676);
-            this.Load += new System.EventHandler(this.OlapSprzedaz_Load);
+            this.Load += new System.EventHandler(this.OlapObrotyMag_Load);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OlapObrotyMag_KeyDown);
             ((System.ComponentModel.ISupportInitialize)(this.radioGroupData.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.OlapObrotyMaglayoutControl1ConvertedLayout)).EndInit();

@@ -150,7 +150,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
         /// ConfGrid addresses columns by index, and they exist only once the data is bound. It must
         /// therefore run after InitDataSourceFirmaMagazyn.
         /// </summary>
-        private void OlapSprzedaz_Load( object sender, EventArgs e )
+        private void OlapObrotyMag_Load( object sender, EventArgs e )
         {
             gridFirma.DataSource = FirmaBindingSource;
             gridMagazyny.DataSource = MagazynBindingSource;

@@ -352,7 +352,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             this.Margin = new System.Windows.Forms.Padding(4);
             this.Name = "OlapRozrach";
             this.Size = new System.Drawing.Size(753, 644);
-            this.Load += new System.EventHandler(this.OlapSprzedaz_Load);
+            this.Load += new System.EventHandler(this.OlapRozrach_Load);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OlapRozrach_KeyDown);
             ((System.ComponentModel.ISupportInitialize)(this.radioGroupData.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.OlapRozrachlayoutControl1ConvertedLayout)).EndInit();

@@ -116,7 +116,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
         /// ConfGrid has to run after InitDataSourceFirmaMagazyn, because the grid columns it
         /// indexes come from the bound table.
         /// </summary>
-        private void OlapSprzedaz_Load(object sender, EventArgs e)
+        private void OlapRozrach_Load(object sender, EventArgs e)
         {
             gridFirma.DataSource = FirmaBindingSource;
 

@@ -345,7 +345,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             this.Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
             this.Name = "OlapRozrachFakir";
             this.Size = new System.Drawing.Size(753, 644);
-            this.Load += new System.EventHandler(this.OlapSprzedaz_Load);
+            this.Load += new System.EventHandler(this.OlapRozrachFakir_Load);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OlapRozrach_KeyDown);
             ((System.ComponentModel.ISupportInitialize)(this.radioGroupData.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.gridFirma)).EndInit();

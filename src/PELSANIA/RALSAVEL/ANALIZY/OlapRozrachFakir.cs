@@ -127,7 +127,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             }
         }
 
-        private void OlapSprzedaz_Load(object sender, EventArgs e)
+        private void OlapRozrachFakir_Load(object sender, EventArgs e)
         {
             // ConfGrid indexes columns 0 to 2, which the grid builds from the bound table, so it
             // must run after the table is filled.

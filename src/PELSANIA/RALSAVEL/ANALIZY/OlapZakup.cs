@@ -147,7 +147,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             }
         }
 
-        private void OlapSprzedaz_Load(object sender, EventArgs e)
+        private void OlapZakup_Load(object sender, EventArgs e)
         {
             // The binding sources exist from construction, so the grids can be bound before the
             // data is loaded.

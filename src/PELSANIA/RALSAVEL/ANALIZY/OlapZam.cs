@@ -28,7 +28,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 
         /// <summary>
         /// These are created in field initializers, before InitializeComponent runs, so
-        /// OlapSprzedaz_Load can bind to them before they get data.
+        /// OlapZam_Load can bind to them before they get data.
         /// </summary>
         private System.Windows.Forms.BindingSource FirmaBindingSource = new System.Windows.Forms.BindingSource();
 
@@ -270,7 +270,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
         /// <param name="e">
         /// The e.
         /// </param>
-        private void OlapSprzedaz_Load(object sender, EventArgs e)
+        private void OlapZam_Load(object sender, EventArgs e)
         {
             this.gridFirma.DataSource = this.FirmaBindingSource;
             this.gridMagazyny.DataSource = this.MagazynBindingSource;
@@ -963,7 +963,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             this.Margin = new System.Windows.Forms.Padding(4);
             this.Name = "OlapZam";
             this.Size = new System.Drawing.Size(759, 676);
-            this.Load += new System.EventHandler(this.OlapSprzedaz_Load);
+            this.Load += new System.EventHandler(this.OlapZam_Load);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OlapZam_KeyDown);
             ((System.ComponentModel.ISupportInitialize)(this.radioGroupData.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.OlapZamlayoutControl1ConvertedLayout)).EndInit();

@@ -875,7 +875,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             this.Margin = new System.Windows.Forms.Padding(4);
             this.Name = "OlapZapisKont";
             this.Size = new System.Drawing.Size(785, 813);
-            this.Load += new System.EventHandler(this.OlapSprzedaz_Load);
+            this.Load += new System.EventHandler(this.OlapZapisKont_Load);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OlapZapisKont_KeyDown);
             ((System.ComponentModel.ISupportInitialize)(this.radioGroupData.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.OlapZapisKontlayoutControl1ConvertedLayout)).EndInit();

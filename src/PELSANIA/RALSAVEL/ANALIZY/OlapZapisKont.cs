@@ -167,7 +167,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY
         /// <summary>
         /// Inicjalyzacja atrybutów oraz połączenie tabel firm z tabelami lat obrotowych
         /// </summary>
-        private void OlapSprzedaz_Load(object sender, EventArgs e)
+        private void OlapZapisKont_Load(object sender, EventArgs e)
         {
             gridFirma.DataSource = FirmaBindingSource;
             gridLataObrot.DataSource = LataObrotBindingSource;

@@ -16,8 +16,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY {
                 }
             }
             catch (IOException ex) {
-                // An IOException for a sharing or lock violation, or whose message contains this Polish phrase, counts as locked.
-                // Any other IOException falls through to false.
+                // An IOException for a sharing or lock violation, or whose message contains this
+                // Polish phrase, counts as locked. Any other IOException falls through to false.
                 int errorCode = System.Runtime.InteropServices.Marshal.GetHRForException(ex) & 0xFFFF;
                 if (errorCode == 32 || errorCode == 33 || ex.Message.IndexOf("dostępu do pliku") != -1) {
                     return true;

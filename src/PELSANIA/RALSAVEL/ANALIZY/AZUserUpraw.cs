@@ -357,14 +357,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 
             // The grid is not reloaded. Every row from the first to the last row handle is
             // relabelled so it matches what was just written.
-            int n1 = 0; //min
-            int x = gridView1.RowCount - 1;
-
-            if (n1 >= 0 && x >= 0)
-            {
-                for (int i = n1; i <= x; i++)
-                    gridView1.SetRowCellValue(i, "Dostep", "Dostęp");
-            }
+            for (int i = 0; i < gridView1.RowCount; i++)
+                gridView1.SetRowCellValue(i, "Dostep", "Dostęp");
         }
 
         private void BrakDostepuAll()
@@ -417,14 +411,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 
             // As in DostepAll, the visible rows are relabelled instead of read again from the
             // database.
-            int n1 = 0; //min
-            int x = gridView1.RowCount - 1;
-
-            if (n1 >= 0 && x >= 0)
-            {
-                for (int i = n1; i <= x; i++)
-                    gridView1.SetRowCellValue(i, "Dostep", "Brak dostępu");
-            }
+            for (int i = 0; i < gridView1.RowCount; i++)
+                gridView1.SetRowCellValue(i, "Dostep", "Brak dostępu");
         }
 
         /// <summary>

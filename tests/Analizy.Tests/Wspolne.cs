@@ -110,16 +110,20 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
                 for (int i = 0; i < 600 && znalezione == null; i++)
                 {
                     Thread.Sleep(100);
-                    foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                    try
                     {
-                        string tekst = TekstOkna(f);
-                        if (f.Modal && f.Visible && tekst.Contains(zawiera))
+                        foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                         {
-                            znalezione = tekst;
-                            f.BeginInvoke((MethodInvoker)(() => { f.DialogResult = odpowiedz; f.Close(); }));
-                            break;
+                            string tekst = TekstOkna(f);
+                            if (f.Modal && f.Visible && tekst.Contains(zawiera))
+                            {
+                                znalezione = tekst;
+                                f.BeginInvoke((MethodInvoker)(() => { f.DialogResult = odpowiedz; f.Close(); }));
+                                break;
+                            }
                         }
                     }
+                    catch (InvalidOperationException) { }
                 }
             }) { IsBackground = true };
             obserwator.Start();

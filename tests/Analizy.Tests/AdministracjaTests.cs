@@ -104,6 +104,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
             Wspolne.Sql("INSERT INTO ANAL_UZYTK_ANALIZA (ID_UZYTK_ANALIZA, ID_DEF_GRUPA_ANALIZ, NAZWA, ID_UZYTKOWNIKA, CZY_PREDEF, KodPredef, CZY_WIDOK) " +
                         "VALUES (@p0, 1, @p1, 1, 0, 0, 0)", analiza, "Uprawnienia " + analiza);
             string dostep = null;
+            long wierszePoDostepie = 0;
+            bool[] przyciskiPoDostepieWszystkich = null, przyciskiPoBrakuDostepuWszystkich = null;
 
             var uprawnienia = Wspolne.WOknie("Konfiguracja uprawnień - " + login, f =>
             {
@@ -113,6 +115,13 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
                 GridView widok = Wspolne.Pole<GridView>(f, "gridView1");
                 SortableBindingList<BI_UZYTK_ANALIZA> analizy = (SortableBindingList<BI_UZYTK_ANALIZA>)Wspolne.Pole<GridControl>(f, "gridControl1").DataSource;
                 widok.FocusedRowHandle = analizy.IndexOf(analizy.Single(a => a.ID_UZYTK_ANALIZY == analiza));
+                SimpleButton tak = Wspolne.Pole<SimpleButton>(f, "buttonDostep"), nie = Wspolne.Pole<SimpleButton>(f, "buttonBrakDostepu");
+                Przycisk(f, "buttonDostepAll");
+                przyciskiPoDostepieWszystkich = new[] { tak.Enabled, nie.Enabled };
+                Przycisk(f, "buttonDostep");
+                wierszePoDostepie = Convert.ToInt64(Wspolne.Sql("SELECT COUNT(*) FROM ANAL_UPRAWNIENIA_ANALIZA WHERE ID_UZYTKOWNIKA = @p0 AND ID_UZYTK_ANALIZA = @p1", id, analiza));
+                Przycisk(f, "buttonBrakDostepuAll");
+                przyciskiPoBrakuDostepuWszystkich = new[] { tak.Enabled, nie.Enabled };
                 Przycisk(f, "buttonDostep");
                 dostep = analizy.Single(a => a.ID_UZYTK_ANALIZY == analiza).Dostep;
                 drzewo.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<CheckBox>().Single(c => c.Text == "Dodawanie").Checked = true;
@@ -134,6 +143,9 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
             uzytkownicy();
             uprawnienia();
 
+            Assert.Equal(1L, wierszePoDostepie);
+            Assert.Equal(new[] { false, true }, przyciskiPoDostepieWszystkich);
+            Assert.Equal(new[] { true, false }, przyciskiPoBrakuDostepuWszystkich);
             Assert.Equal("Dostęp", dostep);
             Assert.Equal(1L, Convert.ToInt64(Wspolne.Sql("SELECT COUNT(*) FROM ANAL_UPRAWNIENIA_ANALIZA WHERE ID_UZYTKOWNIKA = @p0 AND ID_UZYTK_ANALIZA = @p1 AND ID_DEF_GRUPA_ANALIZ = 1", id, analiza)));
             Assert.Equal(100L, Convert.ToInt64(Wspolne.Sql("SELECT DODAJ * 100 + USUN * 10 + EDYCJA FROM ANAL_UPRAWNIENIA_GRUPY WHERE ID_UZYTKOWNIKA = @p0 AND ID_DEF_GRUPA_ANALIZ = 1", id)));

@@ -356,9 +356,12 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             conn.Close();
 
             // The grid is not reloaded. Every row from the first to the last row handle is
-            // relabelled so it matches what was just written.
+            // relabelled so it matches what was just written, and the two buttons are set as
+            // for a granted row.
             for (int i = 0; i < gridView1.RowCount; i++)
                 gridView1.SetRowCellValue(i, "Dostep", "Dostęp");
+            buttonDostep.Enabled = false;
+            buttonBrakDostepu.Enabled = true;
         }
 
         private void BrakDostepuAll()
@@ -410,9 +413,11 @@ namespace PELSANIA.RALSAVEL.ANALIZY
             conn.Close();
 
             // As in DostepAll, the visible rows are relabelled instead of read again from the
-            // database.
+            // database, and the two buttons are set as for a revoked row.
             for (int i = 0; i < gridView1.RowCount; i++)
                 gridView1.SetRowCellValue(i, "Dostep", "Brak dostępu");
+            buttonDostep.Enabled = true;
+            buttonBrakDostepu.Enabled = false;
         }
 
         /// <summary>

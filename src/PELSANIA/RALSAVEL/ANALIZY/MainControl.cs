@@ -721,10 +721,16 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 					}
 				}
 				SplashScreenManager.ShowForm(typeof(WaitForm), false, false);
-				// CreateForm may return null, and then nothing opens. The owner is two form levels
-				// up, so a control not hosted that deep throws and ends up in the catch below.
-				AnalysisFormFactory.CreateForm(_analiza, this.ParentForm.ParentForm)?.Show();
-				SplashScreenManager.CloseForm();
+				try
+				{
+					// CreateForm may return null, and then nothing opens. The owner is two form levels
+					// up, so a control not hosted that deep throws and ends up in the catch below.
+					AnalysisFormFactory.CreateForm(_analiza, this.ParentForm.ParentForm)?.Show();
+				}
+				finally
+				{
+					SplashScreenManager.CloseForm();
+				}
 			}
 			catch (Exception ex)
 			{

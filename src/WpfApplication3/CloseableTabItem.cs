@@ -34,8 +34,9 @@ namespace WpfApplication3
             string x = OknoWiadomosc.WiadomoscZwrotna;
             if (x == "Tak")
             {
-                // Saving runs while the tab is still in its parent.
-                nrzakladki = parent.Items.IndexOf(this);
+                // Saving runs while the tab is still in its parent. SaveFile saves the selected
+                // tab, so this tab is selected first.
+                IsSelected = true;
                 ZapiszDoPliku();
                 parent.Items.Remove(this);
                 return false;

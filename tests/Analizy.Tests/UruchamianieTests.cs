@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
@@ -42,6 +43,16 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
             {
                 Uruchom(lista, "Analiza sprzedaży", id);
                 OlapSprzedaz filtr = Czekaj(() => Application.OpenForms.OfType<FiltrForm>().FirstOrDefault()).Controls.OfType<OlapSprzedaz>().Single();
+                // Wiersze poleceń GenCube, które widzi każdy proces, zbierane w tle, aż otworzy się zakładka analizy.
+                List<string> polecenia = new List<string>();
+                bool otwarta = false;
+                Thread podglad = new Thread(() =>
+                {
+                    for (string p; !otwarta; Thread.Sleep(50))
+                        if ((p = Wspolne.Polecenie("pgrep", "-a -P " + Process.GetCurrentProcess().Id + " -f GenCube.exe").Trim()).Length > 0)
+                            polecenia.Add(p);
+                }) { IsBackground = true };
+                podglad.Start();
                 Wspolne.Wykonaj(() =>
                 {
                     Wspolne.Pole<RadioGroup>(filtr, "radioGroupFirmaMag").EditValue = (short)1;
@@ -56,6 +67,10 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
                 });
 
                 AnalizaPivotControl pivot = (AnalizaPivotControl)Zakladka(okno, nazwa).TabControl;
+                otwarta = true;
+                podglad.Join();
+                Assert.NotEmpty(polecenia);
+                Assert.DoesNotContain(polecenia, p => p.Contains("haslo"));
                 Assert.Equal(2, Liczba("SELECT COUNT(*) FROM ANAL_ZAZNACZONE WHERE ID_SESJI = @p0 AND ((UZYCIE = 1 AND ID = @p1) OR (UZYCIE = 3 AND ID = @p2))", Admin, firma, magazyn));
                 Assert.Equal(1, Liczba("SELECT COUNT(*) FROM ANAL_ZAZNACZONE WHERE ID_SESJI = @p0 AND UZYCIE = 2", Admin));
                 string cub = Singleton<ApplicationParameters>.Instance.PlikuProgramu + "\\" + nazwa + ".cub";

@@ -632,10 +632,12 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                 // location.
                 analiza.CubSciezka = funkcje.PobiezSciezkeSerwer(analiza.ID_UZYTK_ANALIZY);
                 
-                // The first argument passes server, database, user and password joined by commas.
+                // The first argument passes server, database and user joined by commas.
                 // Values that contain commas or spaces would shift the argument fields.
+                // The password goes through standard input, out of the command line that other
+                // processes can read.
                 string[] parametry = {
-                        Administrator.WaproAdmin.Parametry.Server + "," + Administrator.WaproAdmin.Parametry.Database + "," + sqlCon.UserID + "," + sqlCon.Password,                                        
+                        Administrator.WaproAdmin.Parametry.Server + "," + Administrator.WaproAdmin.Parametry.Database + "," + sqlCon.UserID,                                        
                         analiza.ID_UZYTK_ANALIZY + ",\"" + Path.GetFullPath(analiza.CubSciezka) + "\"," + Common.ApplicationLaunching.Data.User.ID_UZYTKOWNIKA + "," + (int)RD.Base.Singleton<PELSANIA.RALSAVEL.ANALIZY.Common.ApplicationLaunching.ApplicationParameters>.Instance.StartUpMode
                     };
 
@@ -645,7 +647,10 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                 p.StartInfo.FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GenCube.exe");
                 p.StartInfo.UseShellExecute = false;
                 p.StartInfo.Arguments = string.Join(" ", parametry);
+                p.StartInfo.RedirectStandardInput = true;
                 p.Start();
+                p.StandardInput.WriteLine(sqlCon.Password);
+                p.StandardInput.Close();
                 // Blocks the calling thread, usually the UI thread, until the generator exits.
                 p.WaitForExit();
                 if (p.ExitCode == 0)

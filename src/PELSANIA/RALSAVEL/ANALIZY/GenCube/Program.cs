@@ -21,7 +21,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY.GenCube
 
         /// <summary>
         /// args[0] is "server,database,user,password" and args[1] is
-        /// "analysisId,cubePath,userId,context". Fewer arguments or fields throw
+        /// "analysisId,cubePath,userId,context". Without the password field the password is read
+        /// as one line from standard input. Fewer arguments or fields throw
         /// IndexOutOfRangeException. No field can contain a comma.
         /// </summary>
         static int Main(string[] args)
@@ -36,7 +37,7 @@ namespace PELSANIA.RALSAVEL.ANALIZY.GenCube
             NazwaSerwera = arg_0[0];
             NazwaBazy = arg_0[1];
             NazwaUzytkownika = arg_0[2];
-            HasloUzytkownika = arg_0[3];
+            HasloUzytkownika = arg_0.Length > 3 ? arg_0[3] : Console.In.ReadLine();
 
             // A non-numeric id throws FormatException.
             IdUzytkAnaliza = Convert.ToInt32(arg_1[0]);

@@ -125,8 +125,9 @@ namespace PELSANIA.RALSAVEL.ANALIZY.Tests
             Sprzedaz(new DateTime(2024, 3, 2), firma, 0, "Nakrętka " + firma, 5m);
             int id = DodajAnalize(10, 1, 0, out string nazwa);
             int widok = DodajWidok(id, 2, "ID_FIRMY = " + firma), kolumna = NoweId("ANAL_KOLUMNY_WIDOKU_ANALITYCZNEGO", "ID");
-            Wspolne.Sql("INSERT INTO ANAL_KOLUMNY_WIDOKU_ANALITYCZNEGO (ID, ID_WIDOKU, NAZWA_KOLUMNY, DOSTEP, KLUCZ, TYP_PODSUMOWANIA) VALUES (@p0, @p1, @p2, @p6, @p6, NULL), (@p3, @p1, @p4, @p6, @p7, @p5)",
-                        kolumna, widok, "ARTYKUL", kolumna + 1, "ILOSC", "Sum", 1, 0);
+            // Kolumna RABAT, której widok już nie ma, zostaje pominięta.
+            Wspolne.Sql("INSERT INTO ANAL_KOLUMNY_WIDOKU_ANALITYCZNEGO (ID, ID_WIDOKU, NAZWA_KOLUMNY, DOSTEP, KLUCZ, TYP_PODSUMOWANIA) VALUES (@p0, @p1, @p2, @p6, @p6, NULL), (@p3, @p1, @p4, @p6, @p7, @p5), (@p8, @p1, @p9, @p6, @p7, @p5)",
+                        kolumna, widok, "ARTYKUL", kolumna + 1, "ILOSC", "Sum", 1, 0, kolumna + 2, "RABAT");
 
             MainForm okno = Otworz(out MainControl lista);
             try

@@ -114,6 +114,8 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                 tempFeedbackSource.FixedFilterCriteria = CriteriaOperator.Parse( ListaWymaganychParametrow.Where );
 
                 gridControl.DataSource = tempFeedbackSource;
+                // The columns must exist before their summaries are set below.
+                gridControl.ForceInitialize();
 
                 // This batch finds the view of this analysis, then lists its visible columns
                 // (DOSTEP = 1) in ID order. If no view matches, @id_widoku stays NULL and no rows
@@ -134,7 +136,9 @@ namespace PELSANIA.RALSAVEL.ANALIZY
                     {
                         // Only the six listed summary names are handled. Any other value leaves
                         // the column's summary unchanged. If a column appears twice, the later row
-                        // wins.
+                        // wins. A column that the grid does not have is skipped.
+                        if (gridView.Columns[tempReader["NAZWA_KOLUMNY"].ToString()] == null)
+                            continue;
                         switch (tempReader["TYP_PODSUMOWANIA"].ToString())
                         {
                             case "Sum":
@@ -184,7 +188,6 @@ namespace PELSANIA.RALSAVEL.ANALIZY
 
 
 
-            gridControl.ForceInitialize();
         }
 
         /// <summary>
